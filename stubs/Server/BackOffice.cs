@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+namespace StubServer
+{
+	public class ServerInfo
+	{
+		public string Version;
+		public int ServicePack;
+		public int Legislation;
+		public bool IsRegMark;
+		public bool IsRegMarkMoving;
+		public string MarkUrl;
+		/// <summary>The port listened to unless the program's argument names another.</summary>
+		public int Port;
+	}
+
+	public class Location { public int Id; public string Name; }
+
+	public class Database
+	{
+		public string Name;
+		public string Guid;
+		public bool Active;
+		public List<Location> Locations = new List<Location>();
+	}
+
+	public class User
+	{
+		public string Login;
+		public string Password;
+		public List<string> Rights = new List<string>();
+		public List<string> Databases = new List<string>();
+	}
+
+	public class Staff { public int Id; public string Name; public int Location; }
+
+	public class Printer { public int Location; public int Type; public string Name; public string Comment; }
+
+	public class Measure
+	{
+		public int Id; public string Name; public string Abbrev; public int Prec; public bool MesType; public string UnitName;
+		public int IdParent; public decimal RateParent; public int BaseType; public string Code; public string CodeISO;
+	}
+
+	public class Document
+	{
+		public string DocType; public string Id; public int State; public DateTime CreateDate; public string ClientName; public decimal DocSum;
+		public DateTime SupplyDate; public int SupplyTime; public string LocFromName; public string LocToName;
+		/// <summary>The location the document is found by (the receiving one for IW) and its last change.</summary>
+		public int Location; public DateTime LastChange;
+	}
+
+	/// <summary>
+	/// The back office's data (data/backoffice.json) and what terminals send to it.
+	/// </summary>
+	public class BackOffice
+	{
+		public ServerInfo Server;
+		/// <summary>Names of the rights in the order of the client's SmtRights.</summary>
+		public List<string> RightsOrder = new List<string>();
+		public List<Database> Databases = new List<Database>();
+		public List<User> Users = new List<User>();
+		public List<Staff> Staff = new List<Staff>();
+		public List<Staff> OfficeStaff = new List<Staff>();
+		public List<Printer> Printers = new List<Printer>();
+		public List<Measure> Measures = new List<Measure>();
+		public List<Document> Documents = new List<Document>();
+
+		/// <summary>Folder of the data files (read).</summary>
+		[System.Text.Json.Serialization.JsonIgnore] public string DataDir;
+		/// <summary>Folder where what terminals send is kept.</summary>
+		[System.Text.Json.Serialization.JsonIgnore] public string KeepDir;
+
+		public static BackOffice Load(string dataDir, string keepDir)
+		{
+			JsonSerializerOptions options = new JsonSerializerOptions { PropertyNameCaseInsensitive = true, IncludeFields = true };
+			BackOffice office = JsonSerializer.Deserialize<BackOffice>(File.ReadAllText(Path.Combine(dataDir, "backoffice.json")), options);
+			office.DataDir = Path.GetFullPath(dataDir);
+			office.KeepDir = Path.GetFullPath(keepDir);
+			Directory.CreateDirectory(office.KeepDir);
+			return office;
+		}
+
+		public Database FindDatabase(string name)
+		{
+			return Databases.FirstOrDefault(d => d.Active && string.Equals(d.Name, name, StringComparison.OrdinalIgnoreCase));
+		}
+
+		/// <summary>Appends a line to a file of the kept folder.</summary>
+		public void Keep(string file, params object[] values)
+		{
+			lock (this)
+				File.AppendAllText(Path.Combine(KeepDir, file), string.Join("\t", values) + Environment.NewLine);
+		}
+
+		/// <summary>A file under the kept (first) or the data folder, or one to write in the kept folder; a name leading out of them is refused.</summary>
+		public string ResolveFile(string name, bool toWrite = false)
+		{
+			string path = null;
+			foreach (string root in toWrite ? new[] { KeepDir } : new[] { KeepDir, DataDir })
+			{
+				path = Path.GetFullPath(Path.Combine(root, name.Replace('\\', '/')));
+				if (!path.StartsWith(root + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+					throw new InvalidOperationException(string.Format("Файл \"{0}\" недоступен", name));
+				if (File.Exists(path))
+					break;
+			}
+			return path;
+		}
+	}
+}
