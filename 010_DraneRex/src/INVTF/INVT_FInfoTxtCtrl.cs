@@ -13,6 +13,9 @@ namespace DraneRex.INVTF
   [XamlCompilation(XamlCompilationOptions.Compile)]
   public partial class INVT_FInfoTxtCtrl : ContentView
   {
+    // Text sizes depend on the screen, so they come from the activity's BaseControl.
+    static double GetTextSizeByIndex(int index) => Droid.MainActivity.BaseControl.GetTextSizeByIndex(index);
+
     public INVT_FInfoTxtCtrl()
     {
       // The named labels are assigned only by InitializeComponent, so every FileIn/FileOut access
