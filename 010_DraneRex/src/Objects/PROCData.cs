@@ -13,8 +13,6 @@ using DraneRex.Droid;
 using SQLite;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using DraneRex.Service;
-using DraneRex.Repository;
 
 namespace DraneRex.Objects
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Xamarin.Forms;
 using DraneRex.Core;
-using DraneRex.Core.Objects;
 
 namespace DraneRex.Objects
 {
