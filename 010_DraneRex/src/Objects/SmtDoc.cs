@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using Xamarin.Forms;
 using Environment = Android.OS.Environment;
-using MessageBox = DraneRex.Droid.MessageBox;
+using MessageBox = DraneRex.Dialogs.MessageBox;
 
 namespace DraneRex.Objects
 {

@@ -1,0 +1,246 @@
+// Stand-in for the Android device: the host's part and no more. It starts DraneRex.Droid.MainActivity
+// as Android does, runs the UI thread's queue, prints the screen (the top page's title and, in order,
+// its visible labels, entries, buttons, switches and list rows, then any open alert) and takes one
+// command a line from standard input:
+//   tap <text or x:Name>   type <x:Name or placeholder> <text>   key <Keycode>   scan <code>
+//   back   show   quit
+// The device profile is Build.MANUFACTURER/MODEL (ANDROID_MANUFACTURER, ANDROID_MODEL); `scan`
+// delivers the code as that profile's scanner does (see README.md, "Device profiles").
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+using DraneRex.Droid;
+using Xamarin.Forms;
+
+static class Program
+{
+    // Broadcast scanners: MANUFACTURER/MODEL -> the intent's action and the extra holding the code.
+    static readonly Dictionary<string, string[]> Broadcasts = new Dictionary<string, string[]>
+    {
+        ["M3Mobile/"] = new[] { "com.android.server.scannerservice.broadcast", "m3scannerdata" },
+        ["JB/JB-HT380D"] = new[] { "android.intent.action.SCANRESULT", "value" },
+        ["alps/HT380KT"] = new[] { "android.intent.action.SCANRESULT", "value" },
+        ["Datalogic/"] = new[] { "com.velrara.decodewedge.decode_action", "com.velrara.decode.intentwedge.barcode_string" },
+        ["Honeywell/EDA50K"] = new[] { "com.honeywell.decode.intent.action.EDIT_DATA", "data" },
+        ["Honeywell/EDA50"] = new[] { "com.honeywell.decode.intent.action.EDIT_DATA", "data" },
+        ["Zebra Technologies/TC20"] = new[] { "DraneRex.Android.SCAN", "com.symbol.datawedge.data_string" },
+        ["alps/PDA"] = new[] { "scan.rcv.message", "barcodeData" },
+        ["alps/PL-45L"] = new[] { "scan.rcv.message", "barcodeData" },
+        ["Urovo/DT40"] = new[] { "android.intent.ACTION_DECODE_DATA", "barcode_string" },
+        ["Urovo/RT40"] = new[] { "android.intent.ACTION_DECODE_DATA", "barcode_string" },
+        ["Urovo/DT50"] = new[] { "android.intent.ACTION_DECODE_DATA", "barcode_string" },
+        ["ATOL/ATOL Smart.Lite"] = new[] { "com.xcheng.scanner.action.BARCODE_DECODING_BROADCAST", "EXTRA_BARCODE_DECODING_DATA" },
+        ["SEUIC/AUTOID Q9"] = new[] { "com.android.server.scannerservice.broadcast", "scannerdata" },
+    };
+
+    // Scanners read through their SDK (its listener gets the decoded barcode).
+    static readonly string[] Sdks = { "JB/HT380K", "Mobydata/m71" };
+
+    static MainActivity activity;
+    static Entry typedEntry;
+    static bool quit;
+
+    static void Main()
+    {
+        activity = new MainActivity();
+        activity.Launch();
+        Forms.RunPending();
+        Show();
+        new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                string command = line.Trim();
+                Device.BeginInvokeOnMainThread(() => Execute(command));
+            }
+            Device.BeginInvokeOnMainThread(() => quit = true);
+        }) { IsBackground = true }.Start();
+        while (!quit)
+            Forms.RunUntil(() => quit, TimeSpan.FromSeconds(1));
+        activity.Finish();
+    }
+
+    static void Execute(string command)
+    {
+        if (command.Length == 0)
+            return;
+        string[] parts = command.Split(' ', 2);
+        string arg = parts.Length > 1 ? parts[1].Trim() : "";
+        try
+        {
+            switch (parts[0])
+            {
+                case "tap": Tap(arg); break;
+                case "type":
+                    string[] nameText = arg.Split(' ', 2);
+                    typedEntry = Find<Entry>(nameText[0], e => e.Placeholder) ?? throw new ArgumentException($"Нет поля \"{nameText[0]}\"");
+                    typedEntry.Text = nameText.Length > 1 ? nameText[1] : "";
+                    break;
+                case "key": Key((Keycode)Enum.Parse(typeof(Keycode), arg, true), InputDevice.Keypad); break;
+                case "scan": Scan(arg); break;
+                case "back": Key(Keycode.Back, InputDevice.Keypad); break;
+                case "show": break;
+                case "quit": quit = true; return;
+                default: Console.WriteLine($"? {parts[0]}: tap, type, key, scan, back, show, quit"); return;
+            }
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine($"! {e.GetType().Name}: {e.Message}");
+        }
+        // Let what the command started (timers, work completing on the UI thread) settle.
+        Forms.RunUntil(() => false, TimeSpan.FromMilliseconds(500));
+        Show();
+    }
+
+    static void Key(Keycode code, InputDevice device)
+    {
+        activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, code, device));
+        activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, code, device));
+        if (code == Keycode.Enter && typedEntry != null && IsShown(typedEntry))
+            typedEntry.SendCompleted();
+    }
+
+    static void Scan(string code)
+    {
+        string profile = Build.MANUFACTURER + "/" + Build.MODEL;
+        // An HT380K with the 6603 module sends what the HT380KT does.
+        if (profile == "JB/HT380K" && DeviceID.Is6603())
+            profile = "alps/HT380KT";
+        if (activity.IsWaitingActivityResult)
+            // The scan kit's camera screen is open: the code is its result.
+            activity.AnswerActivityResult(Result.Ok, new Intent().PutExtra("SCAN_RESULT", code));
+        else if (Broadcasts.TryGetValue(profile, out string[] intent) || Broadcasts.TryGetValue(Build.MANUFACTURER + "/", out intent))
+            Android.App.Application.Context.SendBroadcast(new Intent(intent[0]).PutExtra(intent[1], code));
+        else if (Sdks.Contains(profile))
+            Stubs.DeviceScanner.Scan(code);
+        else
+            TypeScan(code);
+    }
+
+    // A keyboard-wedge scanner types the code into the field in focus and presses Enter.
+    static void TypeScan(string code)
+    {
+        typedEntry = (typedEntry != null && IsShown(typedEntry) ? typedEntry : null)
+            ?? Elements(TopPage()).OfType<Entry>().FirstOrDefault(e => e.IsEnabled);
+        if (typedEntry != null)
+            typedEntry.Text = code;
+        Key(Keycode.Enter, InputDevice.Keyboard);
+    }
+
+    static void Tap(string target)
+    {
+        Forms.Alert alert = Forms.CurrentAlert;
+        if (alert != null)
+        {
+            alert.Answer(target);
+            return;
+        }
+        Page page = TopPage();
+        if (page.Parent is TabbedPage tabs && tabs.Children.FirstOrDefault(p => p.Title == target) is Page tab)
+        {
+            tabs.CurrentPage = tab;
+            return;
+        }
+        VisualElement element = Find<VisualElement>(target, e => e is Button b ? b.Text : null);
+        switch (element)
+        {
+            case Button button: ((IButtonController)button).SendClicked(); return;
+            case Switch sw: sw.IsToggled = !sw.IsToggled; return;
+            case CheckBox box: box.IsChecked = !box.IsChecked; return;
+        }
+        foreach (ListView list in Elements(page).OfType<ListView>())
+        {
+            var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+            for (int i = 0; i < cells.Count; i++)
+                if (CellText(cells[i]).Contains(target))
+                {
+                    list.NotifyRowTapped(i, cells[i]);
+                    return;
+                }
+        }
+        if (element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
+        {
+            tap.SendTapped(view);
+            return;
+        }
+        throw new ArgumentException($"Нет кнопки \"{target}\"");
+    }
+
+    static Page TopPage()
+    {
+        Page page = Xamarin.Forms.Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() ?? Xamarin.Forms.Application.Current.MainPage;
+        while (page is IPageContainer<Page> container && container.CurrentPage != null)
+            page = container.CurrentPage;
+        return page;
+    }
+
+    static bool IsShown(VisualElement element) => Elements(TopPage()).Contains(element);
+
+    // The page's visible elements, in order.
+    static IEnumerable<Element> Elements(Element element)
+    {
+        if (element is VisualElement visual && !visual.IsVisible)
+            yield break;
+        yield return element;
+        if (element is ListView)
+            yield break;
+        foreach (Element child in ((IElementController)element).LogicalChildren)
+            foreach (Element e in Elements(child))
+                yield return e;
+    }
+
+    // An element of the top page by its x:Name (a field of the page or a view that holds it) or by its text.
+    static T Find<T>(string name, Func<T, string> text) where T : Element
+    {
+        List<Element> elements = Elements(TopPage()).ToList();
+        foreach (Element holder in elements)
+            for (Type type = holder.GetType(); type != null && type.Assembly != typeof(Element).Assembly; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (field?.GetValue(holder) is T named && elements.Contains(named))
+                    return named;
+            }
+        return elements.OfType<T>().FirstOrDefault(e => text(e) == name);
+    }
+
+    static string CellText(Cell cell) => cell switch
+    {
+        TextCell text => string.Join(" ", new[] { text.Text, text.Detail }.Where(s => !string.IsNullOrEmpty(s))),
+        ViewCell view => string.Join(" | ", Elements(view.View).OfType<Label>().Select(LabelText).Where(s => !string.IsNullOrEmpty(s))),
+        _ => cell.BindingContext?.ToString() ?? "",
+    };
+
+    static string LabelText(Label label) => label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+
+    static void Show()
+    {
+        Page page = TopPage();
+        Console.WriteLine($"=== {page.Title ?? page.GetType().Name}");
+        if (page.Parent is TabbedPage tabs)
+            Console.WriteLine("  вкладки: " + string.Join(" | ", tabs.Children.Select(p => p == page ? $"<{p.Title}>" : p.Title)));
+        foreach (Element e in Elements(page))
+            switch (e)
+            {
+                case Label label when !string.IsNullOrEmpty(LabelText(label)): Console.WriteLine($"  {LabelText(label)}"); break;
+                case Entry entry: Console.WriteLine($"  [{entry.Text}] ({entry.Placeholder}){(entry.IsEnabled ? "" : " недоступно")}"); break;
+                case Editor editor: Console.WriteLine($"  [{editor.Text}]"); break;
+                case Button button: Console.WriteLine($"  <{button.Text}>{(button.IsEnabled ? "" : " недоступно")}"); break;
+                case Switch sw: Console.WriteLine($"  переключатель: {(sw.IsToggled ? "вкл" : "выкл")}"); break;
+                case CheckBox box: Console.WriteLine($"  флажок: {(box.IsChecked ? "вкл" : "выкл")}"); break;
+                case ListView list:
+                    foreach (Cell cell in ((ITemplatedItemsView<Cell>)list).TemplatedItems)
+                        Console.WriteLine($"  - {CellText(cell)}");
+                    break;
+            }
+        foreach (Forms.Alert alert in Forms.Alerts)
+            Console.WriteLine($"  ** {alert.Title}: {alert.Message} " + string.Join(" ", alert.Buttons.Select(b => $"<{b}>")));
+    }
+}
