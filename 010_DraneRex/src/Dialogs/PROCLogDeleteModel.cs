@@ -8,8 +8,6 @@ using Newtonsoft.Json;
 using DraneRex.Core;
 using DraneRex.Objects;
 using DraneRex.Droid;
-using DraneRex.DBMobile;
-using DraneRex.DocObjs;
 
 namespace DraneRex.Dialogs
 {

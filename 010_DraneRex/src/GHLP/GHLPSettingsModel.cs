@@ -9,7 +9,6 @@ using DraneRex.Objects;
 using DraneRex.Core;
 using DraneRex.Controls;
 using DraneRex.Droid;
-using DraneRex.JSONRepository;
 
 namespace DraneRex.GHLP
 {
