@@ -189,7 +189,7 @@ namespace DraneRex
 
             Type[] args = new Type[] { typeof(int) };
             Object[] vals = null;
-            if (typeBO == "OrderZBO" && IsValidSupermagVersion("1.45", 3))
+            if (typeBO == "OrderZBO" && IsValidZentemexVersion("1.45", 3))
             {
                 vals = TerminalNetConnector.ExecuteLongBO(typeBO, "GetBarCodesCount", args, inputValues);
             }
@@ -201,7 +201,7 @@ namespace DraneRex
                     || typeBO == "WaysInWaysOutBO" || typeBO == "HallControlBO"
                     || typeBO == "OperInventoryBO")
                 {
-                    if (IsValidSupermagVersion("1.52"))
+                    if (IsValidZentemexVersion("1.52"))
                     {
                         vals = TerminalNetConnector.ExecuteLongBO(typeBO, "GetBarCodesCount", args, inputValues);
                     }

@@ -457,7 +457,7 @@ namespace DraneRex
             while (!ReadFilePartProc(ref fileAtributes, out fileBodyPart))
             {
                 Type[] types = new Type[] { typeof(bool) };
-                if (IsValidSupermagVersion("1.49", 0))
+                if (IsValidZentemexVersion("1.49", 0))
                 {
                     TerminalNetConnector.ExecuteLongBO("TerminalBO", "SendInsertionDocPart", types, fileAtributes, procType, procId, fileBodyPart);
                 }

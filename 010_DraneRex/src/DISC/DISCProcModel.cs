@@ -417,7 +417,7 @@ namespace DraneRex.DISC
             // Servers that pass the version check get a label built on the terminal and sent as a
             // file; older ones build the label on the server from the discounted article and
             // location.
-            if (MainModel.IsValidSupermagVersion("1.45", 2))
+            if (MainModel.IsValidZentemexVersion("1.45", 2))
             {
                 if (_labelDLan == null || _labelDLan.IpAddress != ipAddress || _labelDLan.Port != port)
                     _labelDLan = new LabelDirectLanPrinter(ipAddress, port);

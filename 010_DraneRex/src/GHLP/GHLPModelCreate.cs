@@ -159,9 +159,9 @@ namespace DraneRex.GHLP
                             {
                                 MainModel.GetBarCodesSRV(_model.BO, ev, workerProgr, new object[] { filter });
                                 MainModel.GetCardsSRV(_model.BO, ev, workerProgr, new object[] { filter });
-                                if (MainModel.IsValidSupermagVersion("1.40", 1))
+                                if (MainModel.IsValidZentemexVersion("1.40", 1))
                                     MainModel.GetPropertiesSRV(_model.BO, ev, workerProgr, new object[] { filter });
-                                if (MainModel.IsValidSupermagVersion("1.49.1", 2))
+                                if (MainModel.IsValidZentemexVersion("1.49.1", 2))
                                     MainModel.GetLayoutsSRV(_model.BO, ev, workerProgr, new object[] { filter });
 
                                 if (_isLoadImage)

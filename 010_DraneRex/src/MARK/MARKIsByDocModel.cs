@@ -49,7 +49,7 @@ namespace DraneRex.MARK
                    return;
                 if (value > 3)
                     _selectedIndex = 0;
-                if(!_model.IsValidSupermagVersion("1.47") && value > 1)
+                if(!_model.IsValidZentemexVersion("1.47") && value > 1)
                     _selectedIndex = 0;
                 else
                    _selectedIndex = value;
@@ -91,8 +91,8 @@ namespace DraneRex.MARK
         {
             this.OptionsList.Add(0, new RadioButtonData("без документа - основания", true, MainActivity.BaseControl.MinSizeButton));
             this.OptionsList.Add(1, new RadioButtonData("загружать коды КИЗ из накладной поставщика", true, MainActivity.BaseControl.MinSizeButton));
-            this.OptionsList.Add(2, new RadioButtonData("загружать коды КИЗ из накладной на перемещение", _model.IsValidSupermagVersion("1.47"), MainActivity.BaseControl.MinSizeButton));
-            this.OptionsList.Add(3, new RadioButtonData("загружать коды КИЗ из УПД на приход", _model.IsValidSupermagVersion("1.47"), MainActivity.BaseControl.MinSizeButton));
+            this.OptionsList.Add(2, new RadioButtonData("загружать коды КИЗ из накладной на перемещение", _model.IsValidZentemexVersion("1.47"), MainActivity.BaseControl.MinSizeButton));
+            this.OptionsList.Add(3, new RadioButtonData("загружать коды КИЗ из УПД на приход", _model.IsValidZentemexVersion("1.47"), MainActivity.BaseControl.MinSizeButton));
         }
 
         #endregion

@@ -58,7 +58,7 @@ namespace DraneRex.MARK
 			int docType = 0;
 			// Only servers passing this version check offer the choice between counting by
 			// document and by settings; older servers go straight to the settings dialog.
-			if (MainModel.IsValidSupermagVersion("1.42", 4))
+			if (MainModel.IsValidZentemexVersion("1.42", 4))
 			{
 				if (_isByDocDlg == null)
 				{

@@ -115,7 +115,7 @@ namespace DraneRex.ORCV_IWFR
                 {
                     // Older back-end versions only support the plain search, which returns (ID,
                     // type) pairs. Newer ones return full SmtDocEx records.
-                    if (!MainModel.IsValidSupermagVersion("1.47", 2))
+                    if (!MainModel.IsValidZentemexVersion("1.47", 2))
                         ParentDlgORCV_IWFR.FindAndGetDoc(barcode, ModeCB.Text == "точно", FindAndGetDocCompleeted);
                     else
                         ParentDlgORCV_IWFR.FindAndGetDocEx(barcode, ModeCB.Text == "точно", FindAndGetDocCompleetedEx);
@@ -125,7 +125,7 @@ namespace DraneRex.ORCV_IWFR
 
                     // The legacy multi-order search returns bare IDs, so each is tagged "OR" to
                     // fit the shared completion handler.
-                    if (!MainModel.IsValidSupermagVersion("1.47", 2))
+                    if (!MainModel.IsValidZentemexVersion("1.47", 2))
                         ParentDlgMultiOR.FindAndGetDoc(barcode, ModeCB.Text == "точно", (sndr, res) =>
                         {
                             Tuple<string, string>[] resEx = new Tuple<string, string>[res.Length];

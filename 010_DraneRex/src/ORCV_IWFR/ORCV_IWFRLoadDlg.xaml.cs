@@ -49,7 +49,7 @@ namespace DraneRex.ORCV_IWFR
 
       // The "none" choice is hidden for server versions that fail the check, though a stored 2 can
       // still check it.
-      if(!parent.MainModel.IsValidSupermagVersion("1.48", 3))
+      if(!parent.MainModel.IsValidZentemexVersion("1.48", 3))
         rbORNot.IsVisible = false;
 
       // Closed-order mode: 0 all, 1 selected, 2 none; the same coding GetTypeOrLoading returns.

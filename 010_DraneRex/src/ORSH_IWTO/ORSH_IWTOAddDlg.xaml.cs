@@ -94,7 +94,7 @@ namespace DraneRex.ORSH_IWTO
                 DocEB.HideKeyboard();
                 // Servers older than this version get the old search returning (ID, type) tuples;
                 // newer ones get the extended search with SmtDocEx results.
-                if (!_parentDlg.MainModel.IsValidSupermagVersion("1.47", 2))  // совместимость со старой версией
+                if (!_parentDlg.MainModel.IsValidZentemexVersion("1.47", 2))  // совместимость со старой версией
                     _parentDlg.FindAndGetDoc(docNo, ModeCB.Text == "точно", FindAndGetDocCompleeted);
                 else
                     _parentDlg.FindAndGetDocEx(docNo, ModeCB.Text == "точно", FindAndGetDocCompleetedEx);

@@ -653,7 +653,7 @@ namespace DraneRex.PCTR
             // Newer server versions receive the label already rendered on the device as bytes,
             // through TerminalBO. Older versions receive only the article and location, and the
             // server builds the label itself.
-            if (MainModel.IsValidSupermagVersion(@"1.45", 2))
+            if (MainModel.IsValidZentemexVersion(@"1.45", 2))
             {
                 // Подключение к ценникопечатающей машине
                 if (_labelDLan == null || _labelDLan.IpAddress != ipAddress || _labelDLan.Port != port)

@@ -859,7 +859,7 @@ namespace DraneRex.RALLEMEX
         public bool PrintLabelLan(int qty, string ipAddress, int port, string article, string barcode, DateTime dateScan, bool isUpper, CodingIndex coding)
         {
             //Если версия Сервера SuperMag выше 1.44, то:
-            if (MainModel.IsValidSupermagVersion("1.45", 2))
+            if (MainModel.IsValidZentemexVersion("1.45", 2))
             {
                 if (_labelDLan == null || _labelDLan.IpAddress != ipAddress || _labelDLan.Port != port)
                 {
