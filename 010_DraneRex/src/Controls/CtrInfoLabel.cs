@@ -43,9 +43,9 @@ namespace DraneRex.Controls
             set
             {
                 if (value)
-                    SetData("Данные переданы на сервер", BaseControl.BackGroundColor, "SendOK.png");
+                    SetData("Данные переданы на сервер", BaseControl.BackGroundColor, "Valid1.png");
                 else
-                    SetData("Работа не завершена", BaseControl.BtDisableColor, "Exclamation.png");
+                    SetData("Работа не завершена", BaseControl.BtDisableColor, "QuestionGreen.png");
             }
         }
     }

@@ -31,7 +31,7 @@ namespace DraneRex.Controls
         readonly Image _statusImage;
         readonly LabelEx _headerLB;
         readonly LabelEx _commentLB;
-        readonly LabelEx _arrowLB;
+        readonly Image _arrowImage;
         readonly StackLayout _listStack;
         string[] _pathImage;
 
@@ -99,7 +99,7 @@ namespace DraneRex.Controls
             _headerLB = new LabelEx { TextSizeIndex = 4 };
             _commentLB = new LabelEx { FontAttributes = FontAttributes.Bold, IsVisible = false };
             _listStack = new StackLayout { Spacing = 0, IsVisible = false };
-            _arrowLB = new LabelEx { Text = ">", TextSizeIndex = 2, VerticalOptions = LayoutOptions.Center };
+            _arrowImage = new Image { Source = "RightArrow.png", VerticalOptions = LayoutOptions.Center };
 
             Content = new StackLayout
             {
@@ -111,7 +111,7 @@ namespace DraneRex.Controls
                     _image,
                     new StackLayout { Spacing = 0, HorizontalOptions = LayoutOptions.FillAndExpand, Children = { _headerLB, _commentLB, _listStack } },
                     _statusImage,
-                    _arrowLB
+                    _arrowImage
                 }
             };
 
@@ -157,7 +157,7 @@ namespace DraneRex.Controls
         {
             // A menu command shows its title as large as the value of an info row.
             _headerLB.TextSizeIndex = TypeView == TypeViewCtrlInf.Command ? 2 : 4;
-            _arrowLB.IsVisible = IsSelectable && TypeView != TypeViewCtrlInf.Command;
+            _arrowImage.IsVisible = IsSelectable && TypeView != TypeViewCtrlInf.Command;
             _commentLB.TextColor = TypeView == TypeViewCtrlInf.Disable ? BaseControl.BtDisableColor : BaseControl.TextColor;
         }
 
