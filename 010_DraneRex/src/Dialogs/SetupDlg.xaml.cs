@@ -4,6 +4,7 @@ using Xamarin.Forms.Xaml;
 
 using DraneRex.Controls;
 using DraneRex.Core;
+using DraneRex.Droid;
 
 namespace DraneRex.Dialogs
 {
@@ -25,6 +26,9 @@ namespace DraneRex.Dialogs
             InitializeComponent();
 
             BodyStack.BackgroundColor = BaseControl.BackGroundColor;
+            // Сервер не нужен в режиме работы с файлами, файлы обмена - только в нём
+            ciServer.IsVisible = !MainActivity.Instance.IsFileWork;
+            ciFiles.IsVisible = MainActivity.Instance.IsFileWork;
             ciServer.CommentText = $"{model.UserData.Host}: {model.UserData.Database}, {model.UserData.LocName}";
             ShowUTM();
             ciPrefix.CommentText = UserSettings.GetPrefix();
@@ -60,6 +64,11 @@ namespace DraneRex.Dialogs
                 Navigation.PopModalAsync();
                 ciPrefix.CommentText = prefix;
             }));
+        }
+
+        void OnFiles(object sender, EventArgs e)
+        {
+            Navigation.PushModalAsync(new FileSettingsDlg((sndr, ev) => Navigation.PopModalAsync()));
         }
 
         void OnLog(object sender, EventArgs e)
