@@ -14,6 +14,9 @@ namespace DraneRex.Controls
     {
         string[] _variants = new string[0];
         string _title = string.Empty;
+        readonly ButtonSquare _button;
+
+        public event EventHandler TextChanged;
 
         public EditBox EntryCtrl { get; }
 
@@ -29,16 +32,24 @@ namespace DraneRex.Controls
             set { EntryCtrl.Placeholder = value; }
         }
 
+        /// <summary>Надпись кнопки списка ("..." по умолчанию)</summary>
+        public string ButtonText
+        {
+            get { return _button.Text; }
+            set { _button.Text = value; }
+        }
+
         public EditComboBox()
         {
             EntryCtrl = new EditBox { HorizontalOptions = LayoutOptions.FillAndExpand };
-            var button = new ButtonSquare { Text = "..." };
-            button.Clicked += OnSelect;
+            EntryCtrl.TextChanged += (sender, e) => TextChanged?.Invoke(this, e);
+            _button = new ButtonSquare { Text = "..." };
+            _button.Clicked += OnSelect;
             Content = new StackLayout
             {
                 Orientation = StackOrientation.Horizontal,
                 Spacing = 2,
-                Children = { EntryCtrl, button }
+                Children = { EntryCtrl, _button }
             };
         }
 
