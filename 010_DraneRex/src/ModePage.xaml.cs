@@ -348,6 +348,15 @@ namespace DraneRex
             Navigation.PushModalAsync(dlg);
         }
 
+        /// <summary>
+        /// Кнопка "Назад" главного меню - как "Выход"
+        /// </summary>
+        protected override bool OnBackButtonPressed()
+        {
+            OnQuit(this, EventArgs.Empty);
+            return true;
+        }
+
         void OnQuit(object sender, EventArgs e)
         {
             QuitDlg dlg = null;
