@@ -1,0 +1,166 @@
+// Stand-in for Xamarin.Forms' Android platform part: the activity that hosts a Forms Application.
+// LoadApplication makes it the application's platform: it shows MainPage and the modal pages pushed
+// over it (each shown page is platform-enabled and gets Appearing/Disappearing as on a device),
+// passes the back key to the page on top and the life cycle to the Application. Nothing is drawn.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.OS;
+using AndroidX.AppCompat.App;
+
+namespace Xamarin.Forms.Platform.Android {
+
+	public class FormsAppCompatActivity : AppCompatActivity {
+		readonly PagePlatform platform = new PagePlatform ();
+		Application application;
+		bool started;
+
+		internal static FormsAppCompatActivity Current { get; private set; }
+
+		protected override void OnCreate (Bundle savedInstanceState)
+		{
+			base.OnCreate (savedInstanceState);
+			Current = this;
+		}
+
+		protected void LoadApplication (Application application)
+		{
+			this.application = application ?? throw new ArgumentNullException (nameof (application));
+			Application.SetCurrentApplication (application);
+			application.NavigationProxy.Inner = platform;
+			application.PropertyChanged += OnApplicationPropertyChanged;
+			if (application.MainPage != null)
+				platform.SetRoot (application.MainPage);
+		}
+
+		void OnApplicationPropertyChanged (object sender, PropertyChangedEventArgs e)
+		{
+			if (e.PropertyName == nameof (Application.MainPage))
+				platform.SetRoot (application.MainPage);
+		}
+
+		protected override void OnStart ()
+		{
+			base.OnStart ();
+			if (!started) {
+				started = true;
+				application?.SendStart ();
+			}
+		}
+
+		protected override void OnResume ()
+		{
+			base.OnResume ();
+			platform.CurrentPage?.SendAppearing ();
+		}
+
+		protected override void OnPause ()
+		{
+			platform.CurrentPage?.SendDisappearing ();
+			base.OnPause ();
+		}
+
+		protected override void OnStop ()
+		{
+			application?.SendSleep ();
+			base.OnStop ();
+		}
+
+		protected override void OnDestroy ()
+		{
+			if (application != null)
+				application.PropertyChanged -= OnApplicationPropertyChanged;
+			if (Current == this)
+				Current = null;
+			base.OnDestroy ();
+		}
+
+		public override void OnBackPressed ()
+		{
+			if (platform.CurrentPage?.SendBackButtonPressed () == true)
+				return;
+			base.OnBackPressed ();
+		}
+
+		// The application's navigation: the main page and the modal pages over it.
+		sealed class PagePlatform : INavigation {
+			readonly List<Page> modals = new List<Page> ();
+			Page root;
+
+			public Page CurrentPage {
+				get {
+					lock (modals)
+						return modals.Count > 0 ? modals[modals.Count - 1] : root;
+				}
+			}
+
+			public void SetRoot (Page page)
+			{
+				CurrentPage?.SendDisappearing ();
+				lock (modals) {
+					modals.Clear ();
+					root = page;
+				}
+				Show (page);
+			}
+
+			static void Show (Page page)
+			{
+				if (page == null)
+					return;
+				page.IsPlatformEnabled = true;
+				page.SendAppearing ();
+			}
+
+			public IReadOnlyList<Page> ModalStack {
+				get {
+					lock (modals)
+						return modals.ToList ();
+				}
+			}
+
+			public IReadOnlyList<Page> NavigationStack => new List<Page> ();
+
+			public Task PushModalAsync (Page modal) => PushModalAsync (modal, true);
+
+			public Task PushModalAsync (Page modal, bool animated)
+			{
+				CurrentPage?.SendDisappearing ();
+				lock (modals)
+					modals.Add (modal);
+				Show (modal);
+				return Task.CompletedTask;
+			}
+
+			public Task<Page> PopModalAsync () => PopModalAsync (true);
+
+			public Task<Page> PopModalAsync (bool animated)
+			{
+				Page modal;
+				lock (modals) {
+					if (modals.Count == 0)
+						throw new InvalidOperationException ("PopModalAsync failed because modal stack is currently empty.");
+					modal = modals[modals.Count - 1];
+					modals.RemoveAt (modals.Count - 1);
+				}
+				modal.SendDisappearing ();
+				CurrentPage?.SendAppearing ();
+				return Task.FromResult (modal);
+			}
+
+			static InvalidOperationException NoNavigationPage () =>
+				new InvalidOperationException ("PushAsync is not supported globally on Android, please use a NavigationPage.");
+
+			public void InsertPageBefore (Page page, Page before) => throw NoNavigationPage ();
+			public Task<Page> PopAsync () => throw NoNavigationPage ();
+			public Task<Page> PopAsync (bool animated) => throw NoNavigationPage ();
+			public Task PopToRootAsync () => throw NoNavigationPage ();
+			public Task PopToRootAsync (bool animated) => throw NoNavigationPage ();
+			public Task PushAsync (Page page) => throw NoNavigationPage ();
+			public Task PushAsync (Page page, bool animated) => throw NoNavigationPage ();
+			public void RemovePage (Page page) => throw NoNavigationPage ();
+		}
+	}
+}
