@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DraneRex.DataBase;
 using Xamarin.Forms;
 
 namespace DraneRex.Objects

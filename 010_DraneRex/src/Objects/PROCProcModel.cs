@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DraneRex.Controls;
 using DraneRex.Core;
+using DraneRex.DataBase;
 using DraneRex.Dialogs;
 using DraneRex.Droid;
 using DraneRex.Scanner;
