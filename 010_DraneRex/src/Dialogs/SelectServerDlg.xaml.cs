@@ -346,9 +346,9 @@ namespace DraneRex.Dialogs
         private void OnOK(object sender, EventArgs e)
         {
 			// сбором текстовых значений из полей формы
-			string ip = Safe.AvoidNull(IPAdress.Text).Trim();
-            string dataBase = Safe.AvoidNull(lbDataBase.Text).Trim();
-            string mobOvner = Safe.AvoidNull(StoreLoc.Text).Trim();
+			string ip = SafeString.AvoidNull(IPAdress.Text).Trim();
+            string dataBase = SafeString.AvoidNull(lbDataBase.Text).Trim();
+            string mobOvner = SafeString.AvoidNull(StoreLoc.Text).Trim();
 			if (string.IsNullOrEmpty(ip))
 			{
 				MessageBox.Show("Не задан сервер приложений", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -427,7 +427,7 @@ namespace DraneRex.INVT
                 // mark. The pairs are stripped from any position in the hex string, including
                 // across byte boundaries.
                 var sql = $"SELECT COUNT(*) AS MarkCount FROM STLogINVT WHERE JobID = {INVTModel.ProcData.JobID} " +
-                    $"AND REPLACE(REPLACE(HEX(MarkCode),'1D',''),'E8','') = REPLACE(REPLACE(HEX({Safe.ToSqlString(mark)}),'1D',''),'E8','')";
+                    $"AND REPLACE(REPLACE(HEX(MarkCode),'1D',''),'E8','') = REPLACE(REPLACE(HEX({SafeString.ToSqlString(mark)}),'1D',''),'E8','')";
                 return conn.ExecuteScalar<int>(sql) > 0;
             }
         }

@@ -398,7 +398,7 @@ namespace DraneRex.INVTF
                 // matches whether those bytes are present or not.
                 string sql = "SELECT COUNT(*) AS MarkCount FROM STLogINVT WHERE JobID = " + 
                 INVT_FModel.ProcData.JobID + " AND REPLACE(REPLACE(HEX(MarkCode),'1D',''),'E8','') = REPLACE(REPLACE(HEX(" +
-                Safe.ToSqlString(mark) + "),'1D',''),'E8','')";
+                SafeString.ToSqlString(mark) + "),'1D',''),'E8','')";
                 int rowCount = conn.ExecuteScalar<int>(sql);
                 return rowCount > 0;
             }

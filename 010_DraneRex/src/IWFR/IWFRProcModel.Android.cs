@@ -498,7 +498,7 @@ namespace DraneRex.IWFR
                 // A duplicate here means an exact match after the same '1D'/'E8' stripping, and
                 // only within this process's GUID. Identical marks logged under another process do
                 // not count.
-                string strSql = $"SELECT COUNT(*) AS MarkCount FROM STLogIWFR WHERE GUID = '{ IWFRModel.ProcData.GUID }' AND REPLACE(REPLACE(HEX(MarkCode),'1D',''),'E8','') = REPLACE(REPLACE(HEX({Safe.ToSqlString(mark)}),'1D',''),'E8','')";
+                string strSql = $"SELECT COUNT(*) AS MarkCount FROM STLogIWFR WHERE GUID = '{ IWFRModel.ProcData.GUID }' AND REPLACE(REPLACE(HEX(MarkCode),'1D',''),'E8','') = REPLACE(REPLACE(HEX({SafeString.ToSqlString(mark)}),'1D',''),'E8','')";
                 return (conn.ExecuteScalar<int>(strSql) > 0);
             }
         }
@@ -509,7 +509,7 @@ namespace DraneRex.IWFR
                 // A scanned mark counts as in the waybill when its hex form, with every '1D' and
                 // 'E8' pair removed from both sides, starts with a waybill mark. So a scan may
                 // carry extra trailing data beyond the mark stored in the document.
-                string strSql = $"SELECT COUNT(*) AS MarkCount FROM STSpecTobaccoIWFR WHERE ID = '{ IWFRModel.ProcData.DocID }' AND REPLACE(REPLACE(HEX({Safe.ToSqlString(mark)}),'1D',''),'E8','') LIKE (REPLACE(REPLACE(HEX(markCode),'1D',''),'E8','')||'%')";
+                string strSql = $"SELECT COUNT(*) AS MarkCount FROM STSpecTobaccoIWFR WHERE ID = '{ IWFRModel.ProcData.DocID }' AND REPLACE(REPLACE(HEX({SafeString.ToSqlString(mark)}),'1D',''),'E8','') LIKE (REPLACE(REPLACE(HEX(markCode),'1D',''),'E8','')||'%')";
                 return (conn.ExecuteScalar<int>(strSql) > 0);
             }
         }

@@ -317,7 +317,7 @@ namespace DraneRex.MARK
                 // Marks are compared as hex with the 1D and E8 bytes removed, so the same code
                 // matches whether or not those separator bytes were captured.
                 return db.ExecuteScalar<int>($"SELECT COUNT(*) AS MarkCount FROM STLogMARK WHERE JobID = {MARKModel.ProcData.JobID} " +
-                    $"AND REPLACE(REPLACE(HEX(mark),'1D',''),'E8','') = REPLACE(REPLACE(HEX({Safe.ToSqlString(mark)}),'1D',''),'E8','')") > 0;
+                    $"AND REPLACE(REPLACE(HEX(mark),'1D',''),'E8','') = REPLACE(REPLACE(HEX({SafeString.ToSqlString(mark)}),'1D',''),'E8','')") > 0;
             }
         }
         public MARKLogRow GetRowFromLog(string barcode)
@@ -344,7 +344,7 @@ namespace DraneRex.MARK
                 // A document mark matches when the scanned mark, with separators removed, starts
                 // with it, so a scan that carries extra trailing data still counts as present.
                 var sql =
-                    $"SELECT COUNT(*) AS MarkCount FROM STSpecTobaccoMARK WHERE ID = '{MARKModel.ProcData.DocID}' AND DocType = '{MARKModel.ProcData.DocType}' AND REPLACE(REPLACE(HEX({Safe.ToSqlString(mark)}),'1D',''),'E8','') LIKE (REPLACE(REPLACE(HEX(markCode),'1D',''),'E8','')||'%')";
+                    $"SELECT COUNT(*) AS MarkCount FROM STSpecTobaccoMARK WHERE ID = '{MARKModel.ProcData.DocID}' AND DocType = '{MARKModel.ProcData.DocType}' AND REPLACE(REPLACE(HEX({SafeString.ToSqlString(mark)}),'1D',''),'E8','') LIKE (REPLACE(REPLACE(HEX(markCode),'1D',''),'E8','')||'%')";
                 return db.ExecuteScalar<int>(sql) > 0;
             }
         }

@@ -403,7 +403,7 @@ namespace DraneRex.OINV
                 // so two codes that differ only by those bytes count as the same mark. Because
                 // pairs are matched anywhere in the hex string, a pair that straddles two bytes is
                 // removed as well.
-                var t = $"SELECT COUNT(*) AS MarkCount FROM STLogOINV WHERE REPLACE(REPLACE(HEX(MarkCode),'1D',''),'E8','') = REPLACE(REPLACE(HEX({Safe.ToSqlString(mark)}),'1D',''),'E8','')";
+                var t = $"SELECT COUNT(*) AS MarkCount FROM STLogOINV WHERE REPLACE(REPLACE(HEX(MarkCode),'1D',''),'E8','') = REPLACE(REPLACE(HEX({SafeString.ToSqlString(mark)}),'1D',''),'E8','')";
                 return dblog.ExecuteScalar<int>(t) > 0;
             }
         }

@@ -448,7 +448,7 @@ namespace DraneRex.ORCV
                         // matches.
                         var sql = string.Format("SELECT COUNT(*) AS MarkCount FROM STMarksWE WHERE DocID = {0} AND DocType = '{2}' AND " +
                             " REPLACE(REPLACE(HEX({1}),'1D',''),'E8','') LIKE REPLACE(REPLACE(HEX(Mark),'1D',''),'E8','')||'%'", 
-                                Safe.ToSqlString(ORCVModel.ProcData.DocWEUIID), Safe.ToSqlString(mark), ORCVModel.ProcData.DocWEUIType);
+                                SafeString.ToSqlString(ORCVModel.ProcData.DocWEUIID), SafeString.ToSqlString(mark), ORCVModel.ProcData.DocWEUIType);
                         return conn.ExecuteScalar<int>(sql) == 0;
                     }
                 }
@@ -601,7 +601,7 @@ namespace DraneRex.ORCV
                     "(SELECT MAX(L1.dateScan) FROM STLogORCV L1 WHERE L1.Article = L.Article AND " +
                      " L1.SubArticle = L.SubArticle) ", article, subArticle);
                 var strTimeFitness = conn.ExecuteScalar<string>(sql);
-                fitnessTime = Safe.SqlDateFromStr(strTimeFitness);
+                fitnessTime = SafeString.SqlDateFromStr(strTimeFitness);
                 // Without an article the total is summed by barcode; with a sub-article it is
                 // summed by article and sub-article; otherwise by article alone, so all of an
                 // article's barcodes count together.
@@ -978,7 +978,7 @@ namespace DraneRex.ORCV
                 // Compares hex forms with the same byte pairs removed on both sides, so one mark
                 // scanned with or without those bytes counts as the same mark within this job.
                 string sql = string.Format("SELECT COUNT(*) AS MarkCount FROM STLogORCV WHERE GUID = {0} AND REPLACE(REPLACE(HEX(MarkCode),'1D',''),'E8','') = REPLACE(REPLACE(HEX({1}),'1D',''),'E8','')",
-                    Safe.ToSqlString(ORCVModel.ProcData.GUID), Safe.ToSqlString(mark));
+                    SafeString.ToSqlString(ORCVModel.ProcData.GUID), SafeString.ToSqlString(mark));
                 return conn.ExecuteScalar<int>(sql) > 0;
             }
         }

@@ -480,7 +480,7 @@ namespace DraneRex.ORSH
                     "WHERE  L.Article = ? AND L.SubArticle = ? " +
                     "AND DateScan =  (SELECT MAX(L1.dateScan) FROM STLogORSH L1 WHERE L1.Article = L.Article AND  L1.SubArticle = L.SubArticle) ";
                 var fit = conn.ExecuteScalar<string>(sql1, article ?? String.Empty, subArticle ?? String.Empty);
-                fitnessTime = Safe.SqlDateFromStr(fit);
+                fitnessTime = SafeString.SqlDateFromStr(fit);
                 String sql;
                 object[] args;
                 // Without an article, the total is matched by barcode. With an article, it is
@@ -800,7 +800,7 @@ namespace DraneRex.ORSH
             using (var conn = new SQLiteConn(DB.DBPath))
             {
                 string sql = String.Format("SELECT COUNT(*) AS MarkCount FROM STLogORSH WHERE GUID = ? AND REPLACE(REPLACE(HEX(MarkCode),'1D',''),'E8','') = REPLACE(REPLACE(HEX({0}),'1D',''),'E8','')",
-                    Safe.ToSqlString(mark));
+                    SafeString.ToSqlString(mark));
                 return conn.ExecuteScalar<int>(sql, ORSHModel.ProcData.GUID) > 0;
             }
         }

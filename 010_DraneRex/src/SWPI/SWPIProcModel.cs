@@ -228,7 +228,7 @@ namespace DraneRex.SWPI
                 // compared as hex text with the same two byte codes removed, so two marks that
                 // differ only in those bytes count as equal.
                 return conn.ExecuteScalar<int>(string.Format("SELECT COUNT(*) AS MarkCount FROM STLogSWPI WHERE GUID = '{0}' AND REPLACE(REPLACE(HEX(Mark),'1D',''),'E8','') = REPLACE(REPLACE(HEX({1}),'1D',''),'E8','')",
-                    SWPIModel.ProcData.GUID, Safe.ToSqlString(mark))) > 0;
+                    SWPIModel.ProcData.GUID, SafeString.ToSqlString(mark))) > 0;
             }
         }        
 
@@ -496,7 +496,7 @@ namespace DraneRex.SWPI
                 // mark after the same byte codes are stripped, so a scan may carry extra trailing
                 // data. The first matching row's DisplayItem is returned.
                 var querystr = string.Format("SELECT DisplayItem FROM STSpecMarkSWPI WHERE ID = '{0}' AND REPLACE(REPLACE(HEX({1}),'1D',''),'E8','') LIKE (REPLACE(REPLACE(HEX(Mark),'1D',''),'E8','')||'%')",
-                    SWPIModel.ProcData.DocID, Safe.ToSqlString(mark));
+                    SWPIModel.ProcData.DocID, SafeString.ToSqlString(mark));
                 var val = SafeString.AvoidNull(conn.ExecuteScalar<string>(querystr));
                 // No matching row gives an empty value here, which means "not in this request"
                 // (-1). IsMarkInProc depends on that.
