@@ -8,7 +8,6 @@ using DraneRex.Dialogs;
 using DraneRex.Objects;
 using DraneRex.Scanner;
 using DraneRex.Server;
-using DraneRex.Service;
 using Xamarin.Forms;
 
 namespace DraneRex
@@ -64,8 +63,9 @@ namespace DraneRex
         /// renames the file by dropping the _TEMP suffix and hands the result to
         /// readFileCompletedHandler.
         /// </summary>
-        private void ReadFileSRV_default(SmtFileLoadData fileData, string header, string errorMessage,  EventHandler readFileCompletedHandler)
+        private void ReadFileSRV_default(SmtFileLoadData fileData, string header, string errorMessage, string filePathTemp, bool isPersist, EventHandler readFileCompletedHandler)
 		{
+			string filePath = string.Empty;
 			TaskWorkEventHandler<SmtFileLoadData, object[], ModalWorkerProgress> f = (sndr, ev) =>
 			{
 				const int BYTE = 1;
@@ -81,7 +81,7 @@ namespace DraneRex
 				// 244.
 				prog.MaxValue = Convert.ToInt32(fileData.Length / KILOBYTE);	//в Кб.
 				// When resuming, the bar starts from the saved position, capped at MaxValue.
-				if (this.isPersist)
+				if (isPersist)
 				{
 					prog.CurValue = Math.Min(prog.MaxValue, Convert.ToInt32(fileData.Position / KILOBYTE));	//в Кб.
 				}
@@ -110,7 +110,7 @@ namespace DraneRex
 							throw new BaseException("Загрузка файла прервана.");
 						}
 
-						using (FileStream stream = new FileStream(this.filePathTemp, FileMode.Append, FileAccess.Write))
+						using (FileStream stream = new FileStream(filePathTemp, FileMode.Append, FileAccess.Write))
 						{
 							stream.Write(bytes, 0, bytes.Length);
 							// Position moves forward by the full portion, not by bytes.Length. The
@@ -132,9 +132,9 @@ namespace DraneRex
 
 				result = true;
 
-				filePath = this.filePathTemp.Substring(0, this.filePathTemp.Length - _TEMP.Length);
+				filePath = filePathTemp.Substring(0, filePathTemp.Length - _TEMP.Length);
 
-				File.Move(this.filePathTemp, filePath);
+				File.Move(filePathTemp, filePath);
 
 				ev.Result = new object[] { result, filePath };
 			};
@@ -164,12 +164,12 @@ namespace DraneRex
 				{
 					// Checks the final file if the rename happened, otherwise the partial temp
 					// file.
-					string realpath = string.IsNullOrEmpty(this.filePath) ? this.filePathTemp : this.filePath;
+					string realpath = string.IsNullOrEmpty(filePath) ? filePathTemp : filePath;
 					if (File.Exists(realpath))
 					{
                         // A non-empty error deletes the file and offers to read it again. A retry
                         // starts a new download, and only a refusal calls the completion handler.
-                        string error = GetError(fileData, this.filePath);
+                        string error = GetError(fileData, filePath);
                         if (!String.IsNullOrEmpty(error))
 						{
 							File.Delete(realpath);
@@ -214,9 +214,9 @@ namespace DraneRex
 		/// </summary>
 		private void CleanUpAndUpdate(string localAPKFile, EventHandler onSelect)
 		{
-			var localAPKFileVers = GetVersionAPKFile(localAPKFile);
+			var localAPKFileVers = GetVersFile(localAPKFile);
 
-			var mess = "В папке \"" + FilesDirectory + "\" обнаружен файл новой версии " + VersionToStr(localAPKFileVers) + "\nУстановить обновление?";
+			var mess = "В папке \"" + License.GetTempPath() + "\" обнаружен файл новой версии " + VersionToStr(localAPKFileVers) + "\nУстановить обновление?";
             DraneRex.Dialogs.MessageBox.Show(mess, "Внимание!",
 				DraneRex.Dialogs.MessageBoxButtons.YesNo, DraneRex.Dialogs.MessageBoxIcon.Question,
 				(sndr, ev) =>

@@ -1,11 +1,8 @@
-using DataLogic_Core;
 using Plugin.Settings;
 using DraneRex.Core;
 using DraneRex.DataBase;
 using DraneRex.Dialogs;
-using DraneRex.ExtensionMethods;
 using DraneRex.RALLEMEX;
-using DraneRex.LayotModel;
 using DraneRex.Objects;
 using DraneRex.ORDZ;
 using DraneRex.Server;

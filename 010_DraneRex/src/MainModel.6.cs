@@ -11,13 +11,9 @@ using Xamarin.Essentials;
 using DeviceInfo = Plugin.DeviceInfo.CrossDeviceInfo;
 
 using DraneRex.Core;
-using DraneRex.GS;
 using DraneRex.Server;
 using DraneRex.Dialogs;
-using DraneRex.Log;
 using DraneRex.Objects;
-using DraneRex.Server.ru.zentemex.server;
-using DraneRex.View;
 using static DraneRex.Droid.MainActivity;
 using Android.Media;
 using static DraneRex.Objects.PROCModel;
@@ -789,7 +785,7 @@ namespace DraneRex
 		{
 			// Convert.ToString turns a NULL argument into an empty string, so UPPER(NULL) gives an
 			// empty string rather than NULL.
-			var text = Convert.ToString(SQLitePCL.raw.sqlite3_value_text(args[0]));
+			var text = Convert.ToString(SQLitePCL.raw.sqlite3_value_text(args[0]).utf8_to_string());
 			SQLitePCL.raw.sqlite3_result_text(ctx, text.ToUpper());
 		}
 

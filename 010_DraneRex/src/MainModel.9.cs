@@ -11,7 +11,6 @@ using DraneRex.Objects;
 using DraneRex.Droid;
 using DraneRex.Scanner;
 using DraneRex.Server;
-using DraneRex.Objects.WorkObject;
 using DraneRex.DataBase;
 using AndroidX.AppCompat.App;
 using Android.App;
@@ -72,71 +71,7 @@ namespace DraneRex
 
             try
             {
-                ModalWorker.RunProgress("Чтение данных с сервера", fileData, (sndr, ev) =>
-                {
-                    SmtFileLoadData curFileData = ev.Data[0] as SmtFileLoadData;
-                    int reconnectCounter = 3;
-                    while (!ReadFilePart(curFileData.Name, ref curFileData, filePathTemp, ev.Progress))
-                    {
-                        if (!TerminalNetConnector.TryConnect())
-                        {
-                            if (reconnectCounter <= 0)
-                            {
-                                ev.Message = ev.Message + "\n\r" + "Количество переподключений завершено";
-                                break;
-                            }
-                            ev.Message = ev.Message + "\n\r" + "Разрыв соединения, пытаюсь переподключиться: " + reconnectCounter.ToString();
-                            reconnectCounter--;
-                        }
-                        else
-                            reconnectCounter = 3;
-                    }
-                    this.IsDataReaded = string.IsNullOrEmpty(ev.ErrorMessage);
-                }, (sndr, ev) =>
-                {
-                    try
-                    {
-
-                        if (!IsDataReaded)
-                        {
-                            ev.ErrorMessage = GetError(fileData, filePath);
-                        }
-                        if (!string.IsNullOrEmpty(ev.Message) && IsDataReaded)
-                        {
-                            UserSettings.SetFileData(fileData, string.Empty);
-                            filePathTemp = string.Empty;
-                            Dialogs.MessageBox.Show(ev.Message);
-                        }
-                        if ((ev.Error == null) && (filePathTemp != string.Empty) && (File.Exists(filePathTemp)))
-                        {
-                            if (!string.IsNullOrEmpty(ev.ErrorMessage))
-                            {
-                                ev.Error = new Exception(ev.ErrorMessage);
-                            }
-                        }
-                    }
-                    catch (Exception e)
-                    {
-                        LastException = e;
-                    }
-                    finally
-                    {
-                        if (ev.Error != null)
-                        {
-                            if (!File.Exists(filePathTemp))
-                            {
-                                fileData.Position = 0;
-                                UserSettings.SetFileData(fileData, string.Empty);
-                                filePathTemp = string.Empty;
-                            }
-                            ShowSrvError(ev, readFileCompletedHandler);
-                        }
-                        else
-                        {
-                            readFileCompletedHandler.Invoke(sndr, ev);
-                        }
-                    }
-                });
+                ReadFileSRV_default(fileData, header, errorMessage, filePathTemp, isPersist, readFileCompletedHandler);
             }
             catch (Exception e)
             {

@@ -1,4 +1,3 @@
-using DraneRex.BO;
 using DraneRex.Core;
 using DraneRex.DataBase;
 using DraneRex.Dialogs;
@@ -73,6 +72,8 @@ namespace DraneRex
         {
             ModeDlg = parentDlg;
             this.DB = new DBase();
+            // the licence is read before any connection: the menus check it through IsRight
+            Lic = License.GetLicData();
 
             LoadStoredData();
 
@@ -554,7 +555,7 @@ namespace DraneRex
 
         }
 
-        public void ShowSrvError(RunWorkerCompletedEventArgs<object[]> ev, EventHandler<object[]> getArtCompletedHandler)
+        public void ShowSrvError(RunWorkerCompletedEventArgs<object[]> ev, EventHandler<object[]> getArtCompletedHandler = null)
         {
             // Only errors with a non-empty message are reported; in every case the handler is
             // called once with null arguments.
@@ -562,11 +563,11 @@ namespace DraneRex
             {
                 ErrorHandler.Report(ev.Error);
 
-                getArtCompletedHandler(null, null);
+                getArtCompletedHandler?.Invoke(null, null);
             }
             else
             {
-                getArtCompletedHandler(null, null);
+                getArtCompletedHandler?.Invoke(null, null);
             }
         }
 

@@ -11,6 +11,29 @@ namespace DraneRex.Tests
 	public class StorageTests
 	{
 		[Fact]
+		public void SettingsWrittenByUserSettingsAreReadAfterRestart()
+		{
+			var user = new RegisterUserData { Host = "127.0.0.1", Port = 43405, Database = "SHOP", LocationId = 12, LocName = "Магазин 12",
+				Login = "Иванов", Password = "123", SmVersion = "1.51", ServPack = 3, IsRegMark = true, BdGUID = "B1" };
+			UserSettings.SetLastData(user, new[] { true, false, true });
+			UserSettings.SetIpAdresses(new[] { "10.0.0.1", "127.0.0.1" }, "127.0.0.1");
+			UserSettings.SetFileData(new SmtFileLoadData("DraneRex_2_4_1_0.apk", 300000, 77, 204800, 102400), "/tmp/x.apkTEMP");
+
+			// the settings live in their file only: what is read now is what a new start reads
+			Assert.True(File.Exists(Path.Combine(TestEnvironment.DataHome, "Plugin.Settings", "Settings.json")));
+			RegisterUserData read = UserSettings.GetLastData(out ProcessTypes workMode, out bool[] rights);
+			Assert.Equal(new object[] { "127.0.0.1", (ushort)43405, "SHOP", 12, "Магазин 12", "Иванов", "123", "1.51", 3, true, "B1" },
+				new object[] { read.Host, read.Port, read.Database, read.LocationId, read.LocName, read.Login, read.Password, read.SmVersion, read.ServPack, read.IsRegMark, read.BdGUID });
+			Assert.Equal(new[] { true, false, true }, rights);
+			Assert.Equal(ProcessTypes.UNKNOWN, workMode);
+			Assert.Equal(new[] { "10.0.0.1", "127.0.0.1" }, UserSettings.GetIpAdresess(out string currentIp));
+			Assert.Equal("127.0.0.1", currentIp);
+			SmtFileLoadData file = UserSettings.GetFileData(out string tmpPath);
+			Assert.Equal("/tmp/x.apkTEMP", tmpPath);
+			Assert.Equal(("DraneRex_2_4_1_0.apk", 300000L, 77L, 204800L, 102400), (file.Name, file.Length, file.Checksum, file.Position, file.Portion));
+		}
+
+		[Fact]
 		public void DatabaseCreatesItsSchemaOnceAndKeepsItsDataWhenOpenedAgain()
 		{
 			var db = new DBase();

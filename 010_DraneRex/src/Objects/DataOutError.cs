@@ -1,0 +1,9 @@
+namespace DraneRex.Objects
+{
+    /// <summary>
+    /// Ответ ГИС МТ с ошибкой (JSON)
+    /// </summary>
+    public class DataOutError
+    {
+    }
+}

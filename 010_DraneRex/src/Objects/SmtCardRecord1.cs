@@ -1,0 +1,47 @@
+namespace DraneRex.Objects
+{
+    /// <summary>
+    /// Карточка товара с признаком маркетинговой цены (сервер: контроль цен, уценка, справка о товаре)
+    /// </summary>
+    public class SmtCardRecord1
+    {
+        public SmtCardRecord1(int idClass, string article, string shortName, string country, string measurement, decimal price, decimal reminder, int measurementId, bool isMarketingPrice, bool isMarked, bool isNonMarkRemain, string codeTNVED, bool isOSU, bool isWeight, bool isAlcohol, int dataType, int dataSubType)
+        {
+            IdClass = idClass;
+            Article = article;
+            ShortName = shortName;
+            Country = country;
+            Measurement = measurement;
+            Price = price;
+            Reminder = reminder;
+            MeasurementId = measurementId;
+            IsMarketingPrice = isMarketingPrice;
+            IsMarked = isMarked;
+            IsNonMarkRemain = isNonMarkRemain;
+            CodeTNVED = codeTNVED;
+            IsOSU = isOSU;
+            IsWeight = isWeight;
+            IsAlcohol = isAlcohol;
+            DataType = dataType;
+            DataSubType = dataSubType;
+        }
+
+        public int IdClass { get; }
+        public string Article { get; }
+        public string ShortName { get; }
+        public string Country { get; }
+        public string Measurement { get; }
+        public decimal Price { get; }
+        public decimal Reminder { get; }
+        public int MeasurementId { get; }
+        public bool IsMarketingPrice { get; }
+        public bool IsMarked { get; }
+        public bool IsNonMarkRemain { get; }
+        public string CodeTNVED { get; }
+        public bool IsOSU { get; }
+        public bool IsWeight { get; }
+        public bool IsAlcohol { get; }
+        public int DataType { get; }
+        public int DataSubType { get; }
+    }
+}
