@@ -255,7 +255,8 @@ namespace DraneRex.Objects
 
         /// <summary>
         /// A packing-list barcode ("PK|guid"): the list is read from the server and shown; an
-        /// accepted list is checked by the process and written to its log.
+        /// accepted list is checked by the process and written to its log, and OnGetBcData gets
+        /// its ID (the process dialog then shows its packing lists).
         /// </summary>
         public void GetAndCheckPKSRV1(Page parentDlg, string typeBO, string bCode, string procID, string procType, EventHandler<Tuple<bool, string>> OnGetBcData)
         {
@@ -269,14 +270,15 @@ namespace DraneRex.Objects
                 }
                 _procModel.CheckPK(doc, (sndr1, isChecked) =>
                 {
-                    if (isChecked)
+                    if (!isChecked)
                     {
-                        _procModel.AddPKLogDB(doc);
-                        _procModel.IsReloadLog = true;
-                    }
-                    else
                         _procModel.DeletePKDB(doc.ID);
-                    OnGetBcData(this, new Tuple<bool, string>(false, string.Empty));
+                        OnGetBcData(this, new Tuple<bool, string>(false, string.Empty));
+                        return;
+                    }
+                    _procModel.AddPKLogDB(doc);
+                    _procModel.IsReloadLog = true;
+                    OnGetBcData(this, new Tuple<bool, string>(true, doc.ID));
                 });
             });
         }

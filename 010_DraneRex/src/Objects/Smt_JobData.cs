@@ -22,6 +22,8 @@ namespace DraneRex.Objects
         /// <summary>Основание сессии (SmJobBase)</summary>
         public int JobBase { get; set; }
         public string PlanogrammaID { get; set; } = string.Empty;
+        /// <summary>Состояние документа сессии (DocState), у процессов по документу</summary>
+        public int DocState { get; set; }
 
         [SQLite.Ignore]
         public List<Smt_Classif> Classifs { get; set; }
