@@ -119,7 +119,16 @@ namespace DraneRex.DataBase
             "CREATE TABLE STSpecSWPI (Quantity REAL, RequestedQuantity REAL, Article TEXT, ID TEXT, DisplayItem INTEGER, DocType TEXT, SpecItem INTEGER)",
             "CREATE TABLE STSpecTobaccoIWFR (ID TEXT, MarkCode TEXT)",
             "CREATE TABLE STSpecTobaccoMARK (ID TEXT, MarkCode TEXT, DocType TEXT, SpecItem INTEGER)",
-            "CREATE TABLE STSpecTobaccoPK (ID TEXT, SpecItem INTEGER, MarkCode TEXT, Barcode TEXT, Quantity REAL)"
+            "CREATE TABLE STSpecTobaccoPK (ID TEXT, SpecItem INTEGER, MarkCode TEXT, Barcode TEXT, Quantity REAL)",
+            // спецификация документов сессии с отсканированным количеством товара
+            "CREATE VIEW STVSpecIWFR AS SELECT D.GUID AS GUID, S.DisplayItem, S.Article, C.ShortName, S.Quantity, " +
+                "IFNULL((SELECT SUM(IFNULL(L.QuantityBarCode,1.0)*L.QuantityScan*1.0) FROM STLogIWFR L WHERE L.GUID = D.GUID AND L.Article = S.Article),0) AS QuantityScan, " +
+                "C.IsMarked, C.IsAlcohol, C.IsOSU, C.IsNonMarkRemain " +
+                "FROM STDocIWFR D JOIN STSpecIWFR S ON S.ID = D.ID LEFT JOIN STCard C ON C.Article = S.Article AND C.SubArticle = ''",
+            "CREATE VIEW STVSpecORSH AS SELECT D.GUID AS GUID, S.DisplayItem, S.Article, C.ShortName, S.Quantity, " +
+                "IFNULL((SELECT SUM(IFNULL(L.QuantityBarCode,1.0)*L.QuantityScan*1.0) FROM STLogORSH L WHERE L.GUID = D.GUID AND L.Article = S.Article),0) AS QuantityScan, " +
+                "S.QuantityShipped, C.IsMarked, C.DataType AS CardType, C.IsOSU, C.IsAlcohol " +
+                "FROM STDocORSH D JOIN STSpecORSH S ON S.ID = D.ID LEFT JOIN STCard C ON C.Article = S.Article AND C.SubArticle = ''"
         };
 
         public string DBPath { get; }
