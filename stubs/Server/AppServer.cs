@@ -76,11 +76,11 @@ namespace StubServer
 		public AppServer(BackOffice office, int port)
 		{
 			Office = office;
-			// Every BusinessObject subclass of this program answers under its class name.
+			// Every BusinessObject subclass of this program answers under its class name (with the methods of its base, e.g. GoodsBO's).
 			foreach (Type type in typeof(AppServer).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(BusinessObject)) && !t.IsAbstract))
 			{
 				object bo = Activator.CreateInstance(type, office);
-				foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+				foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(m => m.DeclaringType != typeof(object)))
 					_methods[type.Name + "." + method.Name] = (Func<BoCall, object[]>)method.CreateDelegate(typeof(Func<BoCall, object[]>), bo);
 			}
 			_listener = new TcpListener(IPAddress.Loopback, port);

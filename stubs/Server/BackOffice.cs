@@ -54,6 +54,30 @@ namespace StubServer
 		public int Location; public DateTime LastChange;
 	}
 
+	/// <summary>A group of the goods classifier; Tree is the group's path ("1.", "1.2."), a subgroup's starts with its parent's.</summary>
+	public class Classif { public int Id; public string Tree; public string Name; }
+
+	/// <summary>A prefix of weight barcodes and the length of such a barcode.</summary>
+	public class WeightPrefix { public string Prefix; public int Length; }
+
+	/// <summary>A barcode of a goods card; Quantity is the goods in it (empty: asked on the terminal). A weight article's barcode is the 7-digit key of its weight barcodes.</summary>
+	public class GoodsBarcode { public string Code; public decimal? Quantity; }
+
+	/// <summary>
+	/// A goods card of the catalogue: names, unit (Measures), price, classifier group, remains by location, barcodes,
+	/// and the matrices, inventory zones and planogram units it belongs to.
+	/// </summary>
+	public class Goods
+	{
+		public string Article; public string SubArticle = string.Empty; public string Name; public string Country; public int MeasureId; public decimal Price;
+		public int ClassId; public bool IsWeight; public bool IsMarked; public bool IsAlcohol; public string CodeTNVED;
+		public Dictionary<int, decimal> Remains = new Dictionary<int, decimal>();
+		public List<GoodsBarcode> Barcodes = new List<GoodsBarcode>();
+		public List<int> Matrixes = new List<int>(); public List<int> InvZones = new List<int>(); public List<int> PgUnits = new List<int>();
+
+		public decimal Remain(int locId) { return Remains.TryGetValue(locId, out decimal r) ? r : 0; }
+	}
+
 	/// <summary>
 	/// The back office's data (data/backoffice.json) and what terminals send to it.
 	/// </summary>
@@ -69,6 +93,10 @@ namespace StubServer
 		public List<Printer> Printers = new List<Printer>();
 		public List<Measure> Measures = new List<Measure>();
 		public List<Document> Documents = new List<Document>();
+		/// <summary>The goods catalogue (shared by the process BOs through GoodsBO).</summary>
+		public List<Goods> Goods = new List<Goods>();
+		public List<Classif> Classifs = new List<Classif>();
+		public List<WeightPrefix> WeightPrefixes = new List<WeightPrefix>();
 
 		/// <summary>Folder of the data files (read).</summary>
 		[System.Text.Json.Serialization.JsonIgnore] public string DataDir;
