@@ -215,42 +215,41 @@ namespace DraneRex.Objects
                 CurData.Article = bc.Article ?? string.Empty;
                 CurData.SubArticle = bc.SubArticle ?? string.Empty;
                 if (!isWeight)
-                    CurData.QuantityBarcode = Convert.ToDecimal((object)bc.Quantity ?? 0m);
+                    CurData.QuantityBarcode = bc.Quantity ?? 0;
             }
             var card = res[0] as SmtCardRecord;
             if (card != null)
             {
-                CurData.Article = card.Article;
-                CurData.ShortName = card.ShortName ?? string.Empty;
-                CurData.Price = card.Price;
-                CurData.MasurementId = Convert.ToInt32(card.MasurementId);
-                CurData.Country = card.Country ?? string.Empty;
-                CurData.IsMarked = CurData.IsMarked || card.IsMarked;
-                CurData.IsNonMarkRemain = card.IsNonMarkRemain;
-                CurData.IsOSU = card.IsOSU;
-                CurData.IsAlcohol = card.IsAlcohol;
-                CurData.CardType = Convert.ToInt32(card.DataType);
-                CheckInputArticleWeight();
+                SetCardData(card.Article, card.ShortName, card.Price, card.MasurementId, card.Country, card.IsMarked,
+                    card.IsNonMarkRemain, card.IsOSU, card.IsAlcohol, card.DataType);
                 return card;
             }
             var card1 = res[0] as SmtCardRecord1;
             if (card1 != null)
             {
-                CurData.Article = card1.Article;
-                CurData.ShortName = card1.ShortName ?? string.Empty;
-                CurData.Price = card1.Price;
-                CurData.MasurementId = Convert.ToInt32(card1.MeasurementId);
-                CurData.Country = card1.Country ?? string.Empty;
-                CurData.IsMarked = CurData.IsMarked || card1.IsMarked;
-                CurData.IsNonMarkRemain = card1.IsNonMarkRemain;
-                CurData.IsOSU = card1.IsOSU;
-                CurData.IsAlcohol = card1.IsAlcohol;
+                SetCardData(card1.Article, card1.ShortName, card1.Price, card1.MeasurementId, card1.Country, card1.IsMarked,
+                    card1.IsNonMarkRemain, card1.IsOSU, card1.IsAlcohol, card1.DataType);
                 CurData.IsMarketingPrice = card1.IsMarketingPrice;
-                CurData.CardType = Convert.ToInt32(card1.DataType);
-                CheckInputArticleWeight();
                 return card1;
             }
             return null;
+        }
+
+        /// <summary>The card's data into the current row (both kinds of server card)</summary>
+        private void SetCardData(string article, string shortName, decimal price, int measurementId, string country,
+            bool isMarked, bool isNonMarkRemain, bool isOSU, bool isAlcohol, int dataType)
+        {
+            CurData.Article = article;
+            CurData.ShortName = shortName ?? string.Empty;
+            CurData.Price = price;
+            CurData.MasurementId = measurementId;
+            CurData.Country = country ?? string.Empty;
+            CurData.IsMarked = CurData.IsMarked || isMarked;
+            CurData.IsNonMarkRemain = isNonMarkRemain;
+            CurData.IsOSU = isOSU;
+            CurData.IsAlcohol = isAlcohol;
+            CurData.CardType = dataType;
+            CheckInputArticleWeight();
         }
 
         /// <summary>
