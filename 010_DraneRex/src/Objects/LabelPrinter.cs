@@ -8,7 +8,6 @@ using Plugin.Settings;
 
 using DraneRex.Scanner;
 using DraneRex.Core;
-using DraneRex.CaribePrinter;
 
 namespace DraneRex.Objects
 {

@@ -135,6 +135,7 @@ namespace DraneRex.Objects
 
     }
 
+#if SMT_OR_SECOND_COPY // Older copy of Smt_OR; Objects/Smt_OR.cs is the complete one (README, second copies).
     public partial class Smt_OR : Smt_Doc, INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
@@ -333,6 +334,7 @@ namespace DraneRex.Objects
         #endregion
 
     }
+#endif
 
 
 

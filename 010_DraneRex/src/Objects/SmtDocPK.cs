@@ -1,5 +1,4 @@
 using System;
-using DraneRex.DBProcess;
 
 namespace DraneRex.Objects
 {

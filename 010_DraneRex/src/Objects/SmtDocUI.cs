@@ -15,12 +15,12 @@ namespace DraneRex.Objects
         private int _clientIndex;
         private string _clientName;
         private int _status;
-        private SmtSpec[] _specification;
+        private SmtSpecWE[] _specification;
         /// <summary>
         /// Argument order differs from field order; clientIndex and clientName come before status
         /// and specification.
         /// </summary>
-        public SmtDocUI(string docID, string supplierDoc, DateTime createDate, int clientIndex, string clientName, int status, SmtSpec[] specification)
+        public SmtDocUI(string docID, string supplierDoc, DateTime createDate, int clientIndex, string clientName, int status, SmtSpecWE[] specification)
         {
             _docID = docID;
             _supplierDoc = supplierDoc;
@@ -36,6 +36,6 @@ namespace DraneRex.Objects
         public int ClientIndex { get { return _clientIndex; } }
         public string ClientName { get { return _clientName; } }
         public int Status { get { return _status; } }
-        public SmtSpec[] Specification { get { return _specification; } set { _specification = value; } }
+        public SmtSpecWE[] Specification { get { return _specification; } set { _specification = value; } }
     }
 }

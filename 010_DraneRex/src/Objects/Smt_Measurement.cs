@@ -1,4 +1,3 @@
-using DraneRex.DBProcess;
 
 namespace DraneRex.Objects
 {
