@@ -43,7 +43,7 @@ static class Program
     static readonly string[] Sdks = { "JB/HT380K", "Mobydata/m71" };
 
     static MainActivity activity;
-    static Entry typedEntry;
+    static InputView typedEntry;
     static bool quit;
 
     static void Main()
@@ -80,7 +80,7 @@ static class Program
                 case "tap": Tap(arg); break;
                 case "type":
                     string[] nameText = arg.Split(' ', 2);
-                    typedEntry = Find<Entry>(nameText[0], e => e.Placeholder) ?? throw new ArgumentException($"Нет поля \"{nameText[0]}\"");
+                    typedEntry = Find<InputView>(nameText[0], e => e.Placeholder) ?? throw new ArgumentException($"Нет поля \"{nameText[0]}\"");
                     typedEntry.Text = nameText.Length > 1 ? nameText[1] : "";
                     break;
                 case "key": Key((Keycode)Enum.Parse(typeof(Keycode), arg, true), InputDevice.Keypad); break;
@@ -104,8 +104,14 @@ static class Program
     {
         activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, code, device));
         activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, code, device));
-        if (code == Keycode.Enter && typedEntry != null && IsShown(typedEntry))
-            typedEntry.SendCompleted();
+        // The field typed into gets the keypad's Enter: an entry completes, an editor takes a new line.
+        if (code == Keycode.Enter && device == InputDevice.Keypad && typedEntry != null && IsShown(typedEntry))
+        {
+            if (typedEntry is Entry entry)
+                entry.SendCompleted();
+            else
+                typedEntry.Text += "\n";
+        }
     }
 
     static void Scan(string code)
@@ -129,7 +135,7 @@ static class Program
     static void TypeScan(string code)
     {
         typedEntry = (typedEntry != null && IsShown(typedEntry) ? typedEntry : null)
-            ?? Elements(TopPage()).OfType<Entry>().FirstOrDefault(e => e.IsEnabled);
+            ?? Elements(TopPage()).OfType<InputView>().FirstOrDefault(e => e.IsEnabled);
         if (typedEntry != null)
             typedEntry.Text = code;
         Key(Keycode.Enter, InputDevice.Keyboard);
@@ -230,8 +236,7 @@ static class Program
             switch (e)
             {
                 case Label label when !string.IsNullOrEmpty(LabelText(label)): Console.WriteLine($"  {LabelText(label)}"); break;
-                case Entry entry: Console.WriteLine($"  [{entry.Text}] ({entry.Placeholder}){(entry.IsEnabled ? "" : " недоступно")}"); break;
-                case Editor editor: Console.WriteLine($"  [{editor.Text}]"); break;
+                case InputView input: Console.WriteLine($"  [{input.Text}] ({input.Placeholder}){(input.IsEnabled ? "" : " недоступно")}"); break;
                 case Button button: Console.WriteLine($"  <{button.Text}>{(button.IsEnabled ? "" : " недоступно")}"); break;
                 case Switch sw: Console.WriteLine($"  переключатель: {(sw.IsToggled ? "вкл" : "выкл")}"); break;
                 case CheckBox box: Console.WriteLine($"  флажок: {(box.IsChecked ? "вкл" : "выкл")}"); break;
