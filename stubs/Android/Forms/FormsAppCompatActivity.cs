@@ -1,7 +1,8 @@
 // Stand-in for Xamarin.Forms' Android platform part: the activity that hosts a Forms Application.
 // LoadApplication makes it the application's platform: it shows MainPage and the modal pages pushed
-// over it (each shown page is platform-enabled and gets Appearing/Disappearing as on a device),
-// passes the back key to the page on top and the life cycle to the Application. Nothing is drawn.
+// over it (a shown page and the pages in it are platform-enabled; the page on top gets Appearing and
+// Disappearing as on a device), passes the back key to the page on top and the life cycle to the
+// Application. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -31,6 +32,7 @@ namespace Xamarin.Forms.Platform.Android {
 			Application.SetCurrentApplication (application);
 			application.NavigationProxy.Inner = platform;
 			application.PropertyChanged += OnApplicationPropertyChanged;
+			application.DescendantAdded += OnDescendantAdded;
 			if (application.MainPage != null)
 				platform.SetRoot (application.MainPage);
 		}
@@ -39,6 +41,13 @@ namespace Xamarin.Forms.Platform.Android {
 		{
 			if (e.PropertyName == nameof (Application.MainPage))
 				platform.SetRoot (application.MainPage);
+		}
+
+		// A page put into a shown one (a tab) has its renderer too.
+		static void OnDescendantAdded (object sender, ElementEventArgs e)
+		{
+			if (e.Element is Page page)
+				page.IsPlatformEnabled = true;
 		}
 
 		protected override void OnStart ()
@@ -70,8 +79,10 @@ namespace Xamarin.Forms.Platform.Android {
 
 		protected override void OnDestroy ()
 		{
-			if (application != null)
+			if (application != null) {
 				application.PropertyChanged -= OnApplicationPropertyChanged;
+				application.DescendantAdded -= OnDescendantAdded;
+			}
 			if (Current == this)
 				Current = null;
 			base.OnDestroy ();
@@ -111,6 +122,8 @@ namespace Xamarin.Forms.Platform.Android {
 				if (page == null)
 					return;
 				page.IsPlatformEnabled = true;
+				foreach (Page child in page.Descendants ().OfType<Page> ())
+					child.IsPlatformEnabled = true;
 				page.SendAppearing ();
 			}
 
