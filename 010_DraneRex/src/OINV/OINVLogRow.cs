@@ -9,6 +9,8 @@ namespace DraneRex.OINV
     public class OINVLogRow : PROCLogRow
     {
         public string RemainStartStr => "Ост. нач: " + RemainStart;
+        /// <summary>Показывать учётный остаток (OINVModel.IsShowRemain)</summary>
+        public bool IsShowRemain { get; set; }
 
         public OINVLogRow()
         {

@@ -16,6 +16,8 @@ namespace DraneRex.OINV
         OINVSettings _settingsDlg;
         Smt_Job _procData;
 
+        public string BO { get { return _model.BO; } }
+
         public OINVModelCreate(OINVModel model) : base(model)
         {
             _model = model;

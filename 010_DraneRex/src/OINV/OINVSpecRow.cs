@@ -11,6 +11,8 @@ namespace DraneRex.OINV
     public class OINVSpecRow : PROCSpecRow
     {
         public string RemainStr => ServiceFunc.ToQuantityStr(RemainStart);
+        /// <summary>Показывать учётный остаток (OINVModel.IsShowRemain)</summary>
+        public bool IsShowRemain { get; set; }
         /// <summary>
         /// This is the counted quantity minus the starting remainder. Example: counted 7 against
         /// remainder 10 shows -3.
