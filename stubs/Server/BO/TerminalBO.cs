@@ -194,7 +194,7 @@ namespace StubServer.BO
 			return new object[] { true };
 		}
 
-		/// <summary>CRC-32 (IEEE) of the file's bytes.</summary>
+		/// <summary>CRC-32 (IEEE) of the file's bytes, as a signed 32-bit value (the client compares it with (int)ServiceFunc.CalculateCRC).</summary>
 		static long Crc32(byte[] bytes)
 		{
 			uint crc = 0xFFFFFFFF;
@@ -204,7 +204,7 @@ namespace StubServer.BO
 				for (int k = 0; k < 8; k++)
 					crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
 			}
-			return ~crc;
+			return unchecked((int)~crc);
 		}
 	}
 }
