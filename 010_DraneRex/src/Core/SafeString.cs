@@ -17,14 +17,6 @@ namespace DraneRex.Core
 		}
 
 		/// <summary>
-		/// Текст значения вместо null.
-		/// </summary>
-		public static string AvoidNull(object value)
-		{
-			return value == null ? String.Empty : Convert.ToString(value, CultureInfo.InvariantCulture);
-		}
-
-		/// <summary>
 		/// Строка для записи в базу: без null и без пробелов по краям.
 		/// </summary>
 		public static string ToDotNetSqlStr(this string value)

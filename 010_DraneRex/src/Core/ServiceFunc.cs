@@ -22,22 +22,12 @@ namespace DraneRex.Core
 			return value.ToString("0.###", CultureInfo.InvariantCulture);
 		}
 
-		public static string ToQuantityStr(this decimal? value)
-		{
-			return value.HasValue ? ToQuantityStr(value.Value) : String.Empty;
-		}
-
 		/// <summary>
 		/// Цена: два знака после точки.
 		/// </summary>
 		public static string ToPriceStr(this decimal value)
 		{
 			return value.ToString("0.00", CultureInfo.InvariantCulture);
-		}
-
-		public static string ToPriceStr(this decimal? value)
-		{
-			return value.HasValue ? ToPriceStr(value.Value) : String.Empty;
 		}
 
 		/// <summary>
@@ -94,11 +84,6 @@ namespace DraneRex.Core
 			return value == DateTime.MinValue ? String.Empty : value.ToString("dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 		}
 
-		public static string DateTimeToStr(this DateTime? value)
-		{
-			return value.HasValue ? DateTimeToStr(value.Value) : String.Empty;
-		}
-
 		/// <summary>
 		/// Дата и время без секунд.
 		/// </summary>
@@ -112,19 +97,9 @@ namespace DraneRex.Core
 			return value == DateTime.MinValue ? String.Empty : value.ToString("dd.MM.yy HH:mm", CultureInfo.InvariantCulture);
 		}
 
-		public static string DateTimeToStrShort(this DateTime? value)
-		{
-			return value.HasValue ? DateTimeToStrShort(value.Value) : String.Empty;
-		}
-
 		public static string DateToStr(this DateTime value)
 		{
 			return value == DateTime.MinValue ? String.Empty : value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture);
-		}
-
-		public static string DateToStr(this DateTime? value)
-		{
-			return value.HasValue ? DateToStr(value.Value) : String.Empty;
 		}
 
 		public static string DateToStrShort(this DateTime value)
