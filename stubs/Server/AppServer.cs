@@ -216,7 +216,8 @@ namespace StubServer
 					if (!session.Jobs.TryGetValue(fields[2], out Task<object[]> job))
 						throw new ServerError(string.Format("Выполнение {0} не найдено", fields[2]));
 					// Waits a little so that the terminal, which polls without pause, is not answered in a busy loop.
-					if (!job.Wait(200))
+					Task.WhenAny(job, Task.Delay(200)).Wait();
+					if (!job.IsCompleted)
 						return Wire.Record(new object[] { false });
 					session.Jobs.Remove(fields[2]);
 					if (job.IsFaulted)

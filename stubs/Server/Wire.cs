@@ -26,7 +26,7 @@ namespace StubServer
 		const char Sep = '\x09', Quote = '\x07';
 		const string DateFormat = "dd.MM.yyyy-HH:mm:ss";
 
-		/// <summary>Reads one frame; null when the client closed the connection.</summary>
+		/// <summary>Reads one frame; false when the client closed the connection.</summary>
 		public static bool ReadFrame(Stream stream, out byte command, out string data)
 		{
 			command = 0;
