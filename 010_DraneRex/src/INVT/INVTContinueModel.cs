@@ -11,6 +11,8 @@ namespace DraneRex.INVT
 {
     public class INVTContinueModel : PROCModelContinue
     {
+        public bool IsNew { get; private set; }
+
         public bool IsStrictList
         {
             get { return INVTModel.ProcData.IsStrictList; }

@@ -5,8 +5,6 @@ using Xamarin.Forms.Xaml;
 
 using DraneRex.Controls;
 
-using DraneRex.Commands;
-using DraneRex.Classes;
 using DraneRex.Dialogs;
 using DraneRex.Interfaces;
 using DraneRex.Objects;

@@ -6,6 +6,12 @@ namespace DraneRex.INVT
 {
     public class Smt_INVTJob : Smt_Job
     {
+        /// <summary>Инвентаризация по строгому списку: товары загружены по группам, номенклатурам, зонам или элементам планограммы</summary>
+        public bool IsStrictList
+        {
+            get { return JobBase >= (int)SmJobBase.ByClassifs && JobBase <= (int)SmJobBase.ByPGUnits; }
+        }
+
         public string Title
         {
             get

@@ -3,7 +3,6 @@ using System;
 using DraneRex.Objects;
 using DraneRex.Core;
 using DraneRex.Dialogs;
-using DraneRex.Database;
 
 namespace DraneRex.INVTF
 {

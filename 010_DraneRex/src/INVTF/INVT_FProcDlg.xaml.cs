@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using DraneRex.Dialogs;
-using DraneRex.Resources;
 using DraneRex.Controls;
 using DraneRex.Objects;
 using DraneRex.Scanner;

@@ -1,7 +1,5 @@
-using DraneRex.Communications;
 using DraneRex.Controls;
 using DraneRex.Dialogs;
-using DraneRex.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
