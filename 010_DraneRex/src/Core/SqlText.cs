@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Text;
 using System.Text.RegularExpressions;
 
 namespace DraneRex.Core
@@ -49,11 +48,11 @@ namespace DraneRex.Core
 					if (value is bool)
 						return (bool)value ? "1" : "0";
 					if (value is string)
-						return Int64.Parse(((string)value).Trim(), CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+						return FormatNumberText((string)value, NumberStyles.Integer);
 					return Convert.ToInt64(value, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
 				case 'N':
 					if (value is string)
-						return Decimal.Parse(((string)value).Trim().Replace(',', '.'), CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+						return FormatNumberText((string)value, NumberStyles.Number);
 					return Convert.ToDecimal(value, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
 				case 'T':
 					return FormatDate(value, false);
@@ -62,6 +61,17 @@ namespace DraneRex.Core
 				default:
 					return Convert.ToString(value, CultureInfo.InvariantCulture);
 			}
+		}
+
+		/// <summary>
+		/// Число, записанное текстом (с точкой или запятой); иной текст - строковой константой.
+		/// </summary>
+		private static string FormatNumberText(string text, NumberStyles style)
+		{
+			decimal number;
+			if (Decimal.TryParse(text.Trim().Replace(',', '.'), style, CultureInfo.InvariantCulture, out number))
+				return number.ToString(CultureInfo.InvariantCulture);
+			return SafeString.ToSqlString(text);
 		}
 
 		private static string FormatDate(object value, bool dateOnly)
