@@ -28,7 +28,7 @@ namespace StubServer.BO
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			List<string> lines = new List<string> { string.Join("\t", guid, call.Str(1), call.Session.Database.Name, call.Session.Location.Id,
 				call.Session.User.Login, call.Str(2), call.Str(3), call.Str(4)) };
-			lines.AddRange(rows.Select(r => string.Join("\t", r)));
+			lines.AddRange(rows.Select(r => string.Join("\t", r.Select(f => f.Replace('\t', ' ')))));
 			lock (Office)
 				File.WriteAllLines(path, lines);
 			return new object[] { true, string.Format(CultureInfo.InvariantCulture, "Принято записей: {0}", rows.Count) };
