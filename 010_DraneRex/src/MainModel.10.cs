@@ -19,7 +19,7 @@ namespace DraneRex
 		/// Sends the attached documents on a worker thread and then shows how many went through.
 		/// procedureType is not used; the inner call always passes 0.
 		/// </summary>
-		public void SendFileSRV(IEnumerable<ListItem> notSendedDocs, int procedureType, int procId, string shortProcName, string guid, TorgModel model, EventHandler<bool> onfinish)
+		public void SendFileSRV(IEnumerable<ListItem> notSendedDocs, int procedureType, string procId, string shortProcName, string guid, MainModel model, EventHandler<bool> onfinish)
 		{
 			// Runs when the worker finishes. onfinish is always called with true, even when some
 			// documents failed; the failure appears only in the message text.
@@ -51,7 +51,7 @@ namespace DraneRex
 						ev.Result = new object[] { true };
 					};
 
-				DraneRex.Core.ModalWorker.Work<List<ListItem>, object[], ModalWorkerProgress>(notSended, f, onCompleted, "");
+				ModalWorker.Work<List<ListItem>, object[], ModalWorkerProgress>(notSended, f, onCompleted, "");
 			});
 			th.Start();
 		}
