@@ -22,7 +22,7 @@ namespace DraneRex.Droid
 
         public static MainActivity Instance { get; private set; }
 
-        public static DeviceID Device { get; private set; }
+        public static DeviceID Device => new DeviceID();
 
         public static BaseControl BaseControl { get; private set; }
 
@@ -74,7 +74,6 @@ namespace DraneRex.Droid
         protected override void OnCreate(Bundle savedInstanceState)
         {
             Instance = this;
-            Device = new DeviceID();
             base.OnCreate(savedInstanceState);
             global::Xamarin.Forms.Forms.Init(this, savedInstanceState);
             Xamarin.Forms.Size screen = global::Xamarin.Forms.Device.Info.ScaledScreenSize;
