@@ -5,6 +5,8 @@ using Xunit;
 namespace DraneRex.Tests
 {
 	/// <summary>The hardware scanner is chosen by the device's manufacturer and model.</summary>
+	// Runs apart from the others: it changes the device profile (the environment) that Build reads.
+	[Collection("Forms")]
 	public class GetScannerTests
 	{
 		[Theory]

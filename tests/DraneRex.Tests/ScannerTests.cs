@@ -7,6 +7,7 @@ using Xunit;
 namespace DraneRex.Tests
 {
 	/// <summary>Hardware scanners: each decoded barcode reaches the handler given to the scanner, as the device delivers it.</summary>
+	[Collection("Forms")]
 	public class ScannerTests
 	{
 		[Fact]
