@@ -42,14 +42,14 @@ namespace DraneRex.INVTF
 
       // A repeat merges into the previous row unless it is marked while mark handling is on;
       // marked goods get one row per scan.
-      if (PrevData.Barcode == barcode && (!PrevData.IsMarked || !Droid.MainActivity.Instance.IsMark))
+      if (_model.IsFillScanPage && PrevData.Barcode == barcode && (!PrevData.IsMarked || !Droid.MainActivity.Instance.IsMark))
       {
         AddEqualPrevBC(isWeight, qtyScan, qty, comment, OnGetBcData);
         return;
       }
 
       // The previous row is written to the log only once a different code arrives.
-      if (!String.IsNullOrEmpty(PrevData.Barcode) && PrevData.IsPersist)
+      if (_model.IsFillScanPage && !String.IsNullOrEmpty(PrevData.Barcode) && PrevData.IsPersist)
       {
         _model.AddLogRow(qtyScan, comment, false);
       }
