@@ -88,6 +88,14 @@ namespace DraneRex.INVT
             }
         }
 
+        /// <summary>
+        /// Номер новой сессии: INVT и INVTF ведут журнал в одной таблице STLogINVT, поэтому номер нов для обеих таблиц сессий и журнала
+        /// </summary>
+        public static int NewJobID(SQLiteConn conn)
+        {
+            return conn.ExecuteScalar<int>("SELECT IFNULL(MAX(JobID),0) + 1 FROM (SELECT JobID FROM STJobINVT UNION ALL SELECT JobID FROM STJobINVTF UNION ALL SELECT JobID FROM STLogINVT)");
+        }
+
         public int GetCardsCountDB()
         {
             using (var conn = new SQLiteConn(DB.DBPath))

@@ -102,7 +102,7 @@ namespace DraneRex.INVT
             SaveBaseData(job);
             using (var conn = new SQLiteConn(MainModel.DB.DBPath))
             {
-                job.JobID = conn.ExecuteScalar<int>("SELECT IFNULL(MAX(JobID),0) + 1 FROM STJobINVT");
+                job.JobID = INVTModel.NewJobID(conn);
                 conn.Execute("INSERT INTO STJobINVT (JobID, GUID, LocID, LocName, DataBase, User, StartTime, EndTime, SendTime, JobBase, PlanogrammaID) " +
                     "VALUES (?,?,?,?,?,?,?,?,?,?,?)", job.JobID, job.GUID, job.LocID, job.LocName, job.DataBase, job.User,
                     job.StartTime, job.EndTime, job.SendTime, job.JobBase, job.PlanogrammaID);

@@ -114,7 +114,7 @@ namespace DraneRex.INVTF
             PROCModelCreate.InitJob(job, MainModel);
             using (var conn = new SQLiteConn(DB.DBPath))
             {
-                job.JobID = conn.ExecuteScalar<int>("SELECT IFNULL(MAX(JobID),0) + 1 FROM STJobINVTF");
+                job.JobID = INVTModel.NewJobID(conn);
                 conn.Execute("INSERT INTO STJobINVTF (JobID, GUID, LocID, LocName, DataBase, User, StartTime, EndTime, SendTime) VALUES (?,?,?,?,?,?,?,?,?)",
                     job.JobID, job.GUID, job.LocID, job.LocName, job.DataBase, job.User, job.StartTime, job.EndTime, job.SendTime);
             }
