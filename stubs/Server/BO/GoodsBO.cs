@@ -65,10 +65,10 @@ namespace StubServer.BO
 			return Next(call.Session, "BarCodes");
 		}
 
-		/// <summary>GetClassifsCount: the number of groups and a control value that changes with them.</summary>
+		/// <summary>GetClassifsCount: the number of groups and a control value that changes with them (their ids and paths).</summary>
 		public object[] GetClassifsCount(BoCall call)
 		{
-			return new object[] { Office.Classifs.Count, string.Join(";", Office.Classifs.Select(c => c.Id + c.Tree + c.Name)).GetHashCode().ToString(CultureInfo.InvariantCulture) };
+			return new object[] { Office.Classifs.Count, string.Join(";", Office.Classifs.Select(c => c.Id + " " + c.Tree)) };
 		}
 
 		public object[] ReadClassifsFirst(BoCall call)
