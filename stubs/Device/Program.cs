@@ -97,7 +97,10 @@ static class Program
         }
         // Let what the command started (timers, work completing on the UI thread) settle.
         Forms.RunUntil(() => false, TimeSpan.FromMilliseconds(500));
-        Show();
+        // Back on the first page closes the activity, and the app with it.
+        quit = activity.IsFinishing;
+        if (!quit)
+            Show();
     }
 
     static void Key(Keycode code, InputDevice device)
