@@ -45,6 +45,7 @@ static class Program
     static MainActivity activity;
     static InputView typedEntry;
     static bool quit;
+    static readonly AutoResetEvent executed = new AutoResetEvent(false);
 
     static void Main()
     {
@@ -58,7 +59,9 @@ static class Program
             while ((line = Console.ReadLine()) != null)
             {
                 string command = line.Trim();
-                Device.BeginInvokeOnMainThread(() => Execute(command));
+                // One command at a time: the next is read when this one has run.
+                Device.BeginInvokeOnMainThread(() => { Execute(command); executed.Set(); });
+                executed.WaitOne();
             }
             Device.BeginInvokeOnMainThread(() => quit = true);
         }) { IsBackground = true }.Start();
