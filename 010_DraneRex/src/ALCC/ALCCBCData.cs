@@ -70,7 +70,7 @@ namespace DraneRex.ALCC
         }
 
         /// <summary>Основная процедура обработки сканированного штрихкода</summary>
-        public void OnScan(string sBarcode, Scanner.BarcodeType btype, bool isManual, string[] lastBCs, EventHandler<bool> onGetBcData)
+        public void OnScan(string sBarcode, Scanner.SMBarcodeType btype, bool isManual, string[] lastBCs, EventHandler<bool> onGetBcData)
         {
             // lastBCs is read by position: 0 is the EAN, 1 is the alcohol mark code and 2 is the
             // DataMatrix code. A null array or a missing position gives an empty string, so a

@@ -7,7 +7,6 @@ using DraneRex.Server;
 using DraneRex.Dialogs;
 
 using DraneRex.Objects;
-using DraneRex.UOS;
 using DraneRex.ALCC;
 
 namespace DraneRex.ALCC
@@ -253,6 +252,13 @@ namespace DraneRex.ALCC
                 _settingsDlg = new ALCCSettingsDlg(this);
                 GetParent().Navigation.PushModalAsync(_settingsDlg);
             }
+        }
+
+        /// <summary>Выбор основания загрузки в диалоге настроек</summary>
+        public void OnSelectSettings(SmJobBase jobBase)
+        {
+            _jobBase = jobBase;
+            LoadData();
         }
 
         public void CloseSettingsDlg()

@@ -125,11 +125,11 @@ namespace DraneRex.ALCC
         }
 
         //поиск по ШК
-        public bool FindInLog(string b, BarcodeType bType)
+        public bool FindInLog(string b, SMBarcodeType bType)
         {
             switch (bType)
             {
-                case BarcodeType.EAN8:
+                case SMBarcodeType.EAN8:
                     FindInLogEAN(b);
                     
                     break;

@@ -1,4 +1,3 @@
-using NearShore;
 using System;
 using System.Collections.ObjectModel;
 using Xamarin.Essentials;
