@@ -37,6 +37,9 @@ namespace DraneRex
             }
             // Manual receiving is enabled only for users with the ORCV right.
             btReceiveOR.IsEnabled = _parent.MainModel.IsRight(SmtRights.ORCV, "ORCV");
+            // Shipping by an order and of a transfer start the same shipping front end.
+            btORSH.IsEnabled = _parent.MainModel.IsRight(SmtRights.ORSH, "ORSH");
+            btIWTo.IsEnabled = _parent.MainModel.IsRight(SmtRights.IWTO, "IWTO");
         }
 
         /// <summary>
@@ -99,6 +102,12 @@ namespace DraneRex
             // Disabled so a second tap cannot open the process twice.
             btReceiveOR.IsEnabled = false;
             OnSelectProcess(ProcessTypes.ORCV);
+        }
+
+        private void OnShipping(object sender, EventArgs e)
+        {
+            btORSH.IsEnabled = btIWTo.IsEnabled = false;
+            OnSelectProcess(sender == btIWTo ? ProcessTypes.IWTO : ProcessTypes.ORSH);
         }
 
         private void OnSelectProcess(ProcessTypes procType)

@@ -2,12 +2,10 @@ using System;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Callemex.Mobile.Db;
 using DraneRex.Dialogs;
 using DraneRex.Objects;
 using DraneRex.Controls;
 using DraneRex.Droid;
-using DraneRex.Api;
 
 namespace DraneRex.IWTO
 {

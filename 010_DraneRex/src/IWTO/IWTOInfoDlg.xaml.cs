@@ -2,7 +2,6 @@ using System;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Callemex.Mobile.Db;
 using DraneRex.Dialogs;
 using DraneRex.Objects;
 using DraneRex.Controls;
@@ -16,7 +15,7 @@ namespace DraneRex.IWTO
     {
         IWTOProcPageEnd _parent;
         System.Collections.ObjectModel.ObservableCollection<IWTOSpecRow> SpecRows { get { return _parent.ParentDlg.SpecPage.SpecRows; } }
-        Callemex_IWTOJob ProcData { get { return _parent.ParentDlg.IWTOProcModel.IWTOModel.ProcData; } }
+        Smt_IWTOJob ProcData { get { return _parent.ParentDlg.IWTOProcModel.IWTOModel.ProcData; } }
 
         public IWTOInfoDlg(IWTOProcPageEnd parent)
         {

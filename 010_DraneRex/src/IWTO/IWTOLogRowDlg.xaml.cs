@@ -8,8 +8,6 @@ using DraneRex.Objects;
 using DraneRex.Controls;
 using DraneRex.Droid;
 using System.Collections.ObjectModel;
-using Callemex.Mobile.Db;
-using DraneRex.Resources;
 
 using System.Globalization;
 
@@ -37,7 +35,7 @@ namespace DraneRex.IWTO
             _model = model;
             _parent = model.LogPage;
             _current = current;
-            Callemex_IWTOJob job = _model.IWTOModel.ProcData;
+            Smt_IWTOJob job = _model.IWTOModel.ProcData;
 
             InitializeComponent();
 

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using DraneRex.Controls;
 using DraneRex.Core;
 using DraneRex.Dialogs;
-using DraneRex.Model;
 using DraneRex.Scanner;
 using System;
 using System.Collections.Generic;

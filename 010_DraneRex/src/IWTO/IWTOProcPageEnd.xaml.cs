@@ -1,6 +1,5 @@
 using DraneRex.Controls;
 using DraneRex.Dialogs;
-using DraneRex.Model;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

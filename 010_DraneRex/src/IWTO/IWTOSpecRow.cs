@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 
 using DraneRex.Core;
-using DraneRex.Core.Objects;
 using DraneRex.Droid;
 using DraneRex.Scanner;
 using static DraneRex.Controls.BaseControl;
@@ -12,7 +11,7 @@ namespace DraneRex.IWTO
     //
     // Summary:
     //     Класс для работы со строками суперспецификации (табл. SM_PROC_SPEC)
-    public class IWTOSpecRow : PROCSpecRow
+    public partial class IWTOSpecRow : PROCSpecRow
     {
         /// <summary>
         /// Deviation counts shipped plus scanned against the plan; e.g. a plan of 10, 3 shipped and

@@ -9,7 +9,7 @@ namespace DraneRex.IWTO
     /// <summary>
     /// Shipping session with a typed document state.
     /// </summary>
-    public class Smt_IWTOJob: Smt_Job
+    public partial class Smt_IWTOJob: Smt_Job
     {
         /// <summary>
         /// Casts the stored number without checking it, so unknown codes pass through as undefined

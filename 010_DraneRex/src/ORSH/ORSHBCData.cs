@@ -1,10 +1,7 @@
 using System;
 using DraneRex.Dialogs;
 using DraneRex.Core;
-using DraneRex.Intf;
 using DraneRex.Objects;
-using DraneRex.PROC;
-using DraneRex.Action;
 using DraneRex.Droid;
 
 namespace DraneRex.ORSH

@@ -1,6 +1,5 @@
 using DraneRex.Dialogs;
 using DraneRex.Objects;
-using DraneRex.PROC;
 
 namespace DraneRex.ORSH
 {

@@ -8,8 +8,6 @@ using DraneRex.Controls;
 using DraneRex.Scanner;
 using DraneRex.Dialogs;
 
-using SRV;
-using SRVOrsh;
 
 namespace DraneRex.ORSH
 {

@@ -7,9 +7,7 @@ using DraneRex.Controls;
 using DraneRex.Core;
 using DraneRex.Dialogs;
 using DraneRex.Droid;
-using DraneRex.Models;
 using DraneRex.Objects;
-using DraneRex.Pages;
 using Xamarin.Forms;
 
 namespace DraneRex.ORSH

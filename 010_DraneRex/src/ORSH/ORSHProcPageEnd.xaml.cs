@@ -8,7 +8,6 @@ using DraneRex.Core;
 using DraneRex.Controls;
 using DraneRex.Dialogs;
 
-using SRVOrsh;
 
 namespace DraneRex.ORSH
 {

@@ -5,7 +5,7 @@ using DraneRex.Core;
 
 namespace DraneRex.ORSH
 {
-    public class Smt_ORSHJob : Smt_Job
+    public partial class Smt_ORSHJob : Smt_Job
     {
         /// <summary>
         /// Строка с датой и временем доставки

@@ -4,7 +4,6 @@ using System.Linq;
 
 using DraneRex.Scanner;
 using DraneRex.Core;
-using DraneRex.Odata;
 using DraneRex.Dialogs;
 using DraneRex.Objects;
 using Xamarin.Essentials;
@@ -41,7 +40,7 @@ namespace DraneRex.ORSH_IWTO
 
         void FillModes()
         {
-            AddDocDlg.FillModesCB(ref this.ModeCB);
+            MARK.MARKAddDocUIDlg.FillModesCB(ref this.ModeCB);
         }
 
         ORSH_IWTOAddModel _settingsModel;

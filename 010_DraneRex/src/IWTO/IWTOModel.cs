@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xamarin.Forms;
+using DraneRex.Core;
+using DraneRex.Dialogs;
+using DraneRex.Objects;
+using DraneRex.ORSH;
+
+namespace DraneRex.IWTO
+{
+    /// <summary>
+    /// Model of the shipping of a transfer (IWTO) by a warehouse requisition (SO): the job row of
+    /// STJobIWTO with its document (STDocIWTO, STSpecIWTO), the continue dialog, the log STLogIWTO
+    /// and the sending of the shipment to the server.
+    /// </summary>
+    public class IWTOModel : PROCModel
+    {
+        private IWTOContinueDlg _continueDlg;
+
+        public override string BO
+        {
+            get { return "OrderShippingBO"; }
+        }
+
+        public override string SHORT_PROCNAME
+        {
+            get { return "IWTO"; }
+        }
+
+        public override string PROCNAME
+        {
+            get { return "Отгрузка перемещения"; }
+        }
+
+        public Smt_IWTOJob ProcData { get; set; }
+
+        /// <summary>Runs when the continue dialog closes; true - the job was deleted</summary>
+        public EventHandler<bool> OnClosed { get; set; }
+
+        public IWTOModel(MainModel model, ContentPage parent)
+            : base(model, parent)
+        {
+            ProcData = null;
+        }
+
+        public override List<Smt_Job> GetJobsDB()
+        {
+            return GetJobs().Cast<Smt_Job>().ToList();
+        }
+
+        public List<Smt_IWTOJob> GetJobs()
+        {
+            using (var conn = new SQLiteConn(DB.DBPath))
+                return conn.Query<Smt_IWTOJob>("SELECT * FROM STJobIWTO");
+        }
+
+        /// <summary>A new job for a requisition read from the server, with the quantity shipped before.</summary>
+        public Smt_IWTOJob CreateJob(SmtDocEx doc, SmtSpecOR[] spec)
+        {
+            var job = new Smt_IWTOJob()
+            {
+                GUID = Guid.NewGuid().ToString(),
+                LocID = MainModel.UserData.LocationId,
+                LocName = MainModel.UserData.LocName,
+                User = MainModel.UserData.Login,
+                DataBase = MainModel.UserData.Database,
+                DocID = doc.ID,
+                DocState = doc.DocState,
+                LocNameTo = doc.LocToName ?? string.Empty,
+            };
+            using (var conn = new SQLiteConn(DB.DBPath))
+            {
+                conn.RunInTransaction(() =>
+                {
+                    conn.Execute("INSERT INTO STJobIWTO (GUID, JobID, LocID, LocName, DataBase, User, DocID, DocState, LocIDTo, LocNameTo) VALUES (?,?,?,?,?,?,?,?,?,?)",
+                        job.GUID, job.JobID, job.LocID, job.LocName, job.DataBase, job.User, job.DocID, job.DocState, job.LocIDTo, job.LocNameTo);
+                    conn.Execute("INSERT INTO STDocIWTO (ID, DocType, GUID) VALUES (?,?,?)", doc.ID, doc.DocType, job.GUID);
+                    foreach (var s in spec)
+                        conn.Execute("INSERT INTO STSpecIWTO (ID, DocType, SpecItem, DisplayItem, Article, Quantity, QuantityShipped) VALUES (?,?,?,?,?,?,?)",
+                            doc.ID, doc.DocType, s.SpecItem, s.DisplayItem, s.Article, s.Quantity, s.QuantityReceived);
+                });
+            }
+            return job;
+        }
+
+        /// <summary>Opens the continue dialog of the job: the user goes on with it or deletes it.</summary>
+        public void ContinueJob(Smt_IWTOJob job)
+        {
+            ProcData = job;
+            ProcStarted = true;
+            if (_continueDlg == null)
+            {
+                _continueDlg = new IWTOContinueDlg(this);
+                ParentDlg.Navigation.PushModalAsync(_continueDlg);
+            }
+        }
+
+        public void CloseContinueJobDlg(bool isDeleted)
+        {
+            if (_continueDlg != null)
+            {
+                ParentDlg.Navigation.PopModalAsync();
+                _continueDlg = null;
+                OnClosed?.Invoke(this, isDeleted);
+            }
+        }
+
+        /// <summary>The process dialog has closed: the continue dialog goes with it when the job is deleted.</summary>
+        public void CloseCurActiveDlg(bool isDeleted)
+        {
+            if (isDeleted)
+                CloseContinueJobDlg(true);
+        }
+
+        /// <summary>The job, its document, log and packing lists</summary>
+        public void DeleteProc(string guid)
+        {
+            using (var conn = new SQLiteConn(DB.DBPath))
+            {
+                conn.RunInTransaction(() =>
+                {
+                    conn.Execute("DELETE FROM STSpecIWTO WHERE ID IN (SELECT ID FROM STDocIWTO WHERE GUID = ?)", guid);
+                    conn.Execute("DELETE FROM STDocIWTO WHERE GUID = ?", guid);
+                    conn.Execute("DELETE FROM STLogIWTO WHERE GUID = ?", guid);
+                    conn.Execute("DELETE FROM STProcDocPK WHERE ProcID = ? AND ProcType = 'IWTO'", guid);
+                    conn.Execute("DELETE FROM STJobIWTO WHERE GUID = ?", guid);
+                });
+            }
+            if (ProcData != null && ProcData.GUID == guid)
+                ProcData = null;
+        }
+
+        /// <summary>Log rows of the job, the newest first (isAsc - in the order of scanning).</summary>
+        public List<IWTOLogRow> GetLog(string guid, bool isAsc)
+        {
+            string sql = "SELECT L.ID AS NumRow, L.BarCode AS Barcode, L.Article, IFNULL(L.SubArticle,'') AS SubArticle, IFNULL(C.ShortName,'') AS ShortName, " +
+                "L.QuantityBarCode AS QuantityBarcode, L.QuantityScan AS QuantityReading, L.DateScan AS TimeScan, " +
+                "IFNULL(L.DocPK,'') AS DocPK, IFNULL(L.IdPK,0) AS IdPK, IFNULL(L.MarkCode,'') AS Mark, IFNULL(C.MasurementId,0) AS MasurementId, " +
+                "IFNULL(C.IsMarked,0) AS IsMarked, IFNULL(C.IsOSU,0) AS IsOSU, IFNULL(C.IsAlcohol,0) AS IsAlcohol, IFNULL(C.DataType,0) AS CardType, 1 AS IsPersist " +
+                "FROM STLogIWTO L LEFT JOIN STCard C ON C.Article = L.Article AND C.SubArticle = '' WHERE L.GUID = ? ORDER BY L.ID" + (isAsc ? string.Empty : " DESC");
+            using (var conn = new SQLiteConn(DB.DBPath))
+                return conn.Query<IWTOLogRow>(sql, guid);
+        }
+
+        /// <summary>
+        /// Sends the log to the server's OrderShippingBO; on success the job gets its send time.
+        /// onCompleted runs in every case: the caller tells success by ProcData.IsSended.
+        /// </summary>
+        public void SendProcessDataSRV(Smt_IWTOJob procData, bool isShowMessage, EventHandler onCompleted)
+        {
+            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            {
+                if (!isConnected)
+                {
+                    onCompleted(this, EventArgs.Empty);
+                    return;
+                }
+                ModalWorker.Run<Smt_IWTOJob, string>("Передача данных отгрузки перемещения на сервер приложений", procData, (sndr1, ev) =>
+                {
+                    SmtLogORSH[] log = GetLog(procData.GUID, true).Select(r => new SmtLogORSH(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
+                        r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray();
+                    ev.Result = ORSHModel.SendShippingSRV(BO, SHORT_PROCNAME, procData, "SO", procData.DocID, log);
+                }, (sndr1, ev) =>
+                {
+                    if (ev.Error != null)
+                    {
+                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
+                        return;
+                    }
+                    if (ev.Cancelled)
+                    {
+                        onCompleted(this, EventArgs.Empty);
+                        return;
+                    }
+                    procData.SendTime = DateTime.Now;
+                    using (var conn = new SQLiteConn(DB.DBPath))
+                        conn.Execute("UPDATE STJobIWTO SET SendTime = ? WHERE GUID = ?", procData.SendTime, procData.GUID);
+                    MainModel.SaveToTerminalLog(3, PROCNAME + " передана. Документ " + procData.DocID);
+                    if (isShowMessage)
+                        MessageBox.Show(ev.Result, PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
+                    else
+                        onCompleted(this, EventArgs.Empty);
+                });
+            });
+        }
+    }
+}
