@@ -52,6 +52,16 @@ namespace StubServer
 		public DateTime SupplyDate; public int SupplyTime; public string LocFromName; public string LocToName;
 		/// <summary>The location the document is found by (the receiving one for IW) and its last change.</summary>
 		public int Location; public DateTime LastChange;
+		/// <summary>Receiving flags of a supplier order (OR) and the document's lines.</summary>
+		public bool IsConfidentReceive; public bool IsNotCheckORQty;
+		public List<DocLine> Spec = new List<DocLine>();
+	}
+
+	/// <summary>A line of a document: the goods, their quantity and price; of an order also the maximum price, the deviation allowed and what is already received; of a transfer the marks moved.</summary>
+	public class DocLine
+	{
+		public string Article; public decimal Quantity; public decimal Price; public decimal? MaxPrice; public decimal Deviation; public decimal Received;
+		public List<string> Marks = new List<string>();
 	}
 
 	/// <summary>A group of the goods classifier; Tree is the group's path ("1.", "1.2."), a subgroup's starts with its parent's.</summary>

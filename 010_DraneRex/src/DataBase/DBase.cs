@@ -74,12 +74,14 @@ namespace DraneRex.DataBase
             "CREATE TABLE STJobGHLP (LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, IsLoadImage INTEGER, IsByPG INTEGER, JobID INTEGER, GUID TEXT, StartTime TEXT, EndTime TEXT)",
             "CREATE TABLE STJobINVT (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, JobBase INTEGER, PlanogrammaID TEXT)",
             "CREATE TABLE STJobINVTF (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT)",
-            "CREATE TABLE STJobIWFR (EndTime TEXT, GUID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT)",
+            "CREATE TABLE STJobIWFR (EndTime TEXT, GUID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, DocID TEXT, DocState INTEGER)",
             "CREATE TABLE STJobIWTO (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT, SendTime TEXT, DocID TEXT, DocState INTEGER, LocIDTo INTEGER, LocNameTo TEXT)",
             "CREATE TABLE STJobMARK (JobID INTEGER, EndTime TEXT, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, DocID TEXT, SupplID TEXT, DocState INTEGER, DocCreatedAt TEXT, DocType TEXT, LocToID INTEGER, LocToName TEXT, ClientID INTEGER, ClientName TEXT, IsCreateBeforeUI INTEGER)",
             "CREATE TABLE STJobOCPI (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT)",
             "CREATE TABLE STJobOINV (EndTime TEXT, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, PlanogrammaID INTEGER, JobBase INTEGER, JobID INTEGER, StartTime TEXT)",
-            "CREATE TABLE STJobORCV (EndTime TEXT, DocSupplID TEXT, GUID TEXT, SupplierInvoice TEXT, DocCreateDate TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT)",
+            "CREATE TABLE STJobORCV (EndTime TEXT, DocSupplID TEXT, GUID TEXT, SupplierInvoice TEXT, DocCreateDate TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, " +
+                "SendTime TEXT, DocID TEXT, DocState INTEGER, ClientName TEXT, DocSum REAL, DocWEUIID TEXT, DocWEUIType TEXT, IsNotCheckORQty INTEGER, IsReceiveByWE INTEGER, " +
+                "IsConfidentReceive INTEGER, IsChangeDoc INTEGER, SupplyDate TEXT, SupplyTime TEXT, CountOR INTEGER, CountWEUI INTEGER)",
             "CREATE TABLE STJobORDZ (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT)",
             "CREATE TABLE STJobORSH (EndTime TEXT, GUID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, DocID TEXT, DocType TEXT, DocState INTEGER, ClientName TEXT, SupplyDate TEXT, SupplyTime TEXT, LocIDOR INTEGER, LocNameOR TEXT)",
             "CREATE TABLE STJobPCTR (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT)",

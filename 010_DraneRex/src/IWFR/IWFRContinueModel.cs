@@ -7,6 +7,8 @@ namespace DraneRex.IWFR
 {
     public partial class IWFRContinueModel : PROCModelContinue
     {
+        public IWFRModel IWFRModel { get; }
+
         MainModel MainModel
         {
             get

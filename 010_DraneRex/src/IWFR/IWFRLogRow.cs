@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using Xamarin.Forms;
 using DraneRex.Core;
-using DraneRex.Core.Objects;
 using DraneRex.Droid;
 using DraneRex.Scanner;
 using DraneRex.Objects;

@@ -1,6 +1,5 @@
 using DraneRex.Controls;
 using DraneRex.Droid;
-using DraneRex.Database;
 using DraneRex.Dialogs;
 using DraneRex.Objects;
 using System;
@@ -11,7 +10,6 @@ using Xamarin.Forms.Xaml;
 using Android.Views;
 using IntentNet = Android.Content.Intent;
 using DraneRex.IWFR;
-using DraneRex.GPRO;
 using System.Collections.ObjectModel;
 
 namespace DraneRex.IWFR

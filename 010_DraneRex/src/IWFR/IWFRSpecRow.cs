@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 
 using DraneRex.Core;
-using DraneRex.Core.Objects;
 using DraneRex.Droid;
 using DraneRex.Scanner;
 using static DraneRex.Controls.BaseControl;

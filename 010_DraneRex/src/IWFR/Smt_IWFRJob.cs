@@ -11,6 +11,9 @@ namespace DraneRex.IWFR
     /// </summary>
     public class Smt_IWFRJob: Smt_Job
     {
+        /// <summary>Номер накладной на перемещение</summary>
+        public string DocID { get; set; } = string.Empty;
+
         /// <summary>
         /// Unchecked cast of the stored state code.
         /// </summary>

@@ -1,7 +1,5 @@
 using DraneRex.Dialogs;
-using DraneRex.MarkCode;
 using DraneRex.Objects;
-using DraneRex.ORCV.ORCVPro.ORCVPartList;
 using Xamarin.Forms;
 using System;
 

@@ -6,7 +6,6 @@ using DraneRex.Controls;
 using DraneRex.Dialogs;
 using DraneRex.Droid;
 using Android.Views;
-using DraneRex.DOM;
 
 namespace DraneRex.ORCV
 {
@@ -37,7 +36,7 @@ namespace DraneRex.ORCV
                 if (model.ProcData.IsConfidentReceive)
                 {
                     // For a confidence receipt this note replaces the supplier line.
-                    ciClient.ValueText = "Доверительный прием. (Количество \"принято\" равно количеству заказа)";
+                    ciClient.CommentText = "Доверительный прием. (Количество \"принято\" равно количеству заказа)";
                 }
             }
 

@@ -1,5 +1,4 @@
 using DraneRex.Core;
-using DraneRex.DOM;
 using DraneRex.Objects;
 using Xamarin.Forms;
 

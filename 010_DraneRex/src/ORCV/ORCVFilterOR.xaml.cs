@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DraneRex.Controls;
-using DraneRex.ORCV.ORCVList;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -125,6 +124,7 @@ namespace DraneRex.ORCV
 		}
 	}
 
+#if ORCVFILTERORMODEL_SECOND_COPY
 	/// <summary>
 	/// Binding source for the status radio group; option keys are ScORCVStatus values.
 	/// </summary>
@@ -176,4 +176,5 @@ namespace DraneRex.ORCV
 			OptionsList.Add((int)ScORCVStatus.All, new RadioButtonData("все", true, 0));
 		}
 	}
+#endif
 }

@@ -4,12 +4,10 @@ using System.Linq;
 using Xamarin.Forms;
 using Android.Views;
 using DraneRex.Controls;
-using Smt;
 using DraneRex.Droid;
-using SMObjects;
+using Xamarin.Forms.Xaml;
 using DraneRex.Core;
 using DraneRex.Dialogs;
-using Smt.Sql;
 
 
 namespace DraneRex.ORCV

@@ -1,4 +1,3 @@
-using DraneRex.API;
 using DraneRex.Core;
 using DraneRex.Dialogs;
 using DraneRex.Scanner;

@@ -490,7 +490,7 @@ namespace DraneRex.ORCV
                         // One marked row per mark, holding that mark's quantity.
                         var data = new ORCVLogRow(1, string.Empty, spec.Article, string.Empty, string.Empty,
                             m.Quantity, decimal.One, DateTime.MinValue, DateTime.Now, true, false, 1, doc.ID, spec.DisplayItem,
-                            true, m.MarkCode, ORCVModel.MainModel.IsOSU(spec.Article), Convert.ToInt32(SmtCardType.Thing));
+                            true, m.MarkCode, ORCVModel.MainModel.IsOSU(spec.Article), Convert.ToInt32(SmtCardType.Thing), false);
                         AddLogRow(data, (a, result) => { });
                         qtyMark += m.Quantity;
                     }
@@ -501,7 +501,7 @@ namespace DraneRex.ORCV
                     {
                         var data = new ORCVLogRow(1, string.Empty, spec.Article, string.Empty, string.Empty,
                             spec.Quantity - qtyMark, decimal.One, DateTime.MinValue, DateTime.Now, true, false, 1, doc.ID, spec.DisplayItem,
-                            false, string.Empty, false, Convert.ToInt32(SmtCardType.Thing));
+                            false, string.Empty, false, Convert.ToInt32(SmtCardType.Thing), false);
                         AddLogRow(data, (a, result) => { });
                     }
                 }
@@ -509,7 +509,7 @@ namespace DraneRex.ORCV
                 {
                     var data = new ORCVLogRow(1, string.Empty, spec.Article, string.Empty, string.Empty,
                         spec.Quantity, decimal.One, DateTime.MinValue, DateTime.Now, true, false, 1, doc.ID, spec.DisplayItem,
-                        false, string.Empty, false, Convert.ToInt32(SmtCardType.Thing));
+                        false, string.Empty, false, Convert.ToInt32(SmtCardType.Thing), false);
                     AddLogRow(data, (a, result) => { });
                 }
             }
@@ -854,7 +854,7 @@ namespace DraneRex.ORCV
             }
         }
 
-		public SmtBarCodeDataORCV GetBCDataDB(string barcode, bool isNotRegistry)
+		public SmtBarCodeDataORCV GetBCDataDB(string barcode, bool isNotRegistry = false)
 		{
             return GetBCDataDB(barcode, ORCVModel.ProcData, isNotRegistry);
         }

@@ -63,7 +63,7 @@ namespace DraneRex.ORCV_IWFR
 
         private void FillModes()
         {
-            AddDocDlg.FillModesCB(ref ModeCB);
+            MARK.MARKAddDocUIDlg.FillModesCB(ref ModeCB);
         }
 
         private void OnSizeChanged(object sender, EventArgs e)

@@ -9,7 +9,6 @@ using Plugin.Settings;
 using DraneRex.Core;
 using DraneRex.Dialogs;
 using DraneRex.Droid;
-using DraneRex.DB;
 using DraneRex.Objects;
 using DraneRex.Controls;
 using Android.Content.Res;

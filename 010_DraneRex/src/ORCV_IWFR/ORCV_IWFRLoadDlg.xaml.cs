@@ -10,7 +10,6 @@ using DraneRex.Core;
 using DraneRex.Objects;
 using DraneRex.Dialogs;
 using DraneRex.Droid;
-using DraneRex.DB;
 using DraneRex.Controls;
 
 namespace DraneRex.ORCV_IWFR
