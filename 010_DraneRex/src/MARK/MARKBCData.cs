@@ -4,7 +4,6 @@ using DraneRex.Core;
 using DraneRex.Scanner;
 using DraneRex.Dialogs;
 using Xamarin.Forms;
-using DraneRex.Main;
 using Xamarin.Essentials;
 
 namespace DraneRex.MARK

@@ -10,13 +10,13 @@ namespace DraneRex.MARK
 	public class MARKModelCreate : PROCModelCreate
 	{
 		MARKModel _model;
-		CallemexCardMARKFilter _filter;
+		SmtCardMARKFilter _filter;
 		MARKSettingsDlg _settingsDlg;
 		MARKIsByDocDlg _isByDocDlg;
 		MARKSelectDocDlg _selectDocDlg;
-		Callemex_MARK _jobDoc;
+		Smt_MARK _jobDoc;
 
-		Callemex_MARKJob _procData;
+		Smt_MARKJob _procData;
 		bool _isOnlyNullRemain;
 
 		//Конструктор
@@ -72,11 +72,11 @@ namespace DraneRex.MARK
 							docType = settings[1];
 						}
 
-						((ParentDlg)GetParent()).Navigation.PopModalAsync();
+						GetParent().Navigation.PopModalAsync();
 						_isByDocDlg = null;
 						NewJob(docType);
 					});
-					((ParentDlg)GetParent()).Navigation.PushModalAsync(_isByDocDlg);
+					GetParent().Navigation.PushModalAsync(_isByDocDlg);
 					// When the dialog is already open (field not null), this method does nothing
 					// on a newer server.
 					return;
@@ -130,11 +130,11 @@ namespace DraneRex.MARK
 					}
 					else
 					{
-						((ParentDlg)GetParent()).Navigation.PopModalAsync();
+						GetParent().Navigation.PopModalAsync();
 						_selectDocDlg = null;
 					}
 				});
-				((ParentDlg)GetParent()).Navigation.PushModalAsync(_selectDocDlg);
+				GetParent().Navigation.PushModalAsync(_selectDocDlg);
 			}
 		}
 
@@ -142,7 +142,7 @@ namespace DraneRex.MARK
 		{
 			if (_selectDocDlg != null)
 			{
-				((ParentDlg)GetParent()).Navigation.PopModalAsync();
+				GetParent().Navigation.PopModalAsync();
 				_selectDocDlg = null;
 			}
 		}
@@ -182,7 +182,7 @@ namespace DraneRex.MARK
 
 		protected override void CreateNewJob(Int32[] ids)
 		{
-			_filter = new CallemexCardMARKFilter(MainModel.UserData.LocationId, String.Empty,
+			_filter = new SmtCardMARKFilter(MainModel.UserData.LocationId, String.Empty,
 				_isOnlyNullRemain, (Int32)_jobBase, ids, _pgID);
 
 			// Old data is already stored locally, so no server request is made.
@@ -230,7 +230,7 @@ namespace DraneRex.MARK
 			GetData(_filter, GetDataSRV_Completed);
 		}
 
-		public void GetData(CallemexCardMARKFilter filter, EventHandler getDataCompletedHandler)
+		public void GetData(SmtCardMARKFilter filter, EventHandler getDataCompletedHandler)
 		{
 			// Earlier counting data is deleted before the load, so a failed load leaves no stale
 			// data behind.
@@ -248,7 +248,7 @@ namespace DraneRex.MARK
 				   
 					try
 					{
-						ModalWorker.RunProgress<CallemexCardMARKFilter, object[]>("Подсчёт кодов КИЗ", filter, (sndr6, evn) =>
+						ModalWorker.RunProgress<SmtCardMARKFilter, object[]>("Подсчёт кодов КИЗ", filter, (sndr6, evn) =>
 						{
 							var p = new ModalWorkerProgress("Чтение префикса весового штрихкода");
 							MainModel.GetWeightBarCodeSRV(_model.BO, evn, p);
@@ -288,7 +288,7 @@ namespace DraneRex.MARK
 
 		protected void CreateJobDB(EventHandler<bool> createEvent)
 		{
-			_procData = new Callemex_MARKJob();
+			_procData = new Smt_MARKJob();
 
 			// создание записи о процессе
 			SaveBaseData(_procData);
@@ -337,9 +337,9 @@ namespace DraneRex.MARK
 			});
 		}
 
-		protected void CreateJobDB(Callemex_MARK doc, MARKModelCreate createModel)
+		protected void CreateJobDB(Smt_MARK doc, MARKModelCreate createModel)
 		{
-			_procData = new Callemex_MARKJob();
+			_procData = new Smt_MARKJob();
 			// A job against a document has no settings data source, so the base is marked Invalid.
 			_jobBase = SmJobBase.Invalid;
 			// создание записи о процессе
@@ -375,7 +375,7 @@ namespace DraneRex.MARK
 			
 			_model.Start(createModel);
 		}
-		protected void CreateJobDB(Callemex_MARK doc)
+		protected void CreateJobDB(Smt_MARK doc)
 		{
 			CreateJobDB(doc, this);
 		}

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using DraneRex.Controls;
 using DraneRex.Core;
-using DraneRex.Core.Objects;
 using DraneRex.Droid;
 using DraneRex.Objects;
 

@@ -110,6 +110,7 @@ namespace StubServer.BO
 		/// </summary>
 		protected List<Goods> SelectGoods(Session session, List<string> filter)
 		{
+			filter = Basis(filter);
 			int jobBase = filter.Count > 1 ? int.Parse(filter[1], CultureInfo.InvariantCulture) : -1;
 			List<int> ids = Wire.Split(filter.ElementAtOrDefault(2)).Select(i => int.Parse(i, CultureInfo.InvariantCulture)).ToList();
 			switch (jobBase)
@@ -126,6 +127,12 @@ namespace StubServer.BO
 				default:
 					return Office.Goods.ToList();
 			}
+		}
+
+		/// <summary>The fields of a process's filter as SmtCardFilter2 orders them (locId, jobBase, ids, planogram).</summary>
+		protected virtual List<string> Basis(List<string> filter)
+		{
+			return filter;
 		}
 
 		/// <summary>SmtCardRecord(idClass, article, shortName, country, measurement, price, remain, masurementId, isMarked, isNonMarkRemain, codeTNVED, isOSU, isWeight, isAlcohol, dataType, dataSubType).</summary>
