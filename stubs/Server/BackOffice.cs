@@ -54,6 +54,8 @@ namespace StubServer
 		public int Location; public DateTime LastChange;
 		/// <summary>Receiving flags of a supplier order (OR) and the document's lines.</summary>
 		public bool IsConfidentReceive; public bool IsNotCheckORQty;
+		/// <summary>A supplier order whose supplier is the company itself: it is shipped (ORSH), not received.</summary>
+		public bool IsOwnClient;
 		public List<DocLine> Spec = new List<DocLine>();
 	}
 
