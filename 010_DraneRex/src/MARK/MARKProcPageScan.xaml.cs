@@ -42,8 +42,8 @@ namespace DraneRex.MARK
         /// </summary>
         public void OnScan(string barcode, bool manual)
         {
-            // A finished job has no scan page any more: its log takes no new marks.
-            if (!ParentDlg.Children.Contains(this))
+            // A finished job's dialog has no scan page any more (the page has no parent): its log takes no new marks.
+            if (ParentDlg == null)
                 return;
             if (ParentDlg.CurrentPage != this)
                 ParentDlg.CurrentPage = this;

@@ -59,7 +59,7 @@ namespace StubServer.BO
 		/// <summary>GetWE(locId, docId): the invoice with its lines and marks, the cards and barcodes of its goods, a message.</summary>
 		public object[] GetWE(BoCall call)
 		{
-			return Doc("WE", call, "Накладная поставщика", (d, spec) => WE(d, spec));
+			return Doc("WE", call, "Накладная поставщика № {0} не найдена", (d, spec) => WE(d, spec));
 		}
 
 		/// <summary>GetIWHeaders(partId, locId, deltaDays): SmtDocIW(docID, docSum, createDate, status, locToID, locToName, null)[].</summary>
@@ -70,7 +70,7 @@ namespace StubServer.BO
 
 		public object[] GetIW(BoCall call)
 		{
-			return Doc("IW", call, "Накладная на перемещение", (d, spec) => IW(d, spec));
+			return Doc("IW", call, "Накладная на перемещение № {0} не найдена", (d, spec) => IW(d, spec));
 		}
 
 		/// <summary>GetUIHeaders(partId, locId, deltaDays): SmtDocUI(docID, supplierDoc, createDate, clientIndex, clientName, status, null)[].</summary>
@@ -81,7 +81,7 @@ namespace StubServer.BO
 
 		public object[] GetUI(BoCall call)
 		{
-			return Doc("UI", call, "УПД на приход", (d, spec) => UI(d, spec));
+			return Doc("UI", call, "УПД на приход № {0} не найден", (d, spec) => UI(d, spec));
 		}
 
 		/// <summary>GetClientsCount: the number of counterparties and a control value that changes with them.</summary>
@@ -144,12 +144,12 @@ namespace StubServer.BO
 		}
 
 		/// <summary>A document of the location with its lines: doc, cards, barcodes, message (the error when there is none).</summary>
-		object[] Doc(string docType, BoCall call, string name, Func<MarkDoc, Rec[], Rec> record)
+		object[] Doc(string docType, BoCall call, string notFound, Func<MarkDoc, Rec[], Rec> record)
 		{
 			int locId = call.Int(0);
 			MarkDoc doc = _data.Documents.FirstOrDefault(d => d.DocType == docType && d.Location == locId && d.Id == call.Str(1));
 			if (doc == null)
-				return new object[] { null, new Rec[0], new Rec[0], string.Format("{0} № {1} не найдена", name, call.Str(1)) };
+				return new object[] { null, new Rec[0], new Rec[0], string.Format(notFound, call.Str(1)) };
 			HashSet<string> articles = new HashSet<string>(doc.Spec.Select(l => l.Article));
 			List<Goods> goods = Office.Goods.Where(g => articles.Contains(g.Article)).ToList();
 			Rec[] spec = doc.Spec.Select((l, i) => new Rec(i + 1, l.Article, l.Quantity, l.Marks.Select(m => new Rec(i + 1, m)).ToArray())).ToArray();
