@@ -23,7 +23,7 @@ namespace StubServer.BO
 		/// GetDocs(locId, deltaDays, isOR, isIW, closedORType 0 all / 1 selected / 2 none): the orders and transfers to
 		/// receive at the location created in the last days, SmtDocEx(id, docType, docState, createDate, clientName,
 		/// docSum, supplyDate, supplyTime, locFromName, locToName)[]; message. An order whose lines are all received is
-		/// closed and left out with "none".
+		/// closed and left out with "none"; an order of an own client is shipped, not received.
 		/// </summary>
 		public object[] GetDocs(BoCall call)
 		{
@@ -32,7 +32,7 @@ namespace StubServer.BO
 			bool isOR = call.Bool(2), isIW = call.Bool(3);
 			int closedType = call.Int(4);
 			List<Document> docs = Office.Documents.Where(d => d.Location == locId && d.CreateDate >= from
-				&& (isOR && d.DocType == "OR" && (closedType != 2 || !IsClosed(d)) || isIW && d.DocType == "IW" && d.State != Accepted))
+				&& (isOR && d.DocType == "OR" && !d.IsOwnClient && (closedType != 2 || !IsClosed(d)) || isIW && d.DocType == "IW" && d.State != Accepted))
 				.OrderBy(d => d.CreateDate).ToList();
 			return new object[] { docs.Select(d => new Rec(d.Id, d.DocType, d.State, d.CreateDate, d.ClientName, d.DocSum,
 				d.SupplyDate, d.SupplyTime, d.LocFromName, d.LocToName)).ToArray(),
