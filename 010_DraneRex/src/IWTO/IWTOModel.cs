@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using DraneRex.Core;
-using DraneRex.Dialogs;
 using DraneRex.Objects;
 using DraneRex.ORSH;
 
@@ -149,40 +148,9 @@ namespace DraneRex.IWTO
         /// </summary>
         public void SendProcessDataSRV(Smt_IWTOJob procData, bool isShowMessage, EventHandler onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
-            {
-                if (!isConnected)
-                {
-                    onCompleted(this, EventArgs.Empty);
-                    return;
-                }
-                ModalWorker.Run<Smt_IWTOJob, string>("Передача данных отгрузки перемещения на сервер приложений", procData, (sndr1, ev) =>
-                {
-                    SmtLogORSH[] log = GetLog(procData.GUID, true).Select(r => new SmtLogORSH(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
-                        r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray();
-                    ev.Result = ORSHModel.SendShippingSRV(BO, SHORT_PROCNAME, procData, "SO", procData.DocID, log);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                        return;
-                    }
-                    if (ev.Cancelled)
-                    {
-                        onCompleted(this, EventArgs.Empty);
-                        return;
-                    }
-                    procData.SendTime = DateTime.Now;
-                    using (var conn = new SQLiteConn(DB.DBPath))
-                        conn.Execute("UPDATE STJobIWTO SET SendTime = ? WHERE GUID = ?", procData.SendTime, procData.GUID);
-                    MainModel.SaveToTerminalLog(3, PROCNAME + " передана. Документ " + procData.DocID);
-                    if (isShowMessage)
-                        MessageBox.Show(ev.Result, PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                    else
-                        onCompleted(this, EventArgs.Empty);
-                });
-            });
+            ORSHModel.SendShippingSRV(this, procData, "SO", procData.DocID, "STJobIWTO",
+                () => GetLog(procData.GUID, true).Select(r => new SmtLogORSH(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
+                    r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray(), isShowMessage, onCompleted);
         }
     }
 }

@@ -162,59 +162,54 @@ namespace DraneRex.ORSH
         /// </summary>
         public void SendProcessDataSRV(Smt_ORSHJob procData, bool isShowMessage, EventHandler onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            SendShippingSRV(this, procData, procData.DocType, procData.DocID, "STJobORSH",
+                () => GetLog(procData.GUID, true).Select(r => new SmtLogORSH(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
+                    r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray(), isShowMessage, onCompleted);
+        }
+
+        /// <summary>
+        /// The shipping of a job (ORSH and IWTO alike) to OrderShippingBO.SendShippingData: the
+        /// server's refusal is reported, an accepted job gets its send time in jobTable.
+        /// </summary>
+        public static void SendShippingSRV(PROCModel model, Smt_Job job, string docType, string docID, string jobTable,
+            Func<SmtLogORSH[]> getLog, bool isShowMessage, EventHandler onCompleted)
+        {
+            model.MainModel.TryConnectServer(true, (sndr, isConnected) =>
             {
                 if (!isConnected)
                 {
-                    onCompleted(this, EventArgs.Empty);
+                    onCompleted(model, EventArgs.Empty);
                     return;
                 }
-                ModalWorker.Run<Smt_ORSHJob, string>("Передача данных отгрузки на сервер приложений", procData, (sndr1, ev) =>
+                ModalWorker.Run<Smt_Job, string>("Передача данных отгрузки на сервер приложений", job, (sndr1, ev) =>
                 {
-                    SmtLogORSH[] log = GetLog(procData.GUID, true).Select(r => new SmtLogORSH(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
-                        r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray();
-                    ev.Result = SendShippingSRV(BO, SHORT_PROCNAME, procData, procData.DocType, procData.DocID, log);
+                    object[] res = TerminalNetConnector.ExecuteBO(model.BO, "SendShippingData", new[] { typeof(bool), typeof(string) },
+                        job.GUID, model.SHORT_PROCNAME, docType, docID, job.StartTime, job.EndTime, getLog());
+                    if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
+                        throw new BaseException("Сервер не принял данные отгрузки.\n" + (res?[1] ?? string.Empty));
+                    ev.Result = Convert.ToString(res[1]);
                 }, (sndr1, ev) =>
                 {
                     if (ev.Error != null)
                     {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
+                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(model, EventArgs.Empty));
                         return;
                     }
                     if (ev.Cancelled)
                     {
-                        onCompleted(this, EventArgs.Empty);
+                        onCompleted(model, EventArgs.Empty);
                         return;
                     }
-                    SetSended(procData, "STJobORSH");
+                    job.SendTime = DateTime.Now;
+                    using (var conn = new SQLiteConn(model.DB.DBPath))
+                        conn.Execute("UPDATE " + jobTable + " SET SendTime = ? WHERE GUID = ?", job.SendTime, job.GUID);
+                    model.MainModel.SaveToTerminalLog(3, model.PROCNAME + " передана. Документ " + docID);
                     if (isShowMessage)
-                        MessageBox.Show(ev.Result, PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
+                        MessageBox.Show(ev.Result, model.PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(model, EventArgs.Empty));
                     else
-                        onCompleted(this, EventArgs.Empty);
+                        onCompleted(model, EventArgs.Empty);
                 });
             });
-        }
-
-        /// <summary>
-        /// The shipping of a job to OrderShippingBO.SendShippingData (ORSH and IWTO alike): the
-        /// server's message, or an exception when it refuses.
-        /// </summary>
-        public static string SendShippingSRV(string bo, string procType, Smt_Job job, string docType, string docID, SmtLogORSH[] log)
-        {
-            object[] res = TerminalNetConnector.ExecuteBO(bo, "SendShippingData", new[] { typeof(bool), typeof(string) },
-                job.GUID, procType, docType, docID, job.StartTime, job.EndTime, log);
-            if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
-                throw new BaseException("Сервер не принял данные отгрузки.\n" + (res?[1] ?? string.Empty));
-            return Convert.ToString(res[1]);
-        }
-
-        /// <summary>The job's send time, in the job and in its table</summary>
-        public void SetSended(Smt_Job job, string jobTable)
-        {
-            job.SendTime = DateTime.Now;
-            using (var conn = new SQLiteConn(DB.DBPath))
-                conn.Execute("UPDATE " + jobTable + " SET SendTime = ? WHERE GUID = ?", job.SendTime, job.GUID);
-            MainModel.SaveToTerminalLog(3, PROCNAME + " передана. Документ " + job.GUID);
         }
     }
 }
