@@ -66,6 +66,15 @@ namespace StubServer
 		public List<string> Marks = new List<string>();
 	}
 
+	/// <summary>
+	/// A packing list (scanned as "PK|" + Id): where it was packed and its lines; a line's marks are the marked units in it.
+	/// </summary>
+	public class PackingList
+	{
+		public string Id; public DateTime CreateDate; public int State; public int Location;
+		public List<DocLine> Spec = new List<DocLine>();
+	}
+
 	/// <summary>A group of the goods classifier; Tree is the group's path ("1.", "1.2."), a subgroup's starts with its parent's.</summary>
 	public class Classif { public int Id; public string Tree; public string Name; }
 
@@ -109,6 +118,8 @@ namespace StubServer
 		public List<Goods> Goods = new List<Goods>();
 		public List<Classif> Classifs = new List<Classif>();
 		public List<WeightPrefix> WeightPrefixes = new List<WeightPrefix>();
+		/// <summary>Packing lists, read by any process BO (GoodsBO.GetPK).</summary>
+		public List<PackingList> PackingLists = new List<PackingList>();
 
 		/// <summary>Folder of the data files (read).</summary>
 		[System.Text.Json.Serialization.JsonIgnore] public string DataDir;

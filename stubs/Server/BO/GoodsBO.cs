@@ -12,7 +12,7 @@ namespace StubServer.BO
 	/// from it and adds its own methods. Records in the client's constructor order: SmtCardRecord, SmtBarCodeRecord1,
 	/// SmtCardClassRecord.
 	/// </summary>
-	public abstract class GoodsBO : BusinessObject
+	public abstract partial class GoodsBO : BusinessObject
 	{
 		const int BatchSize = 50;
 		/// <summary>SmJobBase values of the client.</summary>
