@@ -82,7 +82,7 @@ namespace StubServer.BO
 		}
 
 		/// <summary>GetCardByBarCode(SmtCardFilter(locId, jobBase, isOnlyNullRemain, barcode)): the card and the barcode record, or nothing when unknown.</summary>
-		public object[] GetCardByBarCode(BoCall call)
+		public virtual object[] GetCardByBarCode(BoCall call)
 		{
 			List<string> filter = call.Fields(0);
 			int locId = LocId(call.Session, filter);
