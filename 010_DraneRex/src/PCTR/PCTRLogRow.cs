@@ -1,7 +1,6 @@
 using System;
 using DraneRex.Core;
 using DraneRex.Objects;
-using DraneRex.SQL;
 using Xamarin.Forms;
 
 namespace DraneRex.PCTR

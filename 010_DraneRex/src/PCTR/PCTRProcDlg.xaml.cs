@@ -9,12 +9,9 @@ using Xamarin.Forms.Xaml;
 
 using DraneRex.Core;
 using DraneRex.Objects;
-using DraneRex.Data;
-using DraneRex.Document;
 using DraneRex.Controls;
 using DraneRex.Dialogs;
 using DraneRex.Scanner;
-using DraneRex.Service;
 
 namespace DraneRex.PCTR
 {

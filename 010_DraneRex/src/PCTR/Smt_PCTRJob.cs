@@ -2,7 +2,7 @@ using DraneRex.Objects;
 
 namespace DraneRex.PCTR
 {
-    public class Smt_PCTRJob : Smt_Job
+    public partial class Smt_PCTRJob : Smt_Job
     {
         /// <summary>
         /// Информация о задании

@@ -10,7 +10,7 @@ namespace StubServer.BO
 	/// TerminalBO: the session's calls (login, rights, time, staff, printers, units, log, documents, files).
 	/// Outputs are in the order the client reads them; records (Rec) in its constructor order.
 	/// </summary>
-	public class TerminalBO : BusinessObject
+	public partial class TerminalBO : BusinessObject
 	{
 		public TerminalBO(BackOffice office) : base(office) { }
 
