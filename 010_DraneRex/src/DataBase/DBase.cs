@@ -78,7 +78,7 @@ namespace DraneRex.DataBase
             "CREATE TABLE STJobIWTO (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT, SendTime TEXT, DocID TEXT, DocState INTEGER, LocIDTo INTEGER, LocNameTo TEXT)",
             "CREATE TABLE STJobMARK (JobID INTEGER, EndTime TEXT, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, DocID TEXT, SupplID TEXT, DocState INTEGER, DocCreatedAt TEXT, DocType TEXT, LocToID INTEGER, LocToName TEXT, ClientID INTEGER, ClientName TEXT, IsCreateBeforeUI INTEGER)",
             "CREATE TABLE STJobOCPI (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT)",
-            "CREATE TABLE STJobOINV (EndTime TEXT, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, PlanogrammaID INTEGER, JobBase INTEGER, JobID INTEGER, StartTime TEXT)",
+            "CREATE TABLE STJobOINV (EndTime TEXT, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, PlanogrammaID INTEGER, JobBase INTEGER, JobID INTEGER, StartTime TEXT, SendTime TEXT)",
             "CREATE TABLE STJobORCV (EndTime TEXT, DocSupplID TEXT, GUID TEXT, SupplierInvoice TEXT, DocCreateDate TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, " +
                 "SendTime TEXT, DocID TEXT, DocState INTEGER, ClientName TEXT, DocSum REAL, DocWEUIID TEXT, DocWEUIType TEXT, IsNotCheckORQty INTEGER, IsReceiveByWE INTEGER, " +
                 "IsConfidentReceive INTEGER, IsChangeDoc INTEGER, SupplyDate TEXT, SupplyTime TEXT, CountOR INTEGER, CountWEUI INTEGER)",
@@ -88,7 +88,9 @@ namespace DraneRex.DataBase
             "CREATE TABLE STJobPORD (GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, IsOrderForwarding INTEGER, isRemain INTEGER, JobID INTEGER, EndTime TEXT)",
             "CREATE TABLE STJobRALLEMEX (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT)",
             "CREATE TABLE STJobSWPI (GUID TEXT, EndTime TEXT, DocID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT)",
-            "CREATE TABLE STJobWIWO (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT)",
+            "CREATE TABLE STJobWIWO (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT, SendTime TEXT, " +
+                "OperID INTEGER, OperName TEXT, UserOp INTEGER, UserOpName TEXT, PriceTypeID INTEGER, PriceTypeName TEXT, ClientID INTEGER, ClientName TEXT, " +
+                "ZoneID INTEGER, ZoneName TEXT, LocToID INTEGER, LocToName TEXT, OrderNum TEXT, ProcessID TEXT)",
             "CREATE TABLE STLogALCC (ID INTEGER PRIMARY KEY AUTOINCREMENT, JobID INTEGER, GUID TEXT, BarCode TEXT, Article TEXT, SubArticle TEXT, QuantityBarCode REAL, QuantityScan REAL, DateScan TEXT, DocPK TEXT, IdPK INTEGER, MarkCode TEXT, AlcCode TEXT, QRCode TEXT, UTMResult TEXT, IsPack INTEGER, BoxNum TEXT)",
             "CREATE TABLE STLogDISC (ID INTEGER PRIMARY KEY AUTOINCREMENT, JobID INTEGER, BarCode TEXT, QuantityScan REAL, Article TEXT, QuantityPrinted REAL, SubArticle TEXT, DateScan TEXT, QuantityBarCode REAL, DiscArticle TEXT, Reason TEXT)",
             "CREATE TABLE STLogINVT (ID INTEGER PRIMARY KEY AUTOINCREMENT, JobID INTEGER, BarCode TEXT, QuantityScan REAL, Article TEXT, SubArticle TEXT, DocPK TEXT, DateScan TEXT, Comment TEXT, QuantityBarCode REAL, MarkCode TEXT, IdPK INTEGER)",
@@ -102,7 +104,7 @@ namespace DraneRex.DataBase
             "CREATE TABLE STLogPCTR (ID INTEGER PRIMARY KEY AUTOINCREMENT, JobID INTEGER, BarCode TEXT, IsPrinted INTEGER, DateScan TEXT, CategoryID INTEGER)",
             "CREATE TABLE STLogRALLEMEX (ID INTEGER PRIMARY KEY AUTOINCREMENT, Article TEXT, BarCode TEXT, IsPrinted INTEGER, IsOrder INTEGER, Quantity REAL, DateScan TEXT, CategoryID INTEGER)",
             "CREATE TABLE STLogSWPI (ID INTEGER PRIMARY KEY AUTOINCREMENT, GUID TEXT, BarCode TEXT, Article TEXT, SubArticle TEXT, QuantityBarCode REAL, QuantityScan REAL, DateScan TEXT, DocPK TEXT, IdPK INTEGER, Mark TEXT)",
-            "CREATE TABLE STLogWIWO (ID INTEGER PRIMARY KEY AUTOINCREMENT, JobID INTEGER, GUID TEXT, BarCode TEXT, Article TEXT, SubArticle TEXT, QuantityBarCode REAL, QuantityScan REAL, DateScan TEXT, DocPK TEXT, IdPK INTEGER, MarkCode TEXT)",
+            "CREATE TABLE STLogWIWO (ID INTEGER PRIMARY KEY AUTOINCREMENT, JobID INTEGER, GUID TEXT, BarCode TEXT, Article TEXT, SubArticle TEXT, QuantityBarCode REAL, QuantityScan REAL, DateScan TEXT, DocPK TEXT, IdPK INTEGER, MarkCode TEXT, AlcoMark TEXT, Comment TEXT, DateFitness TEXT)",
             "CREATE TABLE STSpecALCC (ID TEXT, AlcCode TEXT, AlcName TEXT, Quantity REAL)",
             "CREATE TABLE STSpecALCCOR (ID TEXT, Article TEXT, Quantity REAL, QuantityDeviation REAL, QuantityReceived REAL)",
             "CREATE TABLE STSpecAlcoOCPI (ID TEXT, DocType TEXT, SpecItem INTEGER, DisplayItem INTEGER, Article TEXT, Quantity REAL)",

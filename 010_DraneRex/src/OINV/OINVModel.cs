@@ -120,7 +120,7 @@ namespace DraneRex.OINV
                 return;
             ProcData.StartTime = DateTime.Now;
             using (var conn = new SQLiteConn(DB.DBPath))
-                conn.Execute(SqlText.Format("UPDATE STJobOINV SET StartTime = {0:T} WHERE GUID = {1:S}", ProcData.StartTime, ProcData.GUID));
+                conn.Execute("UPDATE STJobOINV SET StartTime = ? WHERE GUID = ?", ProcData.StartTime, ProcData.GUID);
         }
 
         /// <summary>
@@ -212,6 +212,8 @@ namespace DraneRex.OINV
                         return;
                     }
                     procData.SendTime = DateTime.Now;
+                    using (var conn = new SQLiteConn(DB.DBPath))
+                        conn.Execute("UPDATE STJobOINV SET SendTime = ? WHERE GUID = ?", procData.SendTime, procData.GUID);
                     MainModel.SaveToTerminalLog(3, "Контроль остатков передан. " + procData.InfoStr);
                     if (isShowMessage)
                         MessageBox.Show(ev.Result, "Контроль остатков", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));

@@ -1,9 +1,7 @@
-using DraneRex.Assert.Common;
 using DraneRex.Controls;
 using DraneRex.Core;
 using DraneRex.Dialogs;
 using DraneRex.Droid;
-using DraneRex.Repository;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,0 +1,167 @@
+using System;
+using System.Linq;
+using Android.Views;
+using DraneRex.Controls;
+using DraneRex.Dialogs;
+using DraneRex.Droid;
+using DraneRex.Objects;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace DraneRex.WIWO
+{
+    /// <summary>
+    /// Asks whether to start (or go on with) the free count and shows its header. Before the count
+    /// starts, a sale takes its price type and a sale or return its client here; the count can be
+    /// deleted here as well.
+    /// </summary>
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class WIWOContinueDlg : ContentPage
+    {
+        WIWOContinueModel _model;
+        WIWOProcDlg _procDlg;
+        Page _selectDlg;
+
+        WIWOModel WIWOModel { get { return _model.WIWOModel; } }
+        Smt_WIWOJob ProcData { get { return WIWOModel.ProcData; } }
+
+        public WIWOContinueDlg(WIWOModel model)
+        {
+            InitializeComponent();
+            _procDlg = null;
+            _model = new WIWOContinueModel(model);
+            BindingContext = _model;
+            BodyStack.BackgroundColor = BaseControl.BtDisableColor;
+            BodyStackEx.BackgroundColor = BaseControl.BtDisableColor;
+            InfoLayout.SetData("Приступить к подсчёту?", BaseControl.BackGroundColor, "QuestionGreen.png");
+            ShowSaleExt();
+        }
+
+        /// <summary>Price type and client are chosen only before the count starts.</summary>
+        private void ShowSaleExt()
+        {
+            bool isSaleExt = !ProcData.IsStarted && WIWOModel.IsSaleExt;
+            btPriceType.IsVisible = isSaleExt && ProcData.IsSaleOp;
+            btClient.IsVisible = isSaleExt && (ProcData.IsSaleOp || Smt_WIWOJob.IsIncomeReturnOper(ProcData.Operation));
+            SaleExtStack.IsVisible = btPriceType.IsVisible || btClient.IsVisible;
+        }
+
+        void OnOK(object sender, EventArgs e)
+        {
+            OnOK();
+        }
+
+        void OnOK()
+        {
+            // A second OK (button or Enter) while the count is open pushes nothing.
+            if (_procDlg == null)
+            {
+                WIWOModel.StartJob();
+                _procDlg = new WIWOProcDlg(this, WIWOModel);
+                Navigation.PushModalAsync(_procDlg);
+            }
+        }
+
+        public void CloseProcDlg()
+        {
+            if (_procDlg != null)
+            {
+                Navigation.PopModalAsync();
+                _procDlg = null;
+                Refresh();
+            }
+        }
+
+        /// <summary>The header may have changed on the completion page: every binding is read anew.</summary>
+        public void Refresh()
+        {
+            _model.Refresh();
+            BindingContext = null;
+            BindingContext = _model;
+            ShowSaleExt();
+        }
+
+        void OnPriceType(object sender, EventArgs e)
+        {
+            if (_selectDlg != null)
+                return;
+            var items = WIWOModel.GetPriceTypes().Select(p => new ListItem(p, p.Name)).ToList();
+            _selectDlg = new ListBoxSelectDlg("Выбор вида цены", items, (sndr, item) =>
+            {
+                if (item?.Value is Smt_PriceType priceType)
+                {
+                    ProcData.PriceTypeID = priceType.ID;
+                    ProcData.PriceTypeName = priceType.Name;
+                    WIWOModel.UpdateHeader();
+                }
+                CloseSelectDlg();
+            });
+            Navigation.PushModalAsync(_selectDlg);
+        }
+
+        void OnClient(object sender, EventArgs e)
+        {
+            if (_selectDlg != null)
+                return;
+            _selectDlg = new SelectClientDlg(WIWOModel.MainModel, (sndr, client) =>
+            {
+                if (client != null)
+                {
+                    ProcData.ClientID = client.ID;
+                    ProcData.ClientName = client.Name;
+                    WIWOModel.UpdateHeader();
+                }
+                CloseSelectDlg();
+            });
+            Navigation.PushModalAsync(_selectDlg);
+        }
+
+        private void CloseSelectDlg()
+        {
+            Navigation.PopModalAsync();
+            _selectDlg = null;
+            Refresh();
+        }
+
+        protected override bool OnBackButtonPressed()
+        {
+            WIWOModel.CloseContinueDlg();
+            return true;
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            if (MainActivity.Instance.IsHardwareKeys)
+                btYes.Focus();
+            MainActivity.Instance._KeyDownHandler += OnKeyDown;
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            MainActivity.Instance._KeyDownHandler -= OnKeyDown;
+        }
+
+        public void OnKeyDown(object sender, Keycode keyCode)
+        {
+            if (keyCode == Keycode.Enter && MainActivity.Instance.IsHardwareKeys)
+                OnOK();
+        }
+
+        void OnDelete(object sender, EventArgs e)
+        {
+            string msg = ProcData.IsEnded && !ProcData.IsSended
+                ? "Подсчёт завершён, но не передан. Удалить его?"
+                : "Вы действительно хотите удалить текущий подсчёт?";
+            MessageBox.Show(msg, "Внимание!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, (sndr, ev) =>
+            {
+                if (ev == DialogResult.Yes)
+                {
+                    WIWOModel.DeleteProcDB(ProcData.GUID);
+                    WIWOModel.CloseContinueDlg();
+                }
+            });
+        }
+    }
+}
