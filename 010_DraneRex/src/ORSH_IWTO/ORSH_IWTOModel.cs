@@ -167,6 +167,40 @@ namespace DraneRex.ORSH_IWTO
         }
 
         /// <summary>
+        /// The documents whose goods (article, name or barcode) contain text: each document's
+        /// goods are read from the server (OrderShippingBO.GetDoc); onCompleted gets their IDs.
+        /// </summary>
+        public void FindDocsByGoodsSRV(List<Smt_Doc> docs, string text, EventHandler<HashSet<string>> onCompleted)
+        {
+            ModalWorker.Run<string, HashSet<string>>("Поиск товара в документах отгрузки", text, (sndr, ev) =>
+            {
+                var ids = new HashSet<string>();
+                foreach (var doc in docs)
+                {
+                    object[] res = TerminalNetConnector.ExecuteBO(BO, "GetDoc",
+                        new[] { typeof(SmtDocEx), typeof(SmtSpecOR[]), typeof(SmtCardRecord[]), typeof(SmtBarCodeRecord1[]) },
+                        doc.DocType, doc.ID, MainModel.UserData.LocationId);
+                    var cards = res?[2] as SmtCardRecord[] ?? new SmtCardRecord[0];
+                    var barcodes = res?[3] as SmtBarCodeRecord1[] ?? new SmtBarCodeRecord1[0];
+                    if (cards.Any(c => Contains(c.Article, text) || Contains(c.ShortName, text)) || barcodes.Any(b => Contains(b.BarCode, text)))
+                        ids.Add(doc.ID);
+                }
+                ev.Result = ids;
+            }, (sndr, ev) =>
+            {
+                if (ev.Error != null)
+                    ErrorHandler.Report(ev.Error);
+                else if (!ev.Cancelled)
+                    onCompleted(this, ev.Result);
+            });
+        }
+
+        public static bool Contains(string text, string part)
+        {
+            return string.IsNullOrEmpty(part) || (text ?? string.Empty).IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        /// <summary>
         /// Documents to ship of the last deltaDays days (OrderShippingBO.GetDocs): customer orders
         /// (typeOC: 0 - collected, 1 - collected and accepted, 2 - all), requisitions and supplier
         /// orders with an own client.

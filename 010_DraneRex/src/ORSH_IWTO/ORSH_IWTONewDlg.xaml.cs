@@ -208,37 +208,47 @@ namespace DraneRex.ORSH_IWTO
             };
         }
 
-        /// <summary>The documents loaded that pass the filter: kind, number, client, place of delivery and date.</summary>
+        /// <summary>
+        /// The documents loaded that pass the filter: kind, number, client, place of delivery and
+        /// date, and the goods of their lines when the filter names them.
+        /// </summary>
         private void ApplyFilter()
         {
-            DocRows.Clear();
-            foreach (var doc in _docs.Where(IsInFilter))
-                DocRows.Add(doc);
+            var docs = _docs.Where(IsInFilter).ToList();
             FilterLB.Text = "Фильтр: " + _filter.GetDescription();
+            if (string.IsNullOrEmpty(_filter.TextGood) || docs.Count == 0)
+            {
+                ShowDocs(docs);
+                return;
+            }
+            ORSH_IWTOModel.FindDocsByGoodsSRV(docs.Cast<Smt_Doc>().ToList(), _filter.TextGood, (sndr, ids) =>
+                ShowDocs(docs.Where(d => ids.Contains(d.ID))));
+        }
+
+        private void ShowDocs(IEnumerable<Smt_OC> docs)
+        {
+            DocRows.Clear();
+            foreach (var doc in docs)
+                DocRows.Add(doc);
         }
 
         private bool IsInFilter(Smt_OC doc)
         {
             if ((doc.IsOC && !_filter.IsByOC) || (doc.IsSO && !_filter.IsBySO) || (doc.IsOR && !_filter.IsByOR))
                 return false;
-            if (!Contains(doc.ID, _filter.DocName))
+            if (!ORSH_IWTOModel.Contains(doc.ID, _filter.DocName))
                 return false;
-            if (!doc.IsSO && !Contains(doc.ClientName, _filter.ClientName))
+            if (!doc.IsSO && !ORSH_IWTOModel.Contains(doc.ClientName, _filter.ClientName))
                 return false;
             if (doc.IsOC && _filter.StateOC == 0 && doc.DocState != (int)DocState.Accepted)
                 return false;
-            if (doc.IsSO && !Contains(doc.LocToName, _filter.LocToName))
+            if (doc.IsSO && !ORSH_IWTOModel.Contains(doc.LocToName, _filter.LocToName))
                 return false;
             DateTime date = doc.CreatedAt.Date;
             if (_filter.DateDoc != DateTime.MinValue)
                 return date == _filter.DateDoc.Date;
             return (_filter.DateDocFrom == DateTime.MinValue || date >= _filter.DateDocFrom.Date)
                 && (_filter.DateDocTo == DateTime.MinValue || date <= _filter.DateDocTo.Date);
-        }
-
-        private static bool Contains(string text, string part)
-        {
-            return string.IsNullOrEmpty(part) || SafeString.AvoidNull(text).IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
         /// <summary>Customer orders (OC) and requisitions (SO) whose number contains docNo, as pairs (ID, type).</summary>
