@@ -4,10 +4,8 @@ using System.Threading;
 
 using DraneRex.Core;
 using DraneRex.Dialogs;
-using DraneRex.Helpers;
 using DraneRex.Objects;
 using DraneRex.Scanner;
-using DraneRex.Service;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

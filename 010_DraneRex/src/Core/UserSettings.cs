@@ -235,6 +235,18 @@ namespace DraneRex.Core
                 return GetDefaultLabelPrinter();
             }
 
+            public static void SetIsPrintOnLabelPrinter(bool value) => AppSettings.AddOrUpdateValue("PCTR.IsPrintOnLabelPrinter", value);
+
+            public static void SetLabelPrinterData(string address, bool isLan, bool isLocal, bool isBluetooth, bool isRotate, CodingIndex coding)
+            {
+                AppSettings.AddOrUpdateValue("PCTR.LabelPrinter", address);
+                AppSettings.AddOrUpdateValue("PCTR.IsLan", isLan);
+                AppSettings.AddOrUpdateValue("PCTR.IsLocal", isLocal);
+                AppSettings.AddOrUpdateValue("PCTR.IsBluetooth", isBluetooth);
+                AppSettings.AddOrUpdateValue("PCTR.IsRotate", isRotate);
+                AppSettings.AddOrUpdateValue("PCTR.Coding", (int)coding);
+            }
+
             public static string GetDefaultLabelPrinter() => GetString("PCTR.LabelPrinter");
 
             public static string GetDefaultNetPrinter() => GetString("PCTR.NetPrinter");
@@ -369,6 +381,8 @@ namespace DraneRex.Core
         /// </summary>
         public static class Messinger
         {
+            public static int GetMinNumMessageIn() => AppSettings.GetValueOrDefault("Messinger.MinNumMessageIn", 0);
+
             public static void SetMinNumMessageIn(int num) => AppSettings.AddOrUpdateValue("Messinger.MinNumMessageIn", num);
         }
     }

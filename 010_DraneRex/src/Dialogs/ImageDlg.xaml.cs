@@ -1,4 +1,3 @@
-using DraneRex.Extentions;
 using System;
 using System.IO;
 using Xamarin.Essentials;

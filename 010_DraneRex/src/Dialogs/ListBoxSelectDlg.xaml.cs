@@ -17,7 +17,7 @@ namespace DraneRex.Dialogs
         /// </summary>
         private EventHandler<ListItem> _onSelectHandler;
 
-        public double RowHeight { get { return ListBoxItems.RowHeight; } set { ListBoxItems.RowHeight = value; } }
+        public double RowHeight { get { return ListBoxItems.RowHeight; } set { ListBoxItems.RowHeight = (int)value; } }
 
         public ListBoxSelectDlg(string header, string[] items, EventHandler<ListItem> onSelectHandler)
         {

@@ -6,8 +6,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms.Shapes;
 
 using DraneRex.Core;
-using DraneRex.DBMobile;
-using DraneRex.DocObjs;
 using DraneRex.Objects;
 
 using Plugin.Settings;
