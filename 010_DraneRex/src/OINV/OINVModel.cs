@@ -76,6 +76,8 @@ namespace DraneRex.OINV
         public void ContinueOINV(Smt_Job job)
         {
             ProcData = job;
+            if (job.Classifs == null && (job.JBase == SmJobBase.ByClassifs || job.JBase == SmJobBase.ByMatrixClassifs))
+                job.Classifs = MainModel.GetProcClassifOrMatrixs(job.JBase == SmJobBase.ByClassifs);
             using (var conn = new SQLiteConn(DB.DBPath))
             {
                 if (conn.ExecuteScalar<int>("SELECT COUNT(*) FROM STSpecRowNums") == 0)
