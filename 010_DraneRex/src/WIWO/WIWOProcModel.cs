@@ -88,7 +88,6 @@ namespace DraneRex.WIWO
             }
 
             Current.Empty();
-            Current.AlcoMark = string.Empty;
             Current.Barcode = barcode;
             Current.TimeScan = DateTime.Now;
             Current.TimeFitness = fitnessDate;
