@@ -86,7 +86,7 @@ namespace DraneRex.DataBase
             "CREATE TABLE STJobORSH (EndTime TEXT, GUID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, DocID TEXT, DocType TEXT, DocState INTEGER, ClientName TEXT, SupplyDate TEXT, SupplyTime TEXT, LocIDOR INTEGER, LocNameOR TEXT)",
             "CREATE TABLE STJobPCTR (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, IsPGPlaceControl INTEGER, IsLoadImage INTEGER, IsByRemain INTEGER)",
             "CREATE TABLE STJobPORD (GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, IsOrderForwarding INTEGER, isRemain INTEGER, JobID INTEGER, EndTime TEXT)",
-            "CREATE TABLE STJobRALLEMEX (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT)",
+            "CREATE TABLE STJobRALLEMEX (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, IsPlaceControl INTEGER, IsLoadImage INTEGER)",
             "CREATE TABLE STJobSWPI (GUID TEXT, EndTime TEXT, DocID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT)",
             "CREATE TABLE STJobWIWO (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT, SendTime TEXT, " +
                 "OperID INTEGER, OperName TEXT, UserOp INTEGER, UserOpName TEXT, PriceTypeID INTEGER, PriceTypeName TEXT, ClientID INTEGER, ClientName TEXT, " +
