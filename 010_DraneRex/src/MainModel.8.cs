@@ -873,7 +873,7 @@ namespace DraneRex
         {
             using (SQLiteConn sqlConn = new SQLiteConn(DB.DBPath))
             {
-                string sql = "SELECT ID, Type, Name FROM STProcessUnitsPG";
+                string sql = "SELECT ID, Name FROM STProcessInvZones";
                 return sqlConn.Query<Smt_InventoryZone>(sql);
             }
         }
