@@ -567,7 +567,7 @@ namespace DraneRex
                     int displayItemCount = 1;
                     string maxDisplayIndex = SafeString.AvoidNull(conn.ExecuteScalar<string>("SELECT MAX(DisplayItem) FROM STArticlesORDZ"));
                     if (!string.IsNullOrEmpty(maxDisplayIndex))
-                        displayItemCount = Convert.ToInt32(maxDisplayIndex);
+                        displayItemCount = Convert.ToInt32(maxDisplayIndex) + 1;
 
                     foreach (SmtCardRecordORDZ record in cardRecords)
                     {

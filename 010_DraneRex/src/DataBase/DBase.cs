@@ -49,7 +49,7 @@ namespace DraneRex.DataBase
             "CREATE TABLE STStoreLocations (ID INTEGER, Name TEXT, IDClass INTEGER, LocType INTEGER, ParentLoc INTEGER, PRIMARY KEY (ID))",
             "CREATE TABLE STStoreUnits (Article TEXT, BarCode TEXT, SubArticle TEXT, Quantity REAL, PRIMARY KEY (BarCode))",
             "CREATE TABLE STSubArticleRemain (Article TEXT, SubArticle TEXT, RemainStart REAL)",
-            "CREATE TABLE STSupplyDateORDZ (Article TEXT, SupplyDate TEXT)",
+            "CREATE TABLE STSupplyDateORDZ (Article TEXT, SupplyDate TEXT, Quantity REAL)",
             "CREATE TABLE STSysInfo (ParamValue TEXT, ParamName TEXT, PRIMARY KEY (ParamName))",
             "CREATE TABLE STUserOp (ID INTEGER, Title TEXT, SysOp INTEGER, PRIMARY KEY (ID))",
             "CREATE TABLE STArticlesDISC (DiscBarcode TEXT, Article TEXT, DiscArticle TEXT, DiscName TEXT, DiscPrice REAL, PRIMARY KEY (Article, DiscArticle))",
@@ -82,7 +82,7 @@ namespace DraneRex.DataBase
             "CREATE TABLE STJobORCV (EndTime TEXT, DocSupplID TEXT, GUID TEXT, SupplierInvoice TEXT, DocCreateDate TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, " +
                 "SendTime TEXT, DocID TEXT, DocState INTEGER, ClientName TEXT, DocSum REAL, DocWEUIID TEXT, DocWEUIType TEXT, IsNotCheckORQty INTEGER, IsReceiveByWE INTEGER, " +
                 "IsConfidentReceive INTEGER, IsChangeDoc INTEGER, SupplyDate TEXT, SupplyTime TEXT, CountOR INTEGER, CountWEUI INTEGER)",
-            "CREATE TABLE STJobORDZ (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT)",
+            "CREATE TABLE STJobORDZ (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT, SendTime TEXT, JobBase INTEGER, PlanogrammaID TEXT, Commentary TEXT)",
             "CREATE TABLE STJobORSH (EndTime TEXT, GUID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, DocID TEXT, DocType TEXT, DocState INTEGER, ClientName TEXT, SupplyDate TEXT, SupplyTime TEXT, LocIDOR INTEGER, LocNameOR TEXT)",
             "CREATE TABLE STJobPCTR (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, IsPGPlaceControl INTEGER, IsLoadImage INTEGER, IsByRemain INTEGER)",
             "CREATE TABLE STJobPORD (GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, IsOrderForwarding INTEGER, isRemain INTEGER, JobID INTEGER, EndTime TEXT)",

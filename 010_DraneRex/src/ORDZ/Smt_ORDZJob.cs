@@ -8,7 +8,7 @@ namespace DraneRex.ORDZ
     /// <summary>
     /// Order job that can be based on classifiers, PG units, inventory zones or order documents.
     /// </summary>
-    public class Smt_ORDZJob : Smt_Job
+    public partial class Smt_ORDZJob : Smt_Job
     {
         public string DocID { get; set; }
         public SmtDocCQ[] Documents { get; set; }

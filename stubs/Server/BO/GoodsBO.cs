@@ -34,13 +34,25 @@ namespace StubServer.BO
 		/// <summary>GetCardsCount(SmtCardFilter2): the number of cards of the job's basis.</summary>
 		public object[] GetCardsCount(BoCall call)
 		{
-			return new object[] { SelectGoods(call.Session, call.Fields(0)).Count };
+			return new object[] { CardGoods(call).Count };
 		}
 
 		public object[] ReadCardsFirst(BoCall call)
 		{
 			int locId = LocId(call.Session, call.Fields(0));
-			return First(call.Session, "Cards", SelectGoods(call.Session, call.Fields(0)).Select(g => CardRecord(g, locId)));
+			return First(call.Session, "Cards", CardGoods(call).Select(g => ListCard(g, locId)));
+		}
+
+		/// <summary>The goods whose cards GetCardsCount and ReadCardsFirst give: the basis' goods, unless a process BO chooses.</summary>
+		protected virtual List<Goods> CardGoods(BoCall call)
+		{
+			return SelectGoods(call.Session, call.Fields(0));
+		}
+
+		/// <summary>A card as ReadCardsFirst gives it: SmtCardRecord, unless a process BO reads its own record.</summary>
+		protected virtual Rec ListCard(Goods g, int locId)
+		{
+			return CardRecord(g, locId);
 		}
 
 		public object[] ReadCardsNext(BoCall call)
