@@ -281,6 +281,13 @@ namespace DraneRex.Core
 
             public static void SetIsGoodsFilterOn(bool isOn) => AppSettings.AddOrUpdateValue("GHLP.IsGoodsFilterOn", isOn);
 
+            public static void SetGoodsFilter(int filter, decimal? valueFrom, decimal? valueTo)
+            {
+                AppSettings.AddOrUpdateValue("GHLP.Filter", filter);
+                AppSettings.AddOrUpdateValue("GHLP.FilterFrom", valueFrom?.ToString(System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty);
+                AppSettings.AddOrUpdateValue("GHLP.FilterTo", valueTo?.ToString(System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty);
+            }
+
             /// <summary>
             /// Загрузка данных: основание и признаки
             /// </summary>
@@ -290,6 +297,14 @@ namespace DraneRex.Core
                 isOnlyNullRemain = AppSettings.GetValueOrDefault("GHLP.IsOnlyNullRemain", false);
                 isByPG = AppSettings.GetValueOrDefault("GHLP.IsByPG", false);
                 return (SmJobBase)AppSettings.GetValueOrDefault("GHLP.JobBase", (int)SmJobBase.All);
+            }
+
+            public static void SetLoadSettings(SmJobBase jobBase, bool isLoadImage, bool isOnlyNullRemain, bool isByPG)
+            {
+                AppSettings.AddOrUpdateValue("GHLP.JobBase", (int)jobBase);
+                AppSettings.AddOrUpdateValue("GHLP.IsLoadImage", isLoadImage);
+                AppSettings.AddOrUpdateValue("GHLP.IsOnlyNullRemain", isOnlyNullRemain);
+                AppSettings.AddOrUpdateValue("GHLP.IsByPG", isByPG);
             }
         }
 

@@ -6,7 +6,6 @@ using DraneRex.Core;
 using DraneRex.Server;
 using DraneRex.Objects;
 using DraneRex.Controls;
-using DraneRex.WebService.WebReferenceSrv;
 using DraneRex.Dialogs;
 using DraneRex.Scanner;
 

@@ -5,7 +5,6 @@ using DraneRex.Core;
 using DraneRex.Objects;
 using DraneRex.Server;
 using DraneRex.Dialogs;
-using DraneRex.WebService.WebReferenceSrv;
 
 namespace DraneRex.GHLP
 {

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 using DraneRex.Dialogs;
 using DraneRex.Interfaces;
 using DraneRex.Objects;
-using DraneRex.Service;
 using DraneRex.Controls;
 
 namespace DraneRex.GHLP

@@ -2,6 +2,10 @@ namespace DraneRex.GHLP
 {
     public class Smt_GHLPJob : DraneRex.Objects.Smt_Job
     {
+        public bool IsLoadImage { get; set; }
+
+        public bool IsByPG { get; set; }
+
         /// <summary>
         /// Builds the job caption from the two option flags, then appends the base job's own info
         /// after a period, so the base text always comes last.

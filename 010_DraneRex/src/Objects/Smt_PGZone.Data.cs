@@ -14,9 +14,9 @@ namespace DraneRex.Objects
 		public string UnitName { get; set; }
 		public int ShelfID { get; set; }
 		public int TypeId { get; set; }
-		public double PosX { get; set; }
-		public double PosY { get; set; }
-		public double DimX { get; set; }
-		public double DimY { get; set; }
+		public decimal PosX { get; set; }
+		public decimal PosY { get; set; }
+		public decimal DimX { get; set; }
+		public decimal DimY { get; set; }
 	}
 }
