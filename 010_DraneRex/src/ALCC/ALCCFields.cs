@@ -73,6 +73,26 @@ namespace DraneRex.ALCC
         /// <summary>Марок алкокода в ТТН</summary>
         public int CountTTNPDF { get; set; }
         public bool IsByTTN { get; set; }
+
+        /// <summary>
+        /// By a waybill: green when the count meets the waybill's quantity, gold when over it, turquoise when
+        /// partly counted; otherwise (and without a waybill) the edit color.
+        /// </summary>
+        public Xamarin.Forms.Color RowColor
+        {
+            get
+            {
+                if (!IsByTTN)
+                    return Controls.BaseControl.EditColor;
+                if (AlcCount == CountTTN)
+                    return Xamarin.Forms.Color.PaleGreen;
+                if (AlcCount > CountTTN)
+                    return Xamarin.Forms.Color.Gold;
+                return AlcCount > 0 ? Xamarin.Forms.Color.PaleTurquoise : Controls.BaseControl.EditColor;
+            }
+        }
+
+        public int QuantityesLayoutWidth => Convert.ToInt32(Droid.MainActivity.BaseControl.ScreenWidth * 0.48);
     }
 
     /// <summary>Data part of ALCCContinueModel: the model of the job it shows.</summary>
