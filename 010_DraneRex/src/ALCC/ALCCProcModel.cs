@@ -191,15 +191,18 @@ namespace DraneRex.ALCC
                 conn.Execute("DELETE FROM STLogALCC WHERE GUID = ?", ProcData.GUID);
         }
 
-        /// <summary>Log rows, newest first.</summary>
+        /// <summary>Log rows, newest first; by an order with the article's counted, ordered and received quantities.</summary>
         public List<ALCCLogRow> GetLogBD()
         {
             List<ALCCLogRow> rows;
             using (var conn = new SQLiteConn(DBPath))
                 rows = conn.Query<ALCCLogRow>("SELECT L.BarCode AS Barcode, IFNULL(L.Article,'') AS Article, IFNULL(L.SubArticle,'') AS SubArticle, " +
                     "IFNULL(C.ShortName,'') AS ShortName, L.DateScan AS TimeScan, L.MarkCode AS CodePDF417, IFNULL(L.AlcCode,'') AS AlcCode, " +
-                    "IFNULL(L.QRCode,'') AS QRCode, IFNULL(L.UTMResult,'') AS UTMResult, L.IsPack, 1 AS IsPersist, 1 AS QuantityBarcode, 1 AS QuantityReading " +
-                    "FROM STLogALCC L LEFT JOIN STCard C ON C.Article = L.Article AND C.SubArticle = '' WHERE L.GUID = ? ORDER BY L.ID DESC", ProcData.GUID);
+                    "IFNULL(L.QRCode,'') AS QRCode, IFNULL(L.UTMResult,'') AS UTMResult, L.IsPack, 1 AS IsPersist, 1 AS QuantityBarcode, 1 AS QuantityReading, " +
+                    "(SELECT COUNT(*) FROM STLogALCC A WHERE A.GUID = L.GUID AND A.Article = L.Article) AS QuantityLog, " +
+                    "IFNULL(S.Quantity,0) AS QuantityDocOR, IFNULL(S.QuantityReceived,0) AS QuantityReceivedOR, IFNULL(S.QuantityDeviation,0) AS QuantityQuantityDeviationOR " +
+                    "FROM STLogALCC L LEFT JOIN STCard C ON C.Article = L.Article AND C.SubArticle = '' " +
+                    "LEFT JOIN STSpecALCCOR S ON S.ID = ? AND S.Article = L.Article WHERE L.GUID = ? ORDER BY L.ID DESC", ProcData.ORID ?? String.Empty, ProcData.GUID);
             foreach (var row in rows)
                 row.IsByOR = ProcData.IsByOR;
             return rows;
