@@ -36,7 +36,7 @@ namespace DraneRex.OCPI
 
         private void FillModes()
         {
-            AddDocDlg.FillModesCB(ref ModeCB);
+            MARK.MARKAddDocUIDlg.FillModesCB(ref ModeCB);
         }
 
         void OnSizeChanged(object sender, EventArgs e)

@@ -8,7 +8,7 @@ using DraneRex.Core;
 
 namespace DraneRex.OCPI
 {
-    public class OCPILogRow : PROCLogRow, INotifyPropertyChanged
+    public partial class OCPILogRow : PROCLogRow, INotifyPropertyChanged
     {
         public decimal QuantityShip
         {

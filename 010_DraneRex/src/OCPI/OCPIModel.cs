@@ -1,18 +1,21 @@
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
+using System.Linq;
 
 using DraneRex.Droid;
 using DraneRex.Core;
 using DraneRex.Controls;
 using DraneRex.Objects;
+using DraneRex.Dialogs;
+using DraneRex.Server;
 
 using ScannerHT380KLib;
-using DraneRex.JSONRepository;
 
 namespace DraneRex.OCPI
 {
 
+#if OCPI_SECOND_COPY
     public partial class OCPIContinueModel : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
@@ -194,6 +197,7 @@ namespace DraneRex.OCPI
 
     }
 
+#endif
     public partial class OCPISortFieldsModel : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
@@ -242,6 +246,299 @@ namespace DraneRex.OCPI
 
             OptionsList.Add(0, new RadioButtonData("по возрастанию", true, MainActivity.BaseControl.MinSizeButton));
             OptionsList.Add(1, new RadioButtonData("по убыванию", true, MainActivity.BaseControl.MinSizeButton));
+        }
+    }
+    /// <summary>
+    /// Комплектация заказа: заказы от клиента (OC) и складские требования (SO) места хранения загружаются с сервера
+    /// (OrderPickingBO), по каждому выбранному заказу создаётся сессия (STJobOCPI) с его спецификацией (STDocOCPI,
+    /// STSpecOCPI) и отсканированными марками (STSpecMarkOCPI, STSpecAlcoOCPI); результат передаётся на сервер.
+    /// </summary>
+    public class OCPIModel : PROCModel
+    {
+        private OCPINewDlg _newDlg;
+        private OCPIContinueDlg _continueDlg;
+
+        public override string BO
+        {
+            get { return "OrderPickingBO"; }
+        }
+
+        public override string SHORT_PROCNAME
+        {
+            get { return "OCPI"; }
+        }
+
+        public override string PROCNAME
+        {
+            get { return "Комплектация заказа"; }
+        }
+
+        public Smt_OCPIJob ProcData { get; set; }
+
+        public List<Smt_OCPIJob> Jobs { get; set; }
+
+        public OCPIModel(MainModel model, Xamarin.Forms.ContentPage parent)
+            : base(model, parent)
+        {
+            ProcData = null;
+            Jobs = null;
+        }
+
+        /// <summary>Список заказов: сессии устройства и заказы, загруженные с сервера.</summary>
+        public void Start()
+        {
+            ProcStarted = true;
+            GetJobsDB();
+            if (_newDlg == null)
+            {
+                _newDlg = new OCPINewDlg(this);
+                ParentDlg.Navigation.PushModalAsync(_newDlg);
+            }
+        }
+
+        public void CloseNewDlg()
+        {
+            if (_newDlg != null)
+            {
+                ParentDlg.Navigation.PopModalAsync();
+                _newDlg = null;
+            }
+        }
+
+        public override List<Smt_Job> GetJobsDB()
+        {
+            using (var conn = new SQLiteConn(DB.DBPath))
+                Jobs = conn.Query<Smt_OCPIJob>("SELECT * FROM STJobOCPI ORDER BY JobID");
+            return Jobs.Cast<Smt_Job>().ToList();
+        }
+
+        /// <summary>
+        /// Заказы места хранения за deltaDays дней по фильтру; обработчик получает null, если их не удалось получить.
+        /// </summary>
+        public void GetDocsSRV(int deltaDays, Smt_OCPIFilter filter, EventHandler<SmtDocEx[]> onCompleted)
+        {
+            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            {
+                if (!isConnected)
+                {
+                    onCompleted(this, null);
+                    return;
+                }
+                ModalWorker.Run<int, SmtDocEx[]>("Загрузка заказов с сервера приложений", deltaDays, (sndr1, ev) =>
+                {
+                    object[] res = TerminalNetConnector.ExecuteBO(BO, "GetOrders", new[] { typeof(SmtDocEx[]) },
+                        MainModel.UserData.LocationId, deltaDays, filter.DocName ?? string.Empty, filter.ClientName ?? string.Empty,
+                        filter.TextGood ?? string.Empty, filter.DateDoc, filter.DateDocFrom, filter.DateDocTo);
+                    ev.Result = (res?[0] as SmtDocEx[]) ?? new SmtDocEx[0];
+                }, (sndr1, ev) =>
+                {
+                    if (ev.Error != null)
+                    {
+                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, null));
+                        return;
+                    }
+                    onCompleted(this, ev.Cancelled ? null : ev.Result);
+                });
+            });
+        }
+
+        /// <summary>
+        /// Заказ с сервера: его строки, карточки и штрихкоды товаров записываются в базу устройства вместе с новой
+        /// сессией; обработчик получает сессию или null.
+        /// </summary>
+        public void LoadDocSRV(string docType, string docId, EventHandler<Smt_OCPIJob> onCompleted)
+        {
+            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            {
+                if (!isConnected)
+                {
+                    onCompleted(this, null);
+                    return;
+                }
+                ModalWorker.Run<string, Smt_OCPIJob>("Загрузка заказа " + docId, docId, (sndr1, ev) =>
+                {
+                    object[] res = TerminalNetConnector.ExecuteBO(BO, "GetOrder",
+                        new[] { typeof(SmtDocEx), typeof(SmtSpecOR[]), typeof(SmtCardRecord[]), typeof(SmtBarCodeRecord1[]) }, docType, docId);
+                    if (res == null || res[0] == null)
+                        throw new BaseException(string.Format("Заказ № {0} не получен с сервера", docId));
+                    MainModel.SaveCardsBD((SmtCardRecord[])res[2], false);
+                    MainModel.SaveBarcodesBD((SmtBarCodeRecord1[])res[3], false);
+                    ev.Result = CreateJob((SmtDocEx)res[0], (SmtSpecOR[])res[1]);
+                }, (sndr1, ev) =>
+                {
+                    if (ev.Error != null)
+                    {
+                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, null));
+                        return;
+                    }
+                    GetJobsDB();
+                    onCompleted(this, ev.Cancelled ? null : ev.Result);
+                });
+            });
+        }
+
+        /// <summary>Новая сессия по заказу: заголовок, строки (собранное ранее количество) и строка сессии.</summary>
+        public Smt_OCPIJob CreateJob(SmtDocEx doc, SmtSpecOR[] spec)
+        {
+            var job = new Smt_OCPIJob()
+            {
+                DocID = doc.ID,
+                DocType = doc.DocType,
+                DocState = doc.DocState,
+                ClientName = doc.ClientName ?? string.Empty,
+                SupplyDate = doc.SupplyDate,
+                SupplyTime = doc.SupplyTime.ToString(),
+                NewSupplyDate = doc.SupplyDate,
+                NewSupplyTime = doc.SupplyTime.ToString(),
+            };
+            PROCModelCreate.InitJob(job, MainModel);
+            using (var conn = new SQLiteConn(DB.DBPath))
+            {
+                conn.RunInTransaction(() =>
+                {
+                    job.JobID = conn.ExecuteScalar<int>("SELECT IFNULL(MAX(JobID),0) + 1 FROM STJobOCPI");
+                    conn.Execute("INSERT INTO STJobOCPI (JobID, GUID, LocID, LocName, DataBase, User, StartTime, EndTime, SendTime, DocID, DocType, DocState, " +
+                        "ClientName, SupplyDate, SupplyTime, NewSupplyDate, NewSupplyTime, IsCanceled, IsAgree) VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,0,0)",
+                        job.JobID, job.GUID, job.LocID, job.LocName, job.DataBase, job.User, job.StartTime, job.EndTime, job.SendTime, job.DocID,
+                        job.DocType, job.DocState, job.ClientName, job.SupplyDate, job.SupplyTime, job.NewSupplyDate, job.NewSupplyTime);
+                    conn.Execute("INSERT INTO STDocOCPI (ID, DocType, GUID) VALUES (?,?,?)", doc.ID, doc.DocType, job.GUID);
+                    foreach (SmtSpecOR s in spec)
+                        conn.Execute("INSERT INTO STSpecOCPI (ID, DocType, SpecItem, DisplayItem, Article, Quantity, Price, RealQuantity, IsAvaliable) VALUES (?,?,?,?,?,?,?,?,1)",
+                            doc.ID, doc.DocType, s.SpecItem, s.DisplayItem, s.Article, s.Quantity, s.Price, s.QuantityReceived);
+                });
+            }
+            return job;
+        }
+
+        /// <summary>Диалог продолжения комплектации заказа сессии.</summary>
+        public void ContinueOCPI(Smt_OCPIJob job)
+        {
+            ProcData = job;
+            if (_continueDlg == null)
+            {
+                _continueDlg = new OCPIContinueDlg(this);
+                ParentDlg.Navigation.PushModalAsync(_continueDlg);
+            }
+        }
+
+        /// <summary>Закрытие диалога продолжения; список заказов показывает новое состояние сессий.</summary>
+        public void CloseContinueJobDlg(bool isDeleted)
+        {
+            if (_continueDlg != null)
+            {
+                ParentDlg.Navigation.PopModalAsync();
+                _continueDlg = null;
+            }
+            GetJobsDB();
+            _newDlg?.RefreshDocs();
+        }
+
+        /// <summary>
+        /// Удаление сессии после подтверждения; неотправленные данные удаляются только по отдельному вопросу.
+        /// Обработчик получает true, если сессия удалена.
+        /// </summary>
+        public void DeleteNotSended(EventHandler<bool> onCompleted)
+        {
+            string question = ProcData.IsSended
+                ? string.Format("Удалить комплектацию заказа № {0}?", ProcData.DocID)
+                : string.Format("Комплектация заказа № {0} не отправлена на сервер. Удалить её данные?", ProcData.DocID);
+            MessageBox.Show(question, "Внимание!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, (sndr, ev) =>
+            {
+                if (ev == DialogResult.Yes)
+                    DeleteProc(ProcData.GUID);
+                onCompleted(this, ev == DialogResult.Yes);
+            });
+        }
+
+        /// <summary>Сессия, её заказ, спецификация и марки</summary>
+        public void DeleteProc(string guid)
+        {
+            using (var conn = new SQLiteConn(DB.DBPath))
+            {
+                conn.RunInTransaction(() =>
+                {
+                    foreach (string table in new[] { "STSpecOCPI", "STSpecMarkOCPI", "STSpecAlcoOCPI" })
+                        conn.Execute("DELETE FROM " + table + " WHERE ID IN (SELECT ID FROM STDocOCPI WHERE GUID = ?)", guid);
+                    conn.Execute("DELETE FROM STDocOCPI WHERE GUID = ?", guid);
+                    conn.Execute("DELETE FROM STJobOCPI WHERE GUID = ?", guid);
+                });
+            }
+            GetJobsDB();
+        }
+
+        /// <summary>Строки заказа сессии с остатком, признаками карточки и отсканированными марками.</summary>
+        public List<OCPISpecRow> GetSpec(string guid)
+        {
+            using (var conn = new SQLiteConn(DB.DBPath))
+            {
+                List<OCPISpecRow> rows = conn.Query<OCPISpecRow>("SELECT S.SpecItem, S.DisplayItem, S.Article, IFNULL(C.ShortName,'') AS ShortName, S.Quantity, " +
+                    "IFNULL(S.RealQuantity,0) AS RealQuantity, IFNULL(S.Price,0) AS Price, IFNULL(S.IsAvaliable,1) AS IsAvaliable, IFNULL(C.RemainStart,0) AS Remain, " +
+                    "IFNULL(C.IsMarked,0) AS IsMarked, IFNULL(C.IsAlcohol,0) AS IsAlcohol, IFNULL(C.MasurementId,0) AS MasurementId " +
+                    "FROM STDocOCPI D JOIN STSpecOCPI S ON S.ID = D.ID LEFT JOIN STCard C ON C.Article = S.Article AND C.SubArticle = '' " +
+                    "WHERE D.GUID = ? ORDER BY S.DisplayItem", guid);
+                List<OCPISpecMarkRow> marks = conn.Query<OCPISpecMarkRow>("SELECT M.DisplayItem, M.SpecItem, M.Barcode, M.Mark, M.Quantity " +
+                    "FROM STDocOCPI D JOIN STSpecMarkOCPI M ON M.ID = D.ID WHERE D.GUID = ? ORDER BY M.DisplayItem", guid);
+                List<OCPISpecAlcoRow> alco = conn.Query<OCPISpecAlcoRow>("SELECT A.DisplayItem, A.SpecItem, A.Barcode, A.Mark " +
+                    "FROM STDocOCPI D JOIN STSpecAlcoOCPI A ON A.ID = D.ID WHERE D.GUID = ? ORDER BY A.DisplayItem", guid);
+                foreach (OCPISpecRow row in rows)
+                {
+                    row.Marks = marks.Where(m => m.SpecItem == row.SpecItem).ToList();
+                    row.AlcoMarks = alco.Where(m => m.SpecItem == row.SpecItem).ToList();
+                    row.GoodsID = row.Article;
+                }
+                return rows;
+            }
+        }
+
+        /// <summary>
+        /// Передача комплектации в OrderPickingBO: собранное количество строк, марки, новая дата поставки, согласование
+        /// или отмена заказа. onCompleted вызывается всегда; об успехе говорит ProcData.IsSended.
+        /// </summary>
+        public void SendProcessDataSRV(Smt_OCPIJob procData, bool isShowMessage, EventHandler onCompleted)
+        {
+            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            {
+                if (!isConnected)
+                {
+                    onCompleted(this, EventArgs.Empty);
+                    return;
+                }
+                ModalWorker.Run<Smt_OCPIJob, string>("Передача данных комплектации заказа на сервер приложений", procData, (sndr1, ev) =>
+                {
+                    List<OCPISpecRow> spec = GetSpec(procData.GUID);
+                    SmtSpecOCPI[] rows = spec.Select(r => new SmtSpecOCPI(r.SpecItem, r.Article, r.Quantity, r.RealQuantityEx, r.IsAvaliable)).ToArray();
+                    SmtMarkOCPI[] marks = spec.SelectMany(r => r.Marks.Select(m => new SmtMarkOCPI(r.SpecItem, m.Barcode, m.Mark, m.Quantity, false))
+                        .Concat(r.AlcoMarks.Select(m => new SmtMarkOCPI(r.SpecItem, m.Barcode, m.Mark, 1, true)))).ToArray();
+                    int newTime;
+                    ServiceFunc.TryParseInt(procData.NewSupplyTime, out newTime);
+                    object[] res = TerminalNetConnector.ExecuteBO(BO, "SendOrderPicking", new[] { typeof(bool), typeof(string) },
+                        procData.GUID, procData.DocType, procData.DocID, procData.IsAgree, procData.IsCanceled, procData.NewSupplyDate, newTime,
+                        procData.StartTime, procData.EndTime, rows, marks);
+                    if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
+                        throw new BaseException("Сервер не принял данные комплектации заказа.\n" + (res?[1] ?? string.Empty));
+                    ev.Result = Convert.ToString(res[1]);
+                }, (sndr1, ev) =>
+                {
+                    if (ev.Error != null)
+                    {
+                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
+                        return;
+                    }
+                    if (ev.Cancelled)
+                    {
+                        onCompleted(this, EventArgs.Empty);
+                        return;
+                    }
+                    procData.SendTime = DateTime.Now;
+                    using (var conn = new SQLiteConn(DB.DBPath))
+                        conn.Execute("UPDATE STJobOCPI SET SendTime = ? WHERE GUID = ?", procData.SendTime, procData.GUID);
+                    MainModel.SaveToTerminalLog(3, "Комплектация заказа передана. Заказ: " + procData.DocID + "." + procData.InfoStr);
+                    if (isShowMessage)
+                        MessageBox.Show(ev.Result, PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
+                    else
+                        onCompleted(this, EventArgs.Empty);
+                });
+            });
         }
     }
 }

@@ -3,7 +3,6 @@ using System;
 using DraneRex.Core;
 using DraneRex.Objects;
 using DraneRex.Controls;
-using DraneRex.JSONRepository;
 using System.ComponentModel;
 using SQLite;
 using Xamarin.Forms;
