@@ -19,6 +19,7 @@ namespace DraneRex.ALCC
             _onResult = onResult;
             InitializeComponent();
             BodyStack.BackgroundColor = BaseControl.BtDisableColor;
+            IsByOR.IsEnabled = false;
         }
 
         void OnToggled(object sender, EventArgs e)

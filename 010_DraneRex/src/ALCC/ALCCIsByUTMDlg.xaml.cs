@@ -28,6 +28,9 @@ namespace DraneRex.ALCC
             BodyStack.BackgroundColor = BaseControl.BtDisableColor;
             BindingContext = _model;
             IsOnlyValid.IsToggled = true;
+            // The switch's own IsEnabled is no bindable property: it follows the chosen check here.
+            IsOnlyValid.IsEnabled = _model.IsIncludeOnlyValidEnable;
+            _model.PropertyChanged += (sndr, ev) => IsOnlyValid.IsEnabled = _model.IsIncludeOnlyValidEnable;
             ShowUTM();
         }
 
