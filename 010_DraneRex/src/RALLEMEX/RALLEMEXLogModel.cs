@@ -15,14 +15,12 @@ using System.Xml.Serialization;
 
 using DraneRex.Objects;
 using DraneRex.Core;
-using DraneRex.SQLite;
 
-using DraneRex.DBMobile;
-using DraneRex.DocObjs;
 
 
 namespace DraneRex.RALLEMEX
 {
+#if RALLEMEX_SECOND_COPY // Older copies of RALLEMEXLogRow and RALLEMEXContinueModel; RALLEMEXLogRow.cs and RALLEMEXContinueModel.cs are the complete ones (README, second copies).
     /// <summary>
     /// Shelf-check row, used both for order rows and price-check rows; IsOrder decides which
     /// quantities and strings apply.
@@ -318,6 +316,7 @@ namespace DraneRex.RALLEMEX
             this.RALLEMEXModel = model;
         }
     }
+#endif
 
     public partial class RALLEMEXSettingsModel : INotifyPropertyChanged
     {
@@ -401,7 +400,7 @@ namespace DraneRex.RALLEMEX
     }
 
 
-    public class Smt_RALLEMEXJob : Smt_Job
+    public partial class Smt_RALLEMEXJob : Smt_Job
     {
         public override string InfoStr
         {

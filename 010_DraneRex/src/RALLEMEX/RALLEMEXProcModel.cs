@@ -4,7 +4,6 @@ using System.Linq;
 
 using DraneRex.Objects;
 using DraneRex.Core;
-using DraneRex.BO;
 using Xamarin.Forms;
 using DraneRex.Controls;
 using DraneRex.Dialogs;

@@ -180,7 +180,8 @@ namespace StubServer.BO
 				return new object[] { false };
 			string label = File.ReadAllText(file).Replace("%ARTICUL", g.Article).Replace("%NAME", g.Name)
 				.Replace("%PRICERUB", Price(g).ToString("0.00", CultureInfo.InvariantCulture))
-				.Replace("%BARCODE", g.Barcodes.FirstOrDefault()?.Code ?? g.Article).Replace("%COPIES", call.Str(2));
+				.Replace("%BARCODE", g.Barcodes.FirstOrDefault()?.Code ?? g.Article).Replace("%COPIES", call.Str(2))
+				.Replace("%COUNTRY", g.Country ?? string.Empty).Replace("%PRICEDATESET", Shelf(g.Article).LastPriceChange?.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) ?? string.Empty);
 			SendToPrinter(call.Str(0), call.Int(1), Encoding.UTF8.GetBytes(label));
 			return new object[] { true };
 		}
