@@ -54,7 +54,7 @@ namespace DraneRex.DataBase
             "CREATE TABLE STUserOp (ID INTEGER, Title TEXT, SysOp INTEGER, PRIMARY KEY (ID))",
             "CREATE TABLE STArticlesDISC (DiscBarcode TEXT, Article TEXT, DiscArticle TEXT, DiscName TEXT, DiscPrice REAL, PRIMARY KEY (Article, DiscArticle))",
             "CREATE TABLE STArticlesORDZ (DisplayItem INTEGER, Article TEXT, ShowLevel REAL, MaxLevel REAL, MinLevel REAL, SaleRate REAL, SupplyDate TEXT, OrderOffer REAL, PackSize REAL, MinQuantity REAL, SupplRemain REAL, AwaitedQuantity REAL, IsMarketingCQ INTEGER, QuantityWI REAL, PRIMARY KEY (Article))",
-            "CREATE TABLE STArticlesPORD (Article TEXT)",
+            "CREATE TABLE STArticlesPORD (Article TEXT, ShowLevel REAL, MaxLevel REAL, MinLevel REAL, SaleRate REAL, PackSize REAL, MinQuantity REAL, MarketingData TEXT, PRIMARY KEY (Article))",
             "CREATE TABLE STArticlesRALLEMEX (Article TEXT, SupplyDate TEXT, ShowLevel REAL, OrderOffer REAL, MaxLevel REAL, MinLevel REAL, SaleRate REAL, Remain REAL, PackSize REAL, IsInMatrix INTEGER, MinQuantity REAL, SupplRemain REAL, PRIMARY KEY (Article))",
             "CREATE TABLE STDocALCC (ID TEXT, BornInTTN TEXT, WbRegID TEXT, Number TEXT, ShippingDate TEXT, ShipperName TEXT)",
             "CREATE TABLE STDocALCCOR (ID TEXT, DocType TEXT, GUID TEXT, SupplyDate TEXT, SupplyTime TEXT)",
@@ -85,7 +85,7 @@ namespace DraneRex.DataBase
             "CREATE TABLE STJobORDZ (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT, SendTime TEXT, JobBase INTEGER, PlanogrammaID TEXT, Commentary TEXT)",
             "CREATE TABLE STJobORSH (EndTime TEXT, GUID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, DocID TEXT, DocType TEXT, DocState INTEGER, ClientName TEXT, SupplyDate TEXT, SupplyTime TEXT, LocIDOR INTEGER, LocNameOR TEXT)",
             "CREATE TABLE STJobPCTR (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, IsPGPlaceControl INTEGER, IsLoadImage INTEGER, IsByRemain INTEGER)",
-            "CREATE TABLE STJobPORD (GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, IsOrderForwarding INTEGER, isRemain INTEGER, JobID INTEGER, EndTime TEXT)",
+            "CREATE TABLE STJobPORD (GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, IsOrderForwarding INTEGER, isRemain INTEGER, JobID INTEGER, EndTime TEXT, OrderTime TEXT, SendTime TEXT)",
             "CREATE TABLE STJobRALLEMEX (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, IsPlaceControl INTEGER, IsLoadImage INTEGER)",
             "CREATE TABLE STJobSWPI (GUID TEXT, EndTime TEXT, DocID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT)",
             "CREATE TABLE STJobWIWO (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT, SendTime TEXT, " +

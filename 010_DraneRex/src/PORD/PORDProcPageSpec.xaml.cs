@@ -3,11 +3,9 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using DraneRex.ViewModels;
 using DraneRex.Dialogs;
 using DraneRex.Controls;
 using DraneRex.Objects;
-using DraneRex.PRSZ;
 
 namespace DraneRex.PORD
 {

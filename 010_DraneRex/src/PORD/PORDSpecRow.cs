@@ -4,7 +4,7 @@ using System;
 
 namespace DraneRex.PORD
 {
-    public class PORDSpecRow : PROCSpecRow
+    public partial class PORDSpecRow : PROCSpecRow
     {
         public string RemainStartStr => ServiceFunc.ToQuantityStr(this.RemainStart);
         public string ShowLevelStr => ServiceFunc.ToQuantityStr(this.ShowLevel);
