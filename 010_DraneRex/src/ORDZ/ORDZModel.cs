@@ -84,8 +84,8 @@ namespace DraneRex.ORDZ
                     job.Classifs = MainModel.GetProcClassifOrMatrixs(job.JBase == SmJobBase.ByClassifs);
                     job.InvZones = MainModel.GetPGInvZones();
                     job.PgUnits = MainModel.GetPGUnits();
-                    job.Documents = conn.Query<Smt_CQ>("SELECT ID, DocType FROM STDocORDZ WHERE GUID = ?", job.GUID)
-                        .Select(d => new SmtDocCQ(d.ID, DateTime.MinValue, 0, 0, string.Empty, string.Empty, string.Empty, 0)).ToArray();
+                    job.Documents = conn.QueryScalars<string>("SELECT ID FROM STDocORDZ WHERE GUID = ?", job.GUID)
+                        .Select(id => new SmtDocCQ(id, DateTime.MinValue, 0, 0, string.Empty, string.Empty, string.Empty, 0)).ToArray();
                 }
                 return jobs.ToList<Smt_Job>();
             }
