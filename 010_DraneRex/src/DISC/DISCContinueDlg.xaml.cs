@@ -140,7 +140,8 @@ namespace DraneRex.DISC
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                     (object s1, DialogResult ev1) =>
                     {
-                        _onExitHandler(null, true);
+                        if (ev1 == DialogResult.Yes)
+                            _onExitHandler(null, true);
                     });
                 }
                 else
@@ -149,7 +150,8 @@ namespace DraneRex.DISC
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                     (object s1, DialogResult ev1) =>
                     {
-                        _onExitHandler(null, true);
+                        if (ev1 == DialogResult.Yes)
+                            _onExitHandler(null, true);
                     });
                 }
             }

@@ -25,6 +25,7 @@ namespace DraneRex.DISC
         #region current BCData
 
         public string Reason { get { return BCData.Current.Reason; } }
+        public decimal QuantityBarcode { get { return BCData.Current.QuantityBarcode; } }
         public List<Smt_DiscArticle> DiscArticles { get { return BCData.Current.DiscArticles; } }
         public bool IsRefilDiscArticles { get { return BCData.Current.IsRefilDiscArticles; } }
         public bool IsWithDisc { get { return (DiscArticles != null && DiscArticles.Count > 0) && !IsArticleEmpty; } }

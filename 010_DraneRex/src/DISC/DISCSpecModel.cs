@@ -12,12 +12,11 @@ using System.Xml.Serialization;
 
 using DraneRex.Objects;
 using DraneRex.Core;
-using DraneRex.SQLite;
-using DraneRex.DBMobile;
 
 
 namespace DraneRex.DISC
 {
+#if DISC_SECOND_COPY // Older copies of DISCSpecRow and DISCContinueModel; DISCSpecRow.cs and DISCContinueDlg.xaml.cs hold the complete ones (README, second copies).
     public class DISCSpecRow : PROCSpecRow
     {
         /// <summary>
@@ -49,6 +48,8 @@ namespace DraneRex.DISC
             this.DISCModel = model;
         }
     }
+
+#endif
 
     public partial class DISCSettingsModel : INotifyPropertyChanged
     {

@@ -70,7 +70,7 @@ namespace DraneRex.DataBase
             "CREATE TABLE STDocSWPI (ID TEXT, DocType TEXT, GUID TEXT)",
             "CREATE TABLE STDocSupplyORCV (ID TEXT, DocType TEXT, GUID TEXT)",
             "CREATE TABLE STJobALCC (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, BornInTTN TEXT, GLIDTTN INTEGER, IsInputQr INTEGER, FSRARID TEXT, CheckMarkTypeByUTM INTEGER, IsIncludeOnlyValidMark INTEGER, EndTime TEXT, ORID TEXT, WEID TEXT, SendTime TEXT)",
-            "CREATE TABLE STJobDISC (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT)",
+            "CREATE TABLE STJobDISC (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT)",
             "CREATE TABLE STJobGHLP (LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, IsLoadImage INTEGER, IsByPG INTEGER, JobID INTEGER, GUID TEXT, StartTime TEXT, EndTime TEXT)",
             "CREATE TABLE STJobINVT (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, JobBase INTEGER, PlanogrammaID TEXT)",
             "CREATE TABLE STJobINVTF (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT)",

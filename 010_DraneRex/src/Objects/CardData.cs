@@ -27,12 +27,12 @@ namespace DraneRex.Objects
 		public int IdClass { get; private set; }
 		public string ClassTree { get; private set; }
 		public string ClassName { get; private set; }
-		public string Article { get; private set; }
-		public string ShortName { get; private set; }
+		public string Article { get; set; }
+		public string ShortName { get; set; }
 		public string Measurement { get; private set; }
 		public string Country { get; private set; }
 		public string CardComment { get; private set; }
-		public decimal Price { get; private set; }
+		public decimal Price { get; set; }
 		public bool IsMarked { get; private set; }
 		public bool IsAlcohol { get; private set; }
 
