@@ -161,7 +161,7 @@ namespace StubServer.BO
 			return new Rec(b.Code, g.Article, g.SubArticle, b.Quantity);
 		}
 
-		object[] First(Session session, string kind, IEnumerable<Rec> records)
+		protected object[] First(Session session, string kind, IEnumerable<Rec> records)
 		{
 			lock (_batches)
 				_batches.GetOrCreateValue(session)[kind] = new Queue<Rec>(records);
@@ -169,7 +169,7 @@ namespace StubServer.BO
 		}
 
 		/// <summary>The next batch of a kind: whether it is the last, the records.</summary>
-		object[] Next(Session session, string kind)
+		protected object[] Next(Session session, string kind)
 		{
 			lock (_batches)
 			{
