@@ -87,7 +87,7 @@ namespace DraneRex.DataBase
             "CREATE TABLE STJobPCTR (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, IsPGPlaceControl INTEGER, IsLoadImage INTEGER, IsByRemain INTEGER)",
             "CREATE TABLE STJobPORD (GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, IsOrderForwarding INTEGER, isRemain INTEGER, JobID INTEGER, EndTime TEXT, OrderTime TEXT, SendTime TEXT)",
             "CREATE TABLE STJobRALLEMEX (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, IsPlaceControl INTEGER, IsLoadImage INTEGER)",
-            "CREATE TABLE STJobSWPI (GUID TEXT, EndTime TEXT, DocID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT)",
+            "CREATE TABLE STJobSWPI (GUID TEXT, EndTime TEXT, DocID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, DocType TEXT, DocState INTEGER, SelectDate TEXT, OpCode INTEGER, OpName TEXT, LocNameTo TEXT)",
             "CREATE TABLE STJobWIWO (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT, SendTime TEXT, " +
                 "OperID INTEGER, OperName TEXT, UserOp INTEGER, UserOpName TEXT, PriceTypeID INTEGER, PriceTypeName TEXT, ClientID INTEGER, ClientName TEXT, " +
                 "ZoneID INTEGER, ZoneName TEXT, LocToID INTEGER, LocToName TEXT, OrderNum TEXT, ProcessID TEXT)",

@@ -20,6 +20,9 @@ namespace DraneRex.SWPI
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private global::DraneRex.Controls.EditBox ebDays;
         
+        // XamlG leaves this page's XAML to this generated part (DraneRex.csproj), so the constructor loads it here.
+        private void InitializeComponent() { __InitComponentRuntime(); }
+
         /// <summary>
         /// Builds the visual tree from the page's XAML, then binds each named element to its field;
         /// the fields stay null until this has run.

@@ -34,6 +34,9 @@ namespace DraneRex.SWPI
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private global::DraneRex.Controls.ButtonEx btOK;
         
+        // XamlG leaves this page's XAML to this generated part (DraneRex.csproj), so the constructor loads it here.
+        private void InitializeComponent() { __InitComponentRuntime(); }
+
         /// <summary>
         /// Creates the elements declared in the XAML and binds the named ones to fields; the
         /// constructor fills them, so this must run before any of them is touched.

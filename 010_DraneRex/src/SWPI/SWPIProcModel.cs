@@ -2,7 +2,6 @@ using DraneRex;
 using DraneRex.Core;
 using DraneRex.Dialogs;
 using DraneRex.Objects;
-using DraneRex.SWPI.Dlgs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -478,7 +477,7 @@ namespace DraneRex.SWPI
 
 
 
-        public SmtBarCodeDataSWPI GetBCDataDB(string barcode, bool isNotRegistry)
+        public SmtBarCodeDataSWPI GetBCDataDB(string barcode, bool isNotRegistry = false)
         {
             return GetBCDataDB(barcode, SWPIModel.ProcData.DocID, isNotRegistry);
         }

@@ -1,6 +1,5 @@
 using DraneRex.Controls;
 using DraneRex.Core;
-using DraneRex.Database;
 using DraneRex.Dialogs;
 using System;
 using Xamarin.Forms;

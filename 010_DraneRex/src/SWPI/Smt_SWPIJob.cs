@@ -3,7 +3,7 @@ using DraneRex.Objects;
 
 namespace DraneRex.SWPI
 {
-    public class Smt_SWPIJob : Smt_Job
+    public partial class Smt_SWPIJob : Smt_Job
     {
         public string SelectDateTimeStr
         {

@@ -1,0 +1,292 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DraneRex.Core;
+using DraneRex.Dialogs;
+using DraneRex.Objects;
+using DraneRex.Server;
+using Xamarin.Forms;
+
+namespace DraneRex.SWPI
+{
+    /// <summary>
+    /// Комплектация требования на отбор: требования места хранения загружаются с сервера (PickRequisitionBO), по
+    /// выбранному создаётся сессия (STJobSWPI) с его спецификацией (STDocSWPI, STSpecSWPI) и марками (STSpecMarkSWPI);
+    /// собранный товар пишется в журнал STLogSWPI и передаётся на сервер.
+    /// </summary>
+    public class SWPIModel : PROCModel
+    {
+        private SWPINewDlg _newDlg;
+        private SWPIContinueDlg _continueDlg;
+
+        public override string BO
+        {
+            get { return "PickRequisitionBO"; }
+        }
+
+        public override string SHORT_PROCNAME
+        {
+            get { return "SWPI"; }
+        }
+
+        public override string PROCNAME
+        {
+            get { return "Комплектация требования"; }
+        }
+
+        public Smt_SWPIJob ProcData { get; set; }
+
+        public List<Smt_SWPIJob> Jobs { get; set; }
+
+        public SWPIModel(MainModel model, ContentPage parent)
+            : base(model, parent)
+        {
+            ProcData = null;
+            Jobs = null;
+        }
+
+        /// <summary>Список требований: сессии устройства и требования, загруженные с сервера.</summary>
+        public void Start()
+        {
+            ProcStarted = true;
+            GetJobsDB();
+            if (_newDlg == null)
+            {
+                _newDlg = new SWPINewDlg(this);
+                ParentDlg.Navigation.PushModalAsync(_newDlg);
+            }
+        }
+
+        public void CloseNewDlg()
+        {
+            if (_newDlg != null)
+            {
+                ParentDlg.Navigation.PopModalAsync();
+                _newDlg = null;
+            }
+        }
+
+        public override List<Smt_Job> GetJobsDB()
+        {
+            using (var conn = new SQLiteConn(DB.DBPath))
+                Jobs = conn.Query<Smt_SWPIJob>("SELECT * FROM STJobSWPI ORDER BY JobID");
+            return Jobs.Cast<Smt_Job>().ToList();
+        }
+
+        /// <summary>Требования места хранения за deltaDays дней; обработчик получает null, если их не удалось получить.</summary>
+        public void GetDocsSRV(int deltaDays, EventHandler<SmtDocSWPI[]> onCompleted)
+        {
+            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            {
+                if (!isConnected)
+                {
+                    onCompleted(this, null);
+                    return;
+                }
+                ModalWorker.Run<int, SmtDocSWPI[]>("Загрузка требований на отбор с сервера приложений", deltaDays, (sndr1, ev) =>
+                {
+                    object[] res = TerminalNetConnector.ExecuteBO(BO, "GetRequisitions", new[] { typeof(SmtDocSWPI[]) },
+                        MainModel.UserData.LocationId, deltaDays);
+                    ev.Result = (res?[0] as SmtDocSWPI[]) ?? new SmtDocSWPI[0];
+                }, (sndr1, ev) =>
+                {
+                    if (ev.Error != null)
+                    {
+                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, null));
+                        return;
+                    }
+                    onCompleted(this, ev.Cancelled ? null : ev.Result);
+                });
+            });
+        }
+
+        /// <summary>
+        /// Требование с сервера: его строки (ещё не собранное количество), марки, карточки и штрихкоды товаров
+        /// записываются в базу устройства вместе с новой сессией; обработчик получает сессию или null.
+        /// </summary>
+        public void LoadDocSRV(string docId, EventHandler<Smt_SWPIJob> onCompleted)
+        {
+            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            {
+                if (!isConnected)
+                {
+                    onCompleted(this, null);
+                    return;
+                }
+                ModalWorker.Run<string, Smt_SWPIJob>("Загрузка требования на отбор " + docId, docId, (sndr1, ev) =>
+                {
+                    object[] res = TerminalNetConnector.ExecuteBO(BO, "GetRequisition", new[] { typeof(SmtDocSWPI), typeof(SmtSpecOR[]),
+                        typeof(string[]), typeof(int[]), typeof(SmtCardRecord[]), typeof(SmtBarCodeRecord1[]) }, docId);
+                    if (res == null || res[0] == null)
+                        throw new BaseException(string.Format("Требование на отбор № {0} не получено с сервера", docId));
+                    MainModel.SaveCardsBD((SmtCardRecord[])res[4], false);
+                    MainModel.SaveBarcodesBD((SmtBarCodeRecord1[])res[5], false);
+                    ev.Result = CreateJob((SmtDocSWPI)res[0], (SmtSpecOR[])res[1], (string[])res[2], (int[])res[3]);
+                }, (sndr1, ev) =>
+                {
+                    if (ev.Error != null)
+                    {
+                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, null));
+                        return;
+                    }
+                    GetJobsDB();
+                    onCompleted(this, ev.Cancelled ? null : ev.Result);
+                });
+            });
+        }
+
+        /// <summary>Новая сессия по требованию: заголовок, строки, марки строк (по номерам строк) и строка сессии.</summary>
+        public Smt_SWPIJob CreateJob(SmtDocSWPI doc, SmtSpecOR[] spec, string[] marks, int[] markItems)
+        {
+            var job = new Smt_SWPIJob()
+            {
+                DocID = doc.ID,
+                DocType = doc.DocType,
+                DocState = doc.DocState,
+                SelectDate = doc.SelectDate,
+                OpCode = doc.OpCode,
+                OpName = doc.OpName ?? string.Empty,
+                LocNameTo = doc.LocNameTo ?? string.Empty,
+            };
+            PROCModelCreate.InitJob(job, MainModel);
+            using (var conn = new SQLiteConn(DB.DBPath))
+            {
+                conn.RunInTransaction(() =>
+                {
+                    job.JobID = conn.ExecuteScalar<int>("SELECT IFNULL(MAX(JobID),0) + 1 FROM STJobSWPI");
+                    conn.Execute("INSERT INTO STJobSWPI (JobID, GUID, LocID, LocName, DataBase, User, StartTime, EndTime, SendTime, DocID, DocType, DocState, " +
+                        "SelectDate, OpCode, OpName, LocNameTo) VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", job.JobID, job.GUID, job.LocID, job.LocName,
+                        job.DataBase, job.User, job.StartTime, job.EndTime, job.SendTime, job.DocID, job.DocType, job.DocState, job.SelectDate,
+                        job.OpCode, job.OpName, job.LocNameTo);
+                    conn.Execute("INSERT INTO STDocSWPI (ID, DocType, GUID) VALUES (?,?,?)", doc.ID, doc.DocType, job.GUID);
+                    foreach (SmtSpecOR s in spec)
+                        conn.Execute("INSERT INTO STSpecSWPI (ID, DocType, SpecItem, DisplayItem, Article, Quantity, RequestedQuantity) VALUES (?,?,?,?,?,?,?)",
+                            doc.ID, doc.DocType, s.SpecItem, s.DisplayItem, s.Article, s.Quantity, s.Quantity - s.QuantityReceived);
+                    for (int i = 0; i < marks.Length && i < markItems.Length; i++)
+                        conn.Execute("INSERT INTO STSpecMarkSWPI (DisplayItem, ID, Mark) VALUES (?,?,?)", markItems[i], doc.ID, marks[i]);
+                });
+            }
+            return job;
+        }
+
+        /// <summary>Диалог продолжения комплектации требования сессии.</summary>
+        public void ContinueSWPI(Smt_SWPIJob job)
+        {
+            ProcData = job;
+            MainModel.GetWeightBCPrefsBD();
+            if (_continueDlg == null)
+            {
+                _continueDlg = new SWPIContinueDlg(this);
+                ParentDlg.Navigation.PushModalAsync(_continueDlg);
+            }
+        }
+
+        /// <summary>Закрытие диалога продолжения; список требований показывает новое состояние сессий.</summary>
+        public void CloseContinueJobDlg(bool isDeleted)
+        {
+            if (_continueDlg != null)
+            {
+                ParentDlg.Navigation.PopModalAsync();
+                _continueDlg = null;
+            }
+            GetJobsDB();
+            _newDlg?.RefreshDocs();
+        }
+
+        /// <summary>Диалог комплектации закрыт; с удалённой сессией закрывается и диалог продолжения.</summary>
+        public void CloseCurActiveDlg(bool isDeleted)
+        {
+            if (isDeleted)
+                CloseContinueJobDlg(true);
+        }
+
+        /// <summary>Сессия, её требование, спецификация, марки, журнал и упаковочные листы</summary>
+        public void DeleteProc(string guid)
+        {
+            using (var conn = new SQLiteConn(DB.DBPath))
+            {
+                conn.RunInTransaction(() =>
+                {
+                    conn.Execute("DELETE FROM STSpecSWPI WHERE ID IN (SELECT ID FROM STDocSWPI WHERE GUID = ?)", guid);
+                    conn.Execute("DELETE FROM STSpecMarkSWPI WHERE ID IN (SELECT ID FROM STDocSWPI WHERE GUID = ?)", guid);
+                    conn.Execute("DELETE FROM STDocSWPI WHERE GUID = ?", guid);
+                    conn.Execute("DELETE FROM STLogSWPI WHERE GUID = ?", guid);
+                    conn.Execute("DELETE FROM STProcDocPK WHERE ProcID = ? AND ProcType = 'SWPI'", guid);
+                    conn.Execute("DELETE FROM STJobSWPI WHERE GUID = ?", guid);
+                });
+            }
+            GetJobsDB();
+        }
+
+        /// <summary>
+        /// Строки журнала сессии с затребованным количеством товара; isAsc - в порядке сканирования, иначе последние первыми.
+        /// </summary>
+        public List<SWPILogRow> GetLog(string guid, bool isAsc)
+        {
+            string sql = "SELECT L.ID AS NumRow, L.BarCode AS Barcode, L.Article, IFNULL(L.SubArticle,'') AS SubArticle, IFNULL(C.ShortName,'') AS ShortName, " +
+                "L.QuantityBarCode AS QuantityBarcode, L.QuantityScan AS QuantityReading, L.DateScan AS TimeScan, IFNULL(L.DocPK,'') AS DocPK, " +
+                "IFNULL(L.IdPK,0) AS IdPK, IFNULL(L.Mark,'') AS Mark, IFNULL(C.MasurementId,0) AS MasurementId, IFNULL(C.IsMarked,0) AS IsMarked, " +
+                "IFNULL(C.IsOSU,0) AS IsOSU, IFNULL(C.IsAlcohol,0) AS IsAlcohol, 1 AS IsPersist, " +
+                "IFNULL((SELECT SUM(S.RequestedQuantity) FROM STSpecSWPI S JOIN STDocSWPI D ON D.ID = S.ID WHERE D.GUID = L.GUID AND S.Article = L.Article),0) AS RequestedQuantity " +
+                "FROM STLogSWPI L LEFT JOIN STCard C ON C.Article = L.Article AND C.SubArticle = '' WHERE L.GUID = ? ORDER BY L.ID" + (isAsc ? string.Empty : " DESC");
+            using (var conn = new SQLiteConn(DB.DBPath))
+                return conn.Query<SWPILogRow>(sql, guid);
+        }
+
+        /// <summary>Товар требования, которому принадлежит марка (марка может быть длиннее марки требования)</summary>
+        public SmtBarCodeData GetMarkDataDB(string mark)
+        {
+            string article;
+            using (var conn = new SQLiteConn(DB.DBPath))
+                article = conn.ExecuteScalar<string>("SELECT S.Article FROM STSpecMarkSWPI M JOIN STSpecSWPI S ON S.ID = M.ID AND S.DisplayItem = M.DisplayItem " +
+                    "WHERE M.ID = ? AND substr(?, 1, length(M.Mark)) = M.Mark", ProcData.DocID, mark);
+            return string.IsNullOrEmpty(article) ? null : MainModel.GetBCDataDB(article);
+        }
+
+        /// <summary>
+        /// Передача журнала в PickRequisitionBO; при успехе сессия получает время отправки. onCompleted вызывается
+        /// всегда; об успехе говорит ProcData.IsSended.
+        /// </summary>
+        public void SendProcessDataSRV(Smt_SWPIJob procData, bool isShowMessage, EventHandler onCompleted)
+        {
+            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            {
+                if (!isConnected)
+                {
+                    onCompleted(this, EventArgs.Empty);
+                    return;
+                }
+                ModalWorker.Run<Smt_SWPIJob, string>("Передача данных комплектации требования на сервер приложений", procData, (sndr1, ev) =>
+                {
+                    SmtLogSWPI[] log = GetLog(procData.GUID, true).Select(r => new SmtLogSWPI(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
+                        r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray();
+                    object[] res = TerminalNetConnector.ExecuteBO(BO, "SendRequisitionPicking", new[] { typeof(bool), typeof(string) },
+                        procData.GUID, procData.DocID, procData.StartTime, procData.EndTime, log);
+                    if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
+                        throw new BaseException("Сервер не принял данные комплектации требования.\n" + (res?[1] ?? string.Empty));
+                    ev.Result = Convert.ToString(res[1]);
+                }, (sndr1, ev) =>
+                {
+                    if (ev.Error != null)
+                    {
+                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
+                        return;
+                    }
+                    if (ev.Cancelled)
+                    {
+                        onCompleted(this, EventArgs.Empty);
+                        return;
+                    }
+                    procData.SendTime = DateTime.Now;
+                    using (var conn = new SQLiteConn(DB.DBPath))
+                        conn.Execute("UPDATE STJobSWPI SET SendTime = ? WHERE GUID = ?", procData.SendTime, procData.GUID);
+                    MainModel.SaveToTerminalLog(3, "Комплектация требования передана. Требование: " + procData.DocID + "." + procData.InfoStr);
+                    if (isShowMessage)
+                        MessageBox.Show(ev.Result, PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
+                    else
+                        onCompleted(this, EventArgs.Empty);
+                });
+            });
+        }
+    }
+}
