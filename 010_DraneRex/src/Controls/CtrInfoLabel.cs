@@ -31,6 +31,12 @@ namespace DraneRex.Controls
             IsSendedProc = false;
         }
 
+        /// <summary>Высота строки - на три строки текста.</summary>
+        public void SetHeight3Lines()
+        {
+            _textLB.HeightRequest = MainActivity.BaseControl.TextHeight * 3;
+        }
+
         public void SetData(string text, Color backColor, string pathImage)
         {
             _textLB.Text = text;

@@ -58,6 +58,13 @@ namespace DraneRex.Controls
             set { SetValue(CommentTextProperty, value); }
         }
 
+        /// <summary>Цвет значения (CommentText).</summary>
+        public Color CommentColor
+        {
+            get { return _commentLB.TextColor; }
+            set { _commentLB.TextColor = value; }
+        }
+
         public TypeViewCtrlInf TypeView
         {
             get { return (TypeViewCtrlInf)GetValue(TypeViewProperty); }

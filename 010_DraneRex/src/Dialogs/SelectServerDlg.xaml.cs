@@ -242,6 +242,8 @@ namespace DraneRex.Dialogs
                         IPAdress.Text = server;
                         FillDataFromServer(e.Result);
                     }
+                    else if (e.Error != null || e.Cancelled)
+                        throw e.Error ?? new OperationCanceledException();
                 }
                 catch (Exception ex)
                 {
