@@ -18,7 +18,7 @@ using Android.Views;
 using DraneRex.Droid;
 using Xamarin.Forms;
 
-static class Program
+public static class Program
 {
     // Broadcast scanners: MANUFACTURER/MODEL -> the intent's action and the extra holding the code.
     static readonly Dictionary<string, string[]> Broadcasts = new Dictionary<string, string[]>
@@ -49,9 +49,7 @@ static class Program
 
     static void Main()
     {
-        activity = new MainActivity();
-        activity.Launch();
-        Forms.RunPending();
+        Start();
         Show();
         new Thread(() =>
         {
@@ -70,7 +68,16 @@ static class Program
         activity.Finish();
     }
 
-    static void Execute(string command)
+    // Android starts the activity: OnCreate loads the app.
+    public static MainActivity Start()
+    {
+        activity = new MainActivity();
+        activity.Launch();
+        Forms.RunPending();
+        return activity;
+    }
+
+    public static void Execute(string command)
     {
         if (command.Length == 0)
             return;
@@ -161,7 +168,7 @@ static class Program
             tabs.CurrentPage = tab;
             return;
         }
-        VisualElement element = Find<VisualElement>(target, e => e is Button b ? b.Text : null);
+        VisualElement element = (VisualElement)Find<Button>(target, b => b.Text) ?? Find<VisualElement>(target, e => e is Label l ? LabelText(l) : null);
         switch (element)
         {
             case Button button: ((IButtonController)button).SendClicked(); return;
@@ -178,11 +185,13 @@ static class Program
                     return;
                 }
         }
-        if (element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
-        {
-            tap.SendTapped(view);
-            return;
-        }
+        // A label or view inside a tile: the tile's tap.
+        for (Element e = element; e != null; e = e.Parent)
+            if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
+            {
+                tap.SendTapped(view);
+                return;
+            }
         throw new ArgumentException($"Нет кнопки \"{target}\"");
     }
 
@@ -209,18 +218,24 @@ static class Program
                 yield return e;
     }
 
-    // An element of the top page by its x:Name (a field of the page or a view that holds it) or by its text.
+    // An element of the top page by its x:Name or by its text.
     static T Find<T>(string name, Func<T, string> text) where T : Element
     {
         List<Element> elements = Elements(TopPage()).ToList();
+        return Names(elements).FirstOrDefault(n => n.Value == name && n.Key is T).Key as T
+            ?? elements.OfType<T>().FirstOrDefault(e => text(e) == name);
+    }
+
+    // The x:Names of the elements: the fields of the page and of the views that hold them.
+    static Dictionary<Element, string> Names(List<Element> elements)
+    {
+        var names = new Dictionary<Element, string>();
         foreach (Element holder in elements)
             for (Type type = holder.GetType(); type != null && type.Assembly != typeof(Element).Assembly; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (field?.GetValue(holder) is T named && elements.Contains(named))
-                    return named;
-            }
-        return elements.OfType<T>().FirstOrDefault(e => text(e) == name);
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                    if (field.GetValue(holder) is Element named && elements.Contains(named))
+                        names.TryAdd(named, field.Name);
+        return names;
     }
 
     static string CellText(Cell cell) => cell switch
@@ -232,18 +247,24 @@ static class Program
 
     static string LabelText(Label label) => label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
 
-    static void Show()
+    public static void Show()
     {
         Page page = TopPage();
         Console.WriteLine($"=== {page.Title ?? page.GetType().Name}");
         if (page.Parent is TabbedPage tabs)
             Console.WriteLine("  вкладки: " + string.Join(" | ", tabs.Children.Select(p => p == page ? $"<{p.Title}>" : p.Title)));
-        foreach (Element e in Elements(page))
+        List<Element> elements = Elements(page).ToList();
+        Dictionary<Element, string> names = Names(elements);
+        foreach (Element e in elements)
             switch (e)
             {
                 case Label label when !string.IsNullOrEmpty(LabelText(label)): Console.WriteLine($"  {LabelText(label)}"); break;
-                case InputView input: Console.WriteLine($"  [{input.Text}] ({input.Placeholder}){(input.IsEnabled ? "" : " недоступно")}"); break;
-                case Button button: Console.WriteLine($"  <{button.Text}>{(button.IsEnabled ? "" : " недоступно")}"); break;
+                case InputView input:
+                    Console.WriteLine($"  [{input.Text}] ({(string.IsNullOrEmpty(input.Placeholder) ? names.GetValueOrDefault(input) : input.Placeholder)}){(input.IsEnabled ? "" : " недоступно")}");
+                    break;
+                case Button button:
+                    Console.WriteLine($"  <{(string.IsNullOrEmpty(button.Text) ? names.GetValueOrDefault(button) : button.Text)}>{(button.IsEnabled ? "" : " недоступно")}");
+                    break;
                 case Switch sw: Console.WriteLine($"  переключатель: {(sw.IsToggled ? "вкл" : "выкл")}"); break;
                 case CheckBox box: Console.WriteLine($"  флажок: {(box.IsChecked ? "вкл" : "выкл")}"); break;
                 case ListView list:
