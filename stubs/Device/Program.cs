@@ -66,6 +66,8 @@ public static class Program
         while (!quit)
             Forms.RunUntil(() => quit, TimeSpan.FromSeconds(1));
         activity.Finish();
+        // The app's own threads (the server connection) do not keep the device on.
+        System.Environment.Exit(0);
     }
 
     // Android starts the activity: OnCreate loads the app.
