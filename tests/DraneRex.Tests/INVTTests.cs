@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xamarin.Forms;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace DraneRex.Tests
+{
+	/// <summary>INVT (Инвентаризация) from the main menu, on a device whose scanner broadcasts its codes.</summary>
+	[Collection("Forms")]
+	public class INVTTests : IDisposable
+	{
+		readonly string _manufacturer = Environment.GetEnvironmentVariable("ANDROID_MANUFACTURER");
+		readonly ITestOutputHelper _out;
+
+		public INVTTests(ITestOutputHelper output)
+		{
+			_out = output;
+			Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", "M3Mobile");
+		}
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", _manufacturer);
+		}
+
+		/// <summary>A new count of all goods: its continue dialog answered, the scan page shown.</summary>
+		static AppDriver NewCount(string basis = null)
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			app.Do("tap ciInventory");
+			app.Do("tap ciINVT");
+			if (basis != null)
+				app.Do("tap " + basis);
+			app.Do("tap Начать");
+			app.WaitFor("Приступить к инвентаризации?");
+			app.Do("tap Продолжить");
+			return app;
+		}
+
+		/// <summary>The lines of the count the server kept last.</summary>
+		static string[] LastKept()
+		{
+			string dir = Path.Combine(AppDriver.Server.Server.Office.KeepDir, "inventory");
+			return File.ReadAllLines(Directory.GetFiles(dir).OrderBy(File.GetLastWriteTimeUtc).Last());
+		}
+
+		[Fact]
+		public void CountOfKnownWeightAndUnknownGoodsIsSentToServer()
+		{
+			AppDriver app = NewCount();
+			app.Do("scan 4607001234562");
+			Assert.Contains("[2] (ScanningEB)", app.Do("scan 4607001234562"));
+			Assert.Contains("20001 Сыр Российский весовой", app.Do("scan 2200021012343"));
+			Assert.Contains("Неизвестный штрихкод", app.Do("scan 4699999999998"));
+			app.Do("tap Ввод");
+			string spec = app.Do("tap Специф.");
+			Assert.Contains("10001 | 2 | Молоко 3,2% 1 л", spec);
+			Assert.Contains("20001 | 1.234 | Сыр Российский весовой", spec);
+			app.Do("tap Заверш.");
+			app.Do("tap Завершить");
+			app.Do("tap Передать");
+			app.WaitFor("Данные переданы на сервер");
+
+			string[] kept = LastKept();
+			Assert.Contains("\tTORG\t1\tADMIN\t", kept[0]);
+			Assert.Equal(new[] { "4607001234562\t10001\t\t1\t2", "2200021\t20001\t\t1.234\t1", "4699999999998\t\t\t1\t1" },
+				kept.Skip(1).Select(l => string.Join("\t", l.Split('\t').Take(5))));
+		}
+	}
+}
