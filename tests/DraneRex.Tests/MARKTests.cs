@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xamarin.Forms;
+using Xunit;
+
+namespace DraneRex.Tests
+{
+	/// <summary>MARK (Контроль КИЗ): marking codes counted free or against a document, the job continued or deleted, sent.</summary>
+	[Collection("Forms")]
+	public class MARKTests
+	{
+		const string Milk = "010460700123456221MLK5hG2kL", MilkNotInDoc = "010460700123456221MLK9zz9zz";
+
+		/// <summary>Подсчёт → Подсчет кодов КИЗ; a document's switch (or none: free) and the job's settings; the scan page shown.</summary>
+		static AppDriver Open(string docSwitch = null, string doc = null)
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			app.Do("tap ciCounting");
+			app.Do("tap ciMARK");
+			if (docSwitch != null)
+				app.Do("tap " + docSwitch);
+			app.Do("tap Далее");
+			if (doc != null)
+			{
+				app.WaitFor(doc);
+				app.Do("tap " + doc);
+				app.Do("tap Выбрать");
+			}
+			else
+				app.Do("tap Начать");
+			app.WaitFor("Продолжить");
+			app.Do("tap Продолжить");
+			return app;
+		}
+
+		/// <summary>A mark typed and entered: the first "Ввод" checks it, the second logs it.</summary>
+		static string Enter(AppDriver app, string mark, bool log = true)
+		{
+			app.Do("type MarkEB " + mark);
+			string screen = app.Do("tap Ввод");
+			return log && Forms.CurrentAlert == null ? app.Do("tap Ввод") : screen;
+		}
+
+		[Fact]
+		public void FreeCount_IsSentAndKeptOnServer()
+		{
+			AppDriver app = Open();
+			Assert.Contains("Марок в журнале: 1", Enter(app, Milk));
+			app.Do("tap Заверш.");
+			app.Do("tap Завершить");
+			app.Do("tap Передать");
+			app.WaitFor("Данные переданы на сервер");
+
+			string kept = Directory.GetFiles(Path.Combine(AppDriver.Server.Server.Office.KeepDir, "mark")).Select(File.ReadAllText).Single(t => t.Contains(Milk));
+			Assert.Contains("4607001234562\t10001\t", kept);
+		}
+
+		[Fact]
+		public void RepeatedMarkAndGoodsBarcode_AreRefused()
+		{
+			AppDriver app = Open();
+			Enter(app, Milk);
+			Assert.Contains($"Введённый штрихкод марки \"{Milk}\" уже присутствует в журнале!", Enter(app, Milk));
+			app.Do("tap OK");
+			Assert.Contains("Штрихкод «4607001234562» Штрихкод товара не является кодом марки", Enter(app, "4607001234562"));
+			app.Do("tap OK");
+			Assert.Contains("Марок в журнале: 1", app.Screen);
+		}
+
+		[Fact]
+		public void ByInvoice_MarkOutsideTheDocument_IsLoggedOnlyOnYes()
+		{
+			AppDriver app = Open("загружать коды КИЗ из накладной поставщика", "ПР-000210");
+			Assert.Contains("Марок в журнале: 1", Enter(app, Milk));
+			Assert.Contains($"Товар с маркой \"{MilkNotInDoc}\" отсутствует в накладной поставщика, добавить марку в журнал?", Enter(app, MilkNotInDoc));
+			Assert.Contains("Марок в журнале: 1", app.Do("tap Нет"));
+		}
+
+		[Fact]
+		public void UnfinishedJob_IsContinuedThenDeleted()
+		{
+			AppDriver app = Open();
+			Enter(app, Milk);
+			app.Do("back");
+			app.Do("back");
+			app.Do("tap ciCounting");
+			Assert.Contains("Приступить к подсчёту кодов КИЗ?", app.Do("tap ciMARK"));
+			Assert.Contains("Марок в журнале: 1", app.Do("tap Продолжить"));
+			app.Do("back");
+			app.Do("tap Удалить");
+			app.Do("tap Да");
+			app.Do("tap ciCounting");
+			Assert.Contains("без документа - основания", app.Do("tap ciMARK"));
+		}
+	}
+}
