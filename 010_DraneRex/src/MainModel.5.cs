@@ -233,7 +233,7 @@ namespace DraneRex
                         // parameters rather than spliced into the SQL text.
                         string normTree = ClassifierTreeNode.NormalizeTree(item.Tree);
 
-                        conn.Execute($"INSERT INTO STCardClass (ID, Tree, Name, NormTree) values ({item.ID},?,{name},?);", item.Tree, normTree);
+                        conn.Execute($"INSERT INTO STCardClass (ID, Tree, Name, NormTree) values ({item.ID},?,?,?);", item.Tree, name, normTree);
                     }
 
                     conn.Commit();
@@ -432,7 +432,7 @@ namespace DraneRex
                         string name = SafeString.ToDotNetSqlString(item.Name);
                         string normTree = ClassifierTreeNode.NormalizeTree(item.Tree);
 
-                        conn.Execute($"INSERT INTO STCardMatrixClass (ID, Tree, Name, NormTree) values ({item.ID},?,{name},?);", item.Tree, normTree);
+                        conn.Execute($"INSERT INTO STCardMatrixClass (ID, Tree, Name, NormTree) values ({item.ID},?,?,?);", item.Tree, name, normTree);
                     }
 
                     conn.Commit();

@@ -396,7 +396,7 @@ namespace DraneRex
                                                 prg.MaxValue = 1;
                                                 ev.ReportProgress(prg);
                                                 ev.Sleep(100);
-                                                object[] objs = TerminalNetConnector.ExecuteBO(BO, "GetProductZones", new Type[] { typeof(SmtProductZone[]), typeof(string) }, this.UserData.LocationId);
+                                                object[] objs = ev.Result = TerminalNetConnector.ExecuteBO(BO, "GetProductZones", new Type[] { typeof(SmtProductZone[]), typeof(string) }, this.UserData.LocationId);
                                                 if (objs != null && objs.Length >= 0)
                                                 {
                                                     zones = objs[0] as SmtProductZone[];
@@ -591,7 +591,7 @@ namespace DraneRex
                                                 prg.MaxValue = 1;
                                                 ev.ReportProgress(prg);
                                                 ev.Sleep(100);
-                                                object[] objs = TerminalNetConnector.ExecuteBO(BO, "GetPriceTypes", new Type[] { typeof(SmtPriceType[]), typeof(string) }, this.UserData.LocationId);
+                                                object[] objs = ev.Result = TerminalNetConnector.ExecuteBO(BO, "GetPriceTypes", new Type[] { typeof(SmtPriceType[]), typeof(string) }, this.UserData.LocationId);
                                                 if (objs != null && objs.Length >= 0)
                                                 {
                                                     priceTypes = objs[0] as SmtPriceType[];
@@ -765,7 +765,7 @@ namespace DraneRex
                                                 ev.Sleep(100);
                                                 // Unlike zones and price types, no location id is
                                                 // passed, so the list is the same for all locations.
-                                                object[] objs = TerminalNetConnector.ExecuteBO(BO, "GetUserOperations", new Type[] { typeof(SmtUserOp[]), typeof(string) });
+                                                object[] objs = ev.Result = TerminalNetConnector.ExecuteBO(BO, "GetUserOperations", new Type[] { typeof(SmtUserOp[]), typeof(string) });
                                                 if (objs != null && objs.Length >= 0)
                                                 {
                                                     userOperations = objs[0] as SmtUserOp[];
