@@ -83,7 +83,9 @@ namespace DraneRex.Dialogs
             if (!UserSettings.PCTR.GetIsPrintOnLabelPrinter())
                 return;
             string errorMessage = "Ошибка чтения файла этикеток с сервера приложений";
-            model.TryConnectServer(true, (sndr1, isConnected) =>
+            // The process dialogs call this in their constructor: the reading's window opens once the dialog is shown, and
+            // closing it closes the reading's window, not the dialog.
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() => model.TryConnectServer(true, (sndr1, isConnected) =>
             {
                 if (!isConnected)
                     return;
@@ -100,7 +102,7 @@ namespace DraneRex.Dialogs
                     if (ev.Error != null)
                         ErrorHandler.Report(new Exception(errorMessage, ev.Error));
                 });
-            });
+            }));
         }
     }
 }

@@ -24,8 +24,8 @@ namespace DraneRex.PCTR
         {
             get
             {
-                // DateTime.MinValue means the check has not been closed yet.
-                if (ProcData.EndTime == DateTime.MinValue) return "Не завершен";
+                // DateTime.MinValue means the check has not been closed yet; the binding reads it before SetModel too.
+                if (_model == null || ProcData.EndTime == DateTime.MinValue) return "Не завершен";
                 return ServiceFunc.DateTimeToStr(ProcData.EndTime);
             }
         }
@@ -130,6 +130,7 @@ namespace DraneRex.PCTR
 
             btFinish.IsVisible = !ProcData.IsEnded;
             btSend.IsVisible = ProcData.IsEnded;
+            OnPropertyChanged(nameof(EndTimeStr));
         }
         #endregion
         private void OnYes(object sender, EventArgs e)
