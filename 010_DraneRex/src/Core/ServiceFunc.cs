@@ -244,11 +244,13 @@ namespace DraneRex.Core
 		#region Файлы
 
 		/// <summary>
-		/// Папка данных приложения.
+		/// Папка данных приложения (там же, где база данных и лицензия).
 		/// </summary>
 		public static string AppPath()
 		{
-			return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+			string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DraneRex");
+			Directory.CreateDirectory(path);
+			return path;
 		}
 
 		public static void DeleteFileByPath(string path)
