@@ -56,6 +56,18 @@ namespace DraneRex.WIWO
             // A second OK (button or Enter) while the count is open pushes nothing.
             if (_procDlg == null)
             {
+                // The zones are read before the count opens: the completion page shows the zone, and the reading's
+                // progress window must not close the count's window opened over it.
+                if (WIWOModel.IsProdZones && !WIWOModel.IsProdZonesLoaded)
+                {
+                    WIWOModel.MainModel.GetProdZonesSRV(WIWOModel.BO, (sndr, zones) =>
+                    {
+                        WIWOModel.SetProdZonesData(zones);
+                        if (zones != null)
+                            OnOK();
+                    });
+                    return;
+                }
                 WIWOModel.StartJob();
                 _procDlg = new WIWOProcDlg(this, WIWOModel);
                 Navigation.PushModalAsync(_procDlg);
