@@ -1,3 +1,5 @@
+[assembly: global::Xamarin.Forms.Xaml.XamlResourceIdAttribute("DraneRex.src.SWPI.SWPILoadDlg.xaml", "src/SWPI/SWPILoadDlg.xaml", typeof(global::DraneRex.SWPI.SWPILoadDlg))]
+
 namespace DraneRex.SWPI
 {
     [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("C:\\!PROJECTS\\Android mobail VS2017\\DraneRex2.4\\DraneRex\\DraneRex\\SWPI\\SWPILoadDlg.xaml")]
@@ -20,7 +22,7 @@ namespace DraneRex.SWPI
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private global::DraneRex.Controls.EditBox ebDays;
         
-        // XamlG leaves this page's XAML to this generated part (DraneRex.csproj), so the constructor loads it here.
+        // XamlG leaves this page's XAML to this generated part (DraneRex.csproj): the resource id above and the loader below.
         private void InitializeComponent() { __InitComponentRuntime(); }
 
         /// <summary>

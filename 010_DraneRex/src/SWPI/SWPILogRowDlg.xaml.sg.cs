@@ -1,3 +1,5 @@
+[assembly: global::Xamarin.Forms.Xaml.XamlResourceIdAttribute("DraneRex.src.SWPI.SWPILogRowDlg.xaml", "src/SWPI/SWPILogRowDlg.xaml", typeof(global::DraneRex.SWPI.SWPILogRowDlg))]
+
 namespace DraneRex.SWPI
 {
     [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("C:\\!PROJECTS\\Android mobail VS2017\\DraneRex2.4\\DraneRex\\DraneRex\\SWPI\\SWPILogRowDlg.xaml")]
@@ -34,7 +36,7 @@ namespace DraneRex.SWPI
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private global::DraneRex.Controls.ButtonEx btOK;
         
-        // XamlG leaves this page's XAML to this generated part (DraneRex.csproj), so the constructor loads it here.
+        // XamlG leaves this page's XAML to this generated part (DraneRex.csproj): the resource id above and the loader below.
         private void InitializeComponent() { __InitComponentRuntime(); }
 
         /// <summary>
