@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xamarin.Forms;
+using Xunit;
+
+namespace DraneRex.Tests
+{
+	/// <summary>ALCC (Подсчёт алкоголя): EGAIS marks counted free or against a waybill (TTN), sent to AlcoholCountingBO.</summary>
+	[Collection("Forms")]
+	public class ALCCTests
+	{
+		const string Vodka = "4601111000017";
+		const string VodkaMark = "NUUIQES0RCN1HST8X3B0QGFE0IJL9J1EG191TTIEJNGQ5MVRXBI2I50XNFV9JJKTT4AU";
+
+		/// <summary>Подсчёт → Подсчёт алкоголя; by a TTN (its number) or free (no UTM check, all goods); the scan page shown.</summary>
+		static AppDriver Open(string ttn = null)
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			app.Do("tap ciCounting");
+			app.Do("tap ciALCC");
+			if (ttn != null)
+				app.Do("tap Подсчёт по ТТН ЕГАИС");
+			app.Do("tap Далее");
+			app.WaitFor("030000123456");
+			app.Do("tap 030000123456");
+			if (ttn != null)
+				app.Do("tap " + ttn);
+			else
+			{
+				app.Do("tap Далее");
+				app.Do("tap Загрузить");
+			}
+			app.WaitFor("Приступить");
+			app.Do("tap Приступить");
+			return app;
+		}
+
+		/// <summary>A code typed into the manual field and entered.</summary>
+		static string Enter(AppDriver app, string code)
+		{
+			app.Do("type ManualEB " + code);
+			return app.Do("tap btManual");
+		}
+
+		[Fact]
+		public void FreeCount_IsSentAndKeptOnServer()
+		{
+			AppDriver app = Open();
+			Enter(app, Vodka);
+			Assert.Contains("Алкокод: 0100000000001234567", Enter(app, VodkaMark));
+			app.Do("tap В журнал");
+			app.Do("tap Заверш.");
+			app.Do("tap Завершить");
+			app.Do("tap Передать");
+			app.WaitFor("Принято марок: 1");
+			app.Do("tap OK");
+
+			string kept = Directory.GetFiles(Path.Combine(AppDriver.Server.Server.Office.KeepDir, "alcohol")).Select(File.ReadAllText).Single(t => t.Contains(VodkaMark));
+			Assert.Contains(Vodka + "\t60001\t\t" + VodkaMark + "\t0100000000001234567", kept);
+		}
+
+		[Fact]
+		public void MarkBeforeItsGoodsAndRepeatedMark_AreRefused()
+		{
+			AppDriver app = Open();
+			Assert.Contains("Перед вводом кода алкогольной марки товара необходимо ввести его EAN код.", Enter(app, VodkaMark));
+			app.Do("tap OK");
+			Enter(app, Vodka);
+			Enter(app, VodkaMark);
+			app.Do("tap В журнал");
+			// The goods' EAN stays for their next mark.
+			Assert.Contains($"Товар с таким кодом марки\"{VodkaMark}\" уже присутствует в журнале!", Enter(app, VodkaMark));
+			app.Do("tap OK");
+		}
+	}
+}
