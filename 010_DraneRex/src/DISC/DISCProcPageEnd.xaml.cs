@@ -31,7 +31,8 @@ namespace DraneRex.DISC
         {
             get
             {
-                if (ProcData.EndTime == DateTime.MinValue)
+                // The binding reads it before SetModel too.
+                if (_model == null || ProcData.EndTime == DateTime.MinValue)
                     return "Не завершен";
                 return ServiceFunc.DateTimeToStr(ProcData.EndTime);
             }
@@ -148,6 +149,7 @@ namespace DraneRex.DISC
             BottomStackYesNo.IsVisible = ProcData.IsSended;
             btFinish.IsVisible = !ProcData.IsEnded;
             btSend.IsVisible = ProcData.IsEnded;            
+            OnPropertyChanged(nameof(EndTimeStr));
         }
 
 
