@@ -73,5 +73,19 @@ namespace DraneRex.Tests
 			Assert.Contains($"Товар с таким кодом марки\"{VodkaMark}\" уже присутствует в журнале!", Enter(app, VodkaMark));
 			app.Do("tap OK");
 		}
+
+		[Fact]
+		public void ByTTN_BoxCodeLogsItsMarks_CountIsSent()
+		{
+			AppDriver app = Open("А-1001");
+			Enter(app, "879919792583550027");
+			app.Do("tap В журнал");
+			Assert.Contains("0100000000001234567 | Парт.кол. 4 | ТТН шт. 6", app.Do("tap Алкокоды"));
+			app.Do("tap Заверш.");
+			app.Do("tap Завершить");
+			app.Do("tap Передать");
+			app.WaitFor("Принято марок: 4");
+			app.Do("tap OK");
+		}
 	}
 }
