@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using Xamarin.Forms;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace DraneRex.Tests
 {
@@ -12,23 +11,26 @@ namespace DraneRex.Tests
 	public class INVTTests : IDisposable
 	{
 		readonly string _manufacturer = Environment.GetEnvironmentVariable("ANDROID_MANUFACTURER");
-		readonly ITestOutputHelper _out;
 
-		public INVTTests(ITestOutputHelper output)
+		public INVTTests()
 		{
-			_out = output;
 			Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", "M3Mobile");
 		}
 
+		AppDriver _app;
+
+		/// <summary>The process dialog left (its scanner closed), so that its receiver takes no scan of the next test.</summary>
 		public void Dispose()
 		{
+			if (_app != null && Forms.CurrentAlert == null)
+				_app.Do("back");
 			Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", _manufacturer);
 		}
 
 		/// <summary>A new count of all goods: its continue dialog answered, the scan page shown.</summary>
-		static AppDriver NewCount(string basis = null)
+		AppDriver NewCount(string basis = null)
 		{
-			AppDriver app = AppDriver.LoggedIn();
+			AppDriver app = _app = AppDriver.LoggedIn();
 			app.Do("tap ciInventory");
 			app.Do("tap ciINVT");
 			if (basis != null)

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xamarin.Forms;
+using Xunit;
+
+namespace DraneRex.Tests
+{
+	/// <summary>OINV (Контроль остатков) from the main menu, on a device whose scanner broadcasts its codes.</summary>
+	[Collection("Forms")]
+	public class OINVTests : IDisposable
+	{
+		readonly string _manufacturer = Environment.GetEnvironmentVariable("ANDROID_MANUFACTURER");
+
+		public OINVTests()
+		{
+			Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", "M3Mobile");
+		}
+
+		AppDriver _app;
+
+		/// <summary>The process dialog left (its scanner closed), so that its receiver takes no scan of the next test.</summary>
+		public void Dispose()
+		{
+			if (_app != null && Forms.CurrentAlert == null)
+				_app.Do("back");
+			Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", _manufacturer);
+		}
+
+		/// <summary>A control of the dairy group started: its goods read from the server, the scan page shown.</summary>
+		AppDriver DairyControl()
+		{
+			AppDriver app = _app = AppDriver.LoggedIn();
+			app.Do("tap ciInventory");
+			app.Do("tap ciOINV");
+			app.WaitFor("Молочная продукция");
+			app.Do("tap Молочная продукция");
+			app.Do("tap Загрузить");
+			app.WaitFor("Приступить");
+			app.Do("tap Приступить");
+			return app;
+		}
+
+		[Fact]
+		public void ControlOfAGroupShowsRemainsAndIsSentToServer()
+		{
+			AppDriver app = DairyControl();
+			app.Do("scan 4607001234562");
+			Assert.Contains("[2] (ScanningEB)", app.Do("scan 4607001234562"));
+			Assert.Contains("10002 Кефир 2,5% 0,9 л", app.Do("scan 4607001234579"));
+			app.Do("tap Ввод");
+			Assert.Contains("- 10001 | Молоко 3,2% 1 л  | цена: | количество: | остаток: | отклонение: | 89.90 | 2 | 120 | -118", app.Do("tap Специф."));
+			app.Do("tap Заверш.");
+			app.Do("tap Завершить");
+			app.Do("tap Передать");
+			app.WaitFor("Данные переданы на сервер");
+
+			string dir = Path.Combine(AppDriver.Server.Server.Office.KeepDir, "operinventory");
+			string[] kept = File.ReadAllLines(Directory.GetFiles(dir).OrderBy(File.GetLastWriteTimeUtc).Last());
+			Assert.Contains("\tTORG\t1\tADMIN\t", kept[0]);
+			Assert.Equal(new[] { "4607001234579\t10002\t\t1\t1\t60", "4607001234562\t10001\t\t1\t2\t120" },
+				kept.Skip(1).Select(l => string.Join("\t", l.Split('\t').Where((f, i) => i != 5).Take(6))));
+		}
+
+		[Fact]
+		public void GoodsOutsideTheGroupsAreRefused()
+		{
+			AppDriver app = DairyControl();
+			Assert.Contains("Товар не входит в список: Неизвестный штрихкод", app.Do("scan 4600000000015"));
+			app.Do("tap Ввод");
+			Assert.Equal("Товар не входит в список и не будет добавлен!", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			app.Do("tap Отмена");
+			Assert.DoesNotContain("4600000000015", app.Do("tap Журнал"));
+		}
+	}
+}
