@@ -29,7 +29,7 @@ namespace DraneRex.IWTO
             if (!OnScanMarked(bCode, out bool isMark, out bool isAlco, OnGetBcData))
                 return;
             string barcode = MainModel.GetArticleByBarcode(bCode, out decimal bQty, out DateTime fitnessDate);
-            if (PrevData.Barcode == barcode && !PrevData.IsMarked && !isWeight)
+            if (_model.IsFillScanPage && PrevData.Barcode == barcode && !PrevData.IsMarked && !isWeight)
             {
                 CurData = Previose.Copy();
                 Current.QuantityReading++;

@@ -64,6 +64,7 @@ namespace DraneRex.IWTO
                 LocName = MainModel.UserData.LocName,
                 User = MainModel.UserData.Login,
                 DataBase = MainModel.UserData.Database,
+                StartTime = DateTime.Now,
                 DocID = doc.ID,
                 DocState = doc.DocState,
                 LocNameTo = doc.LocToName ?? string.Empty,
@@ -72,8 +73,8 @@ namespace DraneRex.IWTO
             {
                 conn.RunInTransaction(() =>
                 {
-                    conn.Execute("INSERT INTO STJobIWTO (GUID, JobID, LocID, LocName, DataBase, User, DocID, DocState, LocIDTo, LocNameTo) VALUES (?,?,?,?,?,?,?,?,?,?)",
-                        job.GUID, job.JobID, job.LocID, job.LocName, job.DataBase, job.User, job.DocID, job.DocState, job.LocIDTo, job.LocNameTo);
+                    conn.Execute("INSERT INTO STJobIWTO (GUID, JobID, LocID, LocName, DataBase, User, StartTime, DocID, DocState, LocIDTo, LocNameTo) VALUES (?,?,?,?,?,?,?,?,?,?,?)",
+                        job.GUID, job.JobID, job.LocID, job.LocName, job.DataBase, job.User, job.StartTime, job.DocID, job.DocState, job.LocIDTo, job.LocNameTo);
                     conn.Execute("INSERT INTO STDocIWTO (ID, DocType, GUID) VALUES (?,?,?)", doc.ID, doc.DocType, job.GUID);
                     foreach (var s in spec)
                         conn.Execute("INSERT INTO STSpecIWTO (ID, DocType, SpecItem, DisplayItem, Article, Quantity, QuantityShipped) VALUES (?,?,?,?,?,?,?)",

@@ -35,8 +35,8 @@ namespace DraneRex.ORSH
 			decimal bQty;
 			DateTime fitnessDate;
 			string barcode = MainModel.GetArticleByBarcode(bCode, out bQty, out fitnessDate);
-			//если штрихкоды одинаковые
-			if (PrevData.Barcode == barcode && (!PrevData.IsMarked || !MainActivity.Instance.IsMark) && !_model.ORSHModel.MainModel.IsWeight(PrevData.Barcode, true))
+			//если штрихкоды одинаковые (и прежний ещё не записан в журнал)
+			if (_model.IsFillScanPage && PrevData.Barcode == barcode && (!PrevData.IsMarked || !MainActivity.Instance.IsMark) && !_model.ORSHModel.MainModel.IsWeight(PrevData.Barcode, true))
 			{
 				AddEqualPrevBC(bCode, barcode, isWeight, bQty, fitnessDate, isMark, isAlco, OnGetBcData);
 				return;
@@ -44,7 +44,7 @@ namespace DraneRex.ORSH
 			// The previous row is logged only once a different barcode arrives and only if it is
 			// persistent.
 			if (!string.IsNullOrEmpty(PrevData.Barcode))
-				if (PrevData.IsPersist)
+				if (PrevData.IsPersist && _model.IsFillScanPage)
 					_model.AddLogRow(Previose);
 			// Package barcodes are resolved on the server and bypass local article lookup.
 			if (MainModel.IsBarcodePK(bCode))

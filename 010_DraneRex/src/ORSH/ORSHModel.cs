@@ -68,6 +68,7 @@ namespace DraneRex.ORSH
                 LocName = MainModel.UserData.LocName,
                 User = MainModel.UserData.Login,
                 DataBase = MainModel.UserData.Database,
+                StartTime = DateTime.Now,
                 DocID = doc.ID,
                 DocType = doc.DocType,
                 DocState = doc.DocState,
@@ -80,8 +81,8 @@ namespace DraneRex.ORSH
             {
                 conn.RunInTransaction(() =>
                 {
-                    conn.Execute("INSERT INTO STJobORSH (GUID, JobID, LocID, LocName, DataBase, User, DocID, DocType, DocState, ClientName, SupplyDate, SupplyTime, LocIDOR, LocNameOR) " +
-                        "VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?)", job.GUID, job.JobID, job.LocID, job.LocName, job.DataBase, job.User, job.DocID, job.DocType,
+                    conn.Execute("INSERT INTO STJobORSH (GUID, JobID, LocID, LocName, DataBase, User, StartTime, DocID, DocType, DocState, ClientName, SupplyDate, SupplyTime, LocIDOR, LocNameOR) " +
+                        "VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", job.GUID, job.JobID, job.LocID, job.LocName, job.DataBase, job.User, job.StartTime, job.DocID, job.DocType,
                         job.DocState, job.ClientName, job.SupplyDate, job.SupplyTime, job.LocIDOR, job.LocNameOR);
                     conn.Execute("INSERT INTO STDocORSH (ID, DocType, GUID) VALUES (?,?,?)", doc.ID, doc.DocType, job.GUID);
                     foreach (var s in spec)

@@ -31,6 +31,10 @@ namespace DraneRex.ORSH_IWTO
             _onResultHandler = onResultHandler;
             
             InitializeComponent();
+            // The radio group's handler reads all three, so it is joined once they are loaded.
+            rbOCSel.PropertyChanged += OnChangeCheckOC;
+            rbOCSel1.PropertyChanged += OnChangeCheckOC;
+            rbOCAll.PropertyChanged += OnChangeCheckOC;
 
             SizeChanged += OnSizeChanged;
 

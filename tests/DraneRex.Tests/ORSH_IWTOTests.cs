@@ -1,0 +1,133 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xamarin.Forms;
+using Xunit;
+
+namespace DraneRex.Tests
+{
+	/// <summary>The shipping (tile «Отгрузка»): the documents loaded from the server, ORSH by a customer order, IWTO by a requisition.</summary>
+	[Collection("Forms")]
+	public class ORSH_IWTOTests
+	{
+		/// <summary>The documents of all states loaded, the one chosen opens its continue dialog and then its process.</summary>
+		static AppDriver Open(string docID)
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			app.Do("tap Отгрузка");
+			app.Do("tap Загрузить");
+			app.Do("tap все");
+			app.Do("tap Загрузить документы за дней:");
+			app.Do("tap " + docID);
+			app.Do("tap Продолжить");
+			return app;
+		}
+
+		/// <summary>The job's file the server kept: its header line and the log rows.</summary>
+		static string[] Kept(string docID)
+		{
+			string dir = Path.Combine(AppDriver.Server.Server.Office.KeepDir, "shipping");
+			return Directory.GetFiles(dir).Select(File.ReadAllLines).Last(l => l[0].Contains("\t" + docID + "\t"));
+		}
+
+		static void Send(AppDriver app, string send = "Передать на сервер")
+		{
+			app.Do("tap Завершение");
+			app.Do("tap Завершить отгрузку");
+			app.Do("tap " + send);
+			app.WaitFor("Данные переданы на сервер");
+		}
+
+		[Fact]
+		public void CustomerOrderShippedByScanIsKeptOnTheServer()
+		{
+			AppDriver app = Open("ЗК-000301");
+			app.Do("scan 4607001234562");
+			app.Do("type ScanningEB 12");
+			app.Do("tap Ввод");
+			app.Do("scan 4600000000015");
+			app.Do("tap Ввод");
+			Send(app);
+
+			string[] kept = Kept("ЗК-000301");
+			Assert.StartsWith("ORSH\tOC\tЗК-000301", kept[0].Split('\t', 5)[4]);
+			Assert.DoesNotContain("01.01.0001", kept[0]);
+			Assert.Equal(3, kept.Length);
+			Assert.StartsWith("4607001234562\t10001\t\t1\t12\t", kept[1]);
+			Assert.StartsWith("4600000000015\t30001\t\t1\t1\t", kept[2]);
+		}
+
+		[Fact]
+		public void RequisitionShippedByScanIsKeptOnTheServer()
+		{
+			AppDriver app = Open("СТ-000077");
+			app.Do("scan 4601234000017");
+			app.Do("type ScanningEB 24");
+			app.Do("tap Ввод");
+			Send(app);
+
+			string[] kept = Kept("СТ-000077");
+			Assert.StartsWith("IWTO\tSO\tСТ-000077", kept[0].Split('\t', 5)[4]);
+			Assert.StartsWith("4601234000017\t40001\t\t1\t24\t", kept[1]);
+		}
+
+		[Fact]
+		public void AcceptedCustomerOrderIsConfirmedWithoutScanningAndShippedInFull()
+		{
+			AppDriver app = Open("ЗК-000302");
+			Assert.DoesNotContain("Журнал", app.Screen);
+			Send(app, "Подтвердить отгрузку");
+
+			Assert.Single(Kept("ЗК-000302"));
+			Assert.All(AppDriver.Server.Server.Office.Documents.Single(d => d.Id == "ЗК-000302").Spec, l => Assert.Equal(l.Quantity, l.Received));
+		}
+
+		[Fact]
+		public void UnfinishedJobIsOfferedAgainAndDeletedOnYes()
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			app.Do("tap Отгрузка");
+			app.Do("tap Загрузить");
+			app.Do("tap все");
+			app.Do("tap Загрузить документы за дней:");
+			app.Do("tap ЗК-000301");
+			app.Do("back");
+			Assert.Contains("ЗК-000301", app.Do("tap Отгрузка"));
+			app.Do("tap Удалить");
+			Assert.Equal("Вы действительно хотите удалить текущее задание?", Forms.CurrentAlert.Message);
+			Assert.StartsWith("=== ORSH_IWTONewDlg", app.Do("tap Да"));
+			Assert.DoesNotContain("ЗК-000301", app.Screen);
+		}
+
+		[Fact]
+		public void CustomerOrderScanRefusesMoreThanOrderedAndGoodsOutsideTheOrder()
+		{
+			AppDriver app = Open("ЗК-000301");
+			app.Do("scan 4601234000024");
+			app.Do("type ScanningEB 3");
+			app.Do("tap Ввод");
+			Assert.Equal("Количество отгружаемого товара 40001 Вода питьевая 1,5 л больше допустимого (12)", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			app.Do("tap Отменить");
+
+			app.Do("scan 4000000000013");
+			Assert.StartsWith("Не найден товар со штрихкодом \"4000000000013\" в заказе \"ЗК-000301\"", Forms.CurrentAlert.Message);
+			Assert.Contains("Товар 50001 Средство для мытья посуды 500 мл не входит в спецификацию заказа от клиента ЗК-000301", app.Do("tap Да"));
+			app.Do("tap Ввод");
+			app.Do("tap Отменить");
+			Assert.DoesNotContain("\n  - ", app.Do("tap Журнал"));
+		}
+
+		[Fact]
+		public void RequisitionScanRefusesGoodsOutsideTheRequisition()
+		{
+			AppDriver app = Open("СТ-000077");
+			Assert.Contains("Товар не входит в складское требование № СТ-000077", app.Do("scan 4607001234562"));
+			app.Do("tap Ввод");
+			Assert.Equal("Товар не входит в складское требование и не будет добавлен!", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			app.Do("tap Отменить");
+			Assert.DoesNotContain("\n  - ", app.Do("tap Журнал"));
+		}
+	}
+}
