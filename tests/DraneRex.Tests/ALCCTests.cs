@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using DraneRex.Core;
 using Xamarin.Forms;
 using Xunit;
 
@@ -13,10 +17,24 @@ namespace DraneRex.Tests
 		const string Vodka = "4601111000017";
 		const string VodkaMark = "NUUIQES0RCN1HST8X3B0QGFE0IJL9J1EG191TTIEJNGQ5MVRXBI2I50XNFV9JJKTT4AU";
 
-		/// <summary>Подсчёт → Подсчёт алкоголя; by a TTN (its number) or free (no UTM check, all goods); the scan page shown.</summary>
-		static AppDriver Open(string ttn = null)
+		/// <summary>
+		/// Подсчёт → Подсчёт алкоголя; by a TTN (its number) or free (all goods), the marks checked as utmCheck says (its switch)
+		/// through the stand-in UTM the settings point at; the scan page shown.
+		/// </summary>
+		static AppDriver Open(string ttn = null, string utmCheck = null)
 		{
 			AppDriver app = AppDriver.LoggedIn();
+			if (utmCheck != null)
+			{
+				var free = new TcpListener(IPAddress.Loopback, 0);
+				free.Start();
+				int port = ((IPEndPoint)free.LocalEndpoint).Port;
+				free.Stop();
+				var utm = new StubUtm.Utm(Path.Combine(AppContext.BaseDirectory, "data", "marks.txt"), port);
+				utm.Start();
+				new Thread(utm.Run) { IsBackground = true }.Start();
+				UserSettings.SetUTM("127.0.0.1", port.ToString());
+			}
 			app.Do("tap ciCounting");
 			app.Do("tap ciALCC");
 			if (ttn != null)
@@ -28,6 +46,8 @@ namespace DraneRex.Tests
 				app.Do("tap " + ttn);
 			else
 			{
+				if (utmCheck != null)
+					app.Do("tap " + utmCheck);
 				app.Do("tap Далее");
 				app.Do("tap Загрузить");
 			}
@@ -85,6 +105,17 @@ namespace DraneRex.Tests
 			app.Do("tap Завершить");
 			app.Do("tap Передать");
 			app.WaitFor("Принято марок: 4");
+			app.Do("tap OK");
+		}
+
+		[Fact]
+		public void UtmCheck_PassesARegisteredMark_RefusesAnUnknownOne()
+		{
+			AppDriver app = Open(utmCheck: "проверять все марки");
+			Enter(app, Vodka);
+			Assert.Contains("Проверка УТМ ЕГАИС пройдена.", Enter(app, VodkaMark));
+			app.Do("tap В журнал");
+			Assert.Contains("Продукция не зарегистрирована в ЕГАИС и не будет включена в подсчет.", Enter(app, "ABCDEFG" + VodkaMark.Substring(7)));
 			app.Do("tap OK");
 		}
 	}
