@@ -44,9 +44,8 @@ namespace DraneRex.GHLP
 
         public void OnPropertyChanged(string prop = "")
         {
-            // No null check, so raising before any subscriber exists throws
-            // NullReferenceException.
-            PropertyChanged(this, new PropertyChangedEventArgs(prop));
+            // A row no list cell shows yet (the goods tab not opened) has no subscriber.
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(prop));
         }
 
         public virtual string Title

@@ -93,14 +93,15 @@ namespace DraneRex.GHLP
         }
 
         /// <summary>
-        /// Classifiers are requested before the settings dialog opens, so the category tree is
-        /// being filled while the user picks the download options.
+        /// Classifiers are requested as the settings dialog opens, so the category tree is
+        /// filled before the user picks the download options.
         /// </summary>
         private void NewJob()
         {
-            LoadClassif();
             GHLPModelCreate cModel = new GHLPModelCreate(this);
             cModel.CreateGHLP();
+            // Over the settings dialog: the reading's window, when it closes, closes itself and not the dialog.
+            LoadClassif();
         }
 
         public void ContinueGHLP()
