@@ -105,6 +105,25 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void GroupOfOrdersStartedAndDeleted()
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			Choose(app, "ЗП-000125");
+			app.Do("tap приём группы заказов");
+			app.Do("tap Добавить заказ");
+			app.Do("type DocEB 000123");
+			app.Do("tap OK");
+			Assert.Equal("Найден документ заказ № ЗП-000123", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			Assert.Contains("Приём товаров по группе заказов (2)", app.Do("tap Принять"));
+			app.Do("tap Удалить");
+			Assert.Equal("Вы действительно хотите удалить текущее задание?", Forms.CurrentAlert.Message);
+			app.Do("tap Да");
+			Assert.Contains("Приём поставки", app.Screen);
+			Assert.Equal(1, AppDriver.Modals);
+		}
+
+		[Fact]
 		public void TransferReceivedAndSent()
 		{
 			AppDriver app = AtShop();
