@@ -129,5 +129,33 @@ namespace DraneRex.Tests
 			app.Do("tap Отменить");
 			Assert.DoesNotContain("\n  - ", app.Do("tap Журнал"));
 		}
+
+		[Fact]
+		public void FilterByGoodsLeavesTheDocumentsThatHoldThem()
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			app.Do("tap Отгрузка");
+			app.Do("tap Загрузить");
+			app.Do("tap все");
+			Assert.Contains("СТ-000077", app.Do("tap Загрузить документы за дней:"));
+			app.Do("tap Фильтр");
+			app.Do("type TextGood Гречка");
+			string screen = app.Do("tap Применить");
+			Assert.Contains("Товар спецификации содержит: \"Гречка\"", screen);
+			Assert.Contains("ЗК-000301", screen);
+			Assert.DoesNotContain("СТ-000077", screen);
+		}
+
+		[Fact]
+		public void DocumentFoundByNumberStartsItsShipping()
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			app.Do("tap Отгрузка");
+			app.Do("tap По номеру");
+			app.Do("type DocEB 000077");
+			app.Do("tap OK");
+			Assert.Equal("Найден документ складское требование № СТ-000077", Forms.CurrentAlert.Message);
+			Assert.Contains("Отгрузка перемещения по складскому требованию\nСТ-000077", app.Do("tap OK").Replace("\r", ""));
+		}
 	}
 }
