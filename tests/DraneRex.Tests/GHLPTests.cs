@@ -34,7 +34,7 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
-		public void AGroupOfTheClassifierTreeListsItsGoodsWithTheirRemains()
+		public void AGroupOfTheClassifierTreeListsItsGoodsWithTheirRemainsFilteredByTheRemain()
 		{
 			AppDriver app = Open();
 			string screen = app.Do("tap Продукты питания");
@@ -44,6 +44,14 @@ namespace DraneRex.Tests
 			Assert.Contains("1.1. | 10001 | 120 | Молоко 3,2% 1 л", screen);
 			Assert.Contains("1.1. | 10002 | 60 | Кефир 2,5% 0,9 л", screen);
 			Assert.DoesNotContain("Гречка", screen);
+
+			app.Do("tap btSetFilter");
+			app.Do("tap в диапазоне");
+			app.Do("type FromEB 100");
+			app.Do("type ToEB 150");
+			screen = app.Do("tap Применить");
+			Assert.Contains("1.1. | 10001 | 120 | Молоко 3,2% 1 л", screen);
+			Assert.DoesNotContain("Кефир", screen);
 		}
 
 		[Fact]
