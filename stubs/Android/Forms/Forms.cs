@@ -58,6 +58,12 @@ namespace Xamarin.Forms {
 
 		public static Alert CurrentAlert => Alerts.LastOrDefault ();
 
+		internal static void CloseAlerts ()
+		{
+			lock (alerts)
+				alerts.Clear ();
+		}
+
 		static void Open (Alert alert)
 		{
 			lock (alerts)

@@ -29,6 +29,8 @@ namespace Xamarin.Forms.Platform.Android {
 		protected void LoadApplication (Application application)
 		{
 			this.application = application ?? throw new ArgumentNullException (nameof (application));
+			// The alerts of an application shown before were in its window, which is gone.
+			Forms.CloseAlerts ();
 			Application.SetCurrentApplication (application);
 			application.NavigationProxy.Inner = platform;
 			application.PropertyChanged += OnApplicationPropertyChanged;
