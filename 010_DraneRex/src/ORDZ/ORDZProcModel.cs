@@ -50,11 +50,13 @@ namespace DraneRex.ORDZ
         }
 
         /// <summary>
-        /// The number of the first row after startRow (then from the top) whose article is findStr (isfull) or whose
-        /// article or name holds it; -1 when none.
+        /// The number of the first row after startRow (then from the top) whose article is the one of the barcode or
+        /// article findStr (isfull) or whose article or name holds it; -1 when none.
         /// </summary>
-        private static int FindRow(List<ORDZGoodRow> rows, int startRow, string findStr, bool isfull)
+        private int FindRow(List<ORDZGoodRow> rows, int startRow, string findStr, bool isfull)
         {
+            if (isfull)
+                findStr = MainModel.GetBCDataDB(findStr, true)?.Article ?? findStr;
             Func<ORDZGoodRow, bool> match = r => isfull
                 ? string.Equals(r.Article, findStr, StringComparison.OrdinalIgnoreCase)
                 : ServiceFunc.FindSubStrInStr(r.Article, findStr, true) || ServiceFunc.FindSubStrInStr(r.ShortName, findStr, true);
