@@ -70,5 +70,34 @@ namespace DraneRex.Tests
 			Assert.Equal(new[] { "4607001234562\t10001\t\t1\t2", "2200021\t20001\t\t1.234\t1", "4699999999998\t\t\t1\t1" },
 				kept.Skip(1).Select(l => string.Join("\t", l.Split('\t').Take(5))));
 		}
+
+		/// <summary>The device started again on its data folder and logged in: the unfinished count is offered.</summary>
+		static void Restart(AppDriver app)
+		{
+			DraneRex.Server.TerminalNetConnector.CloseHost();
+			Program.Start();
+			app.Do("type Пароль admin");
+			app.Do("tap btOK");
+			app.WaitFor("Приступить к инвентаризации?");
+		}
+
+		[Fact]
+		public void UnfinishedCountIsContinuedAfterRestartThenDeleted()
+		{
+			AppDriver app = NewCount();
+			app.Do("scan 4607001234562");
+			app.Do("tap Ввод");
+			app.Do("back");
+			Restart(app);
+			app.Do("tap Да");
+			app.Do("tap Продолжить");
+			Assert.Contains("| 4607001234562 | 1 x 1 = 1 | 10001   Молоко 3,2% 1 л", app.Do("tap Журнал"));
+			app.Do("back");
+			app.Do("tap Удалить");
+			Assert.Equal("Удалить инвентаризацию и её журнал?", Forms.CurrentAlert.Message);
+			app.Do("tap Да");
+			app.Do("tap ciInventory");
+			Assert.Contains("=== INVTSettingsDlg", app.Do("tap ciINVT"));
+		}
 	}
 }
