@@ -2,6 +2,8 @@ using System;
 using System.Collections.ObjectModel;
 using DraneRex.Core;
 using DraneRex.Dialogs;
+using DraneRex.Droid;
+using Android.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -103,6 +105,20 @@ namespace DraneRex.OCPI
             base.OnAppearing();
             if (ParentDlg.IsNeedReloadSpec)
                 ReloadSpec();
+            // a keyboard-wedge scanner types the code into the barcode field and presses Enter
+            MainActivity.Instance._KeyDownHandler += OnKeyDown;
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            MainActivity.Instance._KeyDownHandler -= OnKeyDown;
+        }
+
+        public void OnKeyDown(object sender, Keycode keyCode)
+        {
+            if (keyCode == Keycode.Enter)
+                OnInput(sender, EventArgs.Empty);
         }
 
         /// <summary>После завершения комплектации заказ только просматривается</summary>
