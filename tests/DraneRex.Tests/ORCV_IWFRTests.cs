@@ -130,6 +130,12 @@ namespace DraneRex.Tests
 			Choose(app, "ПН-000045");
 			Assert.Contains("Приступить к приёму перемещения?", app.Screen);
 			app.Do("tap Продолжить");
+			// Goods not in the transfer are refused (the transfer is received once: its rule is checked on the way).
+			Assert.Contains("Товар не входит в спецификацию накладной на перемещение № ПН-000045", app.Do("scan 4607001234579"));
+			app.Do("tap btInput");
+			Assert.Equal("Товар не входит в спецификацию накладной на перемещение и не будет добавлен!", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			app.Do("tap btNo");
 			app.Do("scan 4607001234562");
 			app.Do("type ScanningEB 3");
 			app.Do("tap btInput");
@@ -138,6 +144,7 @@ namespace DraneRex.Tests
 			Assert.Contains("Данные переданы. Удалить приём перемещения?", app.Do("tap Отправить"));
 			string kept = Kept("movereceive", "ПН-000045");
 			Assert.Contains("4607001234562\t10001", kept);
+			Assert.DoesNotContain("4607001234579", kept);
 		}
 	}
 }
