@@ -73,5 +73,27 @@ namespace DraneRex.Tests
 			app.Do("tap Отмена");
 			Assert.DoesNotContain("4600000000015", app.Do("tap Журнал"));
 		}
+
+		[Fact]
+		public void UnfinishedControlIsContinuedAfterRestartThenReplacedByANewOne()
+		{
+			AppDriver app = DairyControl();
+			app.Do("scan 4607001234562");
+			app.Do("tap Ввод");
+			app.Do("back");
+			DraneRex.Server.TerminalNetConnector.CloseHost();
+			Program.Start();
+			app.Do("type Пароль admin");
+			app.Do("tap btOK");
+			app.WaitFor("<Да>");
+			app.Do("tap Да");
+			app.Do("tap Приступить");
+			Assert.Contains("| 4607001234562 | 1 x 1 = 1 | Ост. нач: 120 | 10001   Молоко 3,2% 1 л", app.Do("tap Журнал"));
+			app.Do("back");
+			app.Do("tap Удалить");
+			Assert.Equal("Удалить текущий контроль остатков и создать новый?", Forms.CurrentAlert.Message);
+			app.Do("tap Да");
+			app.WaitFor("=== OINVSettings");
+		}
 	}
 }
