@@ -71,6 +71,18 @@ namespace DraneRex.Tests
 				kept.Skip(1).Select(l => string.Join("\t", l.Split('\t').Take(5))));
 		}
 
+		[Fact]
+		public void QuantityOfPackagesMustBeAPositiveWholeNumber()
+		{
+			AppDriver app = NewCount();
+			app.Do("scan 4607001234562");
+			app.Do("type ScanningEB 0");
+			app.Do("tap Ввод");
+			Assert.Contains("Количество упаковок/единиц должно быть целым положительным числом!", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			Assert.Contains("[0] (ScanningEB)", app.Screen);
+		}
+
 		/// <summary>The device started again on its data folder and logged in: the unfinished count is offered.</summary>
 		static void Restart(AppDriver app)
 		{
