@@ -18,10 +18,10 @@ namespace DraneRex.Tests
 		const string VodkaMark = "NUUIQES0RCN1HST8X3B0QGFE0IJL9J1EG191TTIEJNGQ5MVRXBI2I50XNFV9JJKTT4AU";
 
 		/// <summary>
-		/// Подсчёт → Подсчёт алкоголя; by a TTN (its number) or free (all goods), the marks checked as utmCheck says (its switch)
+		/// Подсчёт → Подсчёт алкоголя; by a TTN (its number), with a supplier order (its number), or free (all goods), the marks checked as utmCheck says (its switch)
 		/// through the stand-in UTM the settings point at; the scan page shown.
 		/// </summary>
-		static AppDriver Open(string ttn = null, string utmCheck = null)
+		static AppDriver Open(string ttn = null, string utmCheck = null, string order = null)
 		{
 			AppDriver app = AppDriver.LoggedIn();
 			if (utmCheck != null)
@@ -39,12 +39,19 @@ namespace DraneRex.Tests
 			app.Do("tap ciALCC");
 			if (ttn != null)
 				app.Do("tap Подсчёт по ТТН ЕГАИС");
+			if (order != null)
+				app.Do("tap Приёмка по заказу поставщику");
 			app.Do("tap Далее");
 			app.WaitFor("030000123456");
 			app.Do("tap 030000123456");
 			if (ttn != null)
 				app.Do("tap " + ttn);
-			else
+			if (order != null)
+			{
+				app.Do("type OREB " + order);
+				app.Do("tap Загрузить");
+			}
+			if (ttn == null)
 			{
 				if (utmCheck != null)
 					app.Do("tap " + utmCheck);
@@ -117,6 +124,15 @@ namespace DraneRex.Tests
 			app.Do("tap В журнал");
 			Assert.Contains("Продукция не зарегистрирована в ЕГАИС и не будет включена в подсчет.", Enter(app, "ABCDEFG" + VodkaMark.Substring(7)));
 			app.Do("tap OK");
+		}
+
+		[Fact]
+		public void BySupplierOrder_MarkCountsAgainstTheOrder()
+		{
+			AppDriver app = Open("А-1001", order: "ЗП-000200");
+			Enter(app, VodkaMark);
+			app.Do("tap В журнал");
+			Assert.Contains("- Водка \"Столичная\" 40% 0,5 л | 60001 | по заказу: | фактическое: | не поставлено: | уже поставлено: | по накладной: | 6 | 1 | 5 | 0 | 0", app.Do("tap Заказ"));
 		}
 	}
 }
