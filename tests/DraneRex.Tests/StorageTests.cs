@@ -10,6 +10,15 @@ namespace DraneRex.Tests
 	/// <summary>Local storage: the settings and the SQLite database outlive a restart of the app.</summary>
 	public class StorageTests
 	{
+		// A data folder of its own, as a new device has (the app's tests before may have used theirs).
+		readonly string _home = Path.Combine(TestEnvironment.DataHome, Guid.NewGuid().ToString("N"));
+
+		public StorageTests()
+		{
+			Directory.CreateDirectory(_home);
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
+		}
+
 		[Fact]
 		public void SettingsWrittenByUserSettingsAreReadAfterRestart()
 		{
@@ -20,7 +29,7 @@ namespace DraneRex.Tests
 			UserSettings.SetFileData(new SmtFileLoadData("DraneRex_2_4_1_0.apk", 300000, 77, 204800, 102400), "/tmp/x.apkTEMP");
 
 			// the settings live in their file only: what is read now is what a new start reads
-			Assert.True(File.Exists(Path.Combine(TestEnvironment.DataHome, "Plugin.Settings", "Settings.json")));
+			Assert.True(File.Exists(Path.Combine(_home, "Plugin.Settings", "Settings.json")));
 			RegisterUserData read = UserSettings.GetLastData(out ProcessTypes workMode, out bool[] rights);
 			Assert.Equal(new object[] { "127.0.0.1", (ushort)43405, "SHOP", 12, "Магазин 12", "Иванов", "123", "1.51", 3, true, "B1" },
 				new object[] { read.Host, read.Port, read.Database, read.LocationId, read.LocName, read.Login, read.Password, read.SmVersion, read.ServPack, read.IsRegMark, read.BdGUID });
