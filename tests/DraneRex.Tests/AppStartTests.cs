@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using DraneRex.Core;
 using DraneRex.Dialogs;
@@ -110,6 +111,33 @@ namespace DraneRex.Tests
 			Assert.Equal("DISC", selected);
 			Assert.False(Mode.MainModel.IsPersistOldProcData(out procName));
 		}
+
+		[Fact]
+		public void AMessageIsSentToAStaffMemberAndTheUsersMessagesAreReceivedIntoTheOpenConversation()
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			app.Do("tap Сообщения");
+			app.Do("tap btSend");
+			Assert.Contains("Выберите пользователя или должность для отправки сообщений", app.WaitFor("Выберите"));
+			app.Do("tap OK");
+			app.Do("tap btStaff");
+			app.Do("tap Иванов Пётр Сергеевич");
+
+			// As the main menu's poll does: the server's new messages for ADMIN are kept unread and handed to the open window.
+			foreach (var mess in new Messinger.MessingerModel(Mode.MainModel).ReceiveMessagesSRV())
+				Mode.MainModel.ReadMessage(mess);
+			string screen = app.WaitFor("Приёмка ЗП-000123 ожидается завтра к 9:00");
+			Assert.DoesNotContain("Проверьте ценники", screen);
+
+			app.Do("type SendMessageEB Пересчитайте стеллаж 5");
+			app.Do("tap btSend");
+			app.WaitUntil(() => File.Exists(MessagesOut) && File.ReadAllText(MessagesOut).Contains("\tADMIN\tИванов Пётр Сергеевич\tПересчитайте стеллаж 5"));
+			app.Do("back");
+			// The other sender's message stays unread.
+			Assert.Equal("Непрочитанных: 1", ((Controls.CtrlInf)Mode.FindByName("ciMessinger")).CommentText);
+		}
+
+		static string MessagesOut => Path.Combine(AppDriver.Server.Server.Office.KeepDir, "messages_out.txt");
 
 		[Fact]
 		public void EventLogShowsTheErrorsReportedAndQuitChangesTheLocationOrEndsTheApp()
