@@ -117,6 +117,8 @@ namespace StubServer
 		/// <summary>The goods catalogue (shared by the process BOs through GoodsBO).</summary>
 		public List<Goods> Goods = new List<Goods>();
 		public List<Classif> Classifs = new List<Classif>();
+		/// <summary>The matrix classifier (the assortment matrices whose ids goods list in Matrixes).</summary>
+		public List<Classif> MatrixClassifs = new List<Classif>();
 		public List<WeightPrefix> WeightPrefixes = new List<WeightPrefix>();
 		/// <summary>Packing lists, read by any process BO (GoodsBO.GetPK).</summary>
 		public List<PackingList> PackingLists = new List<PackingList>();

@@ -72,6 +72,29 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void ByInventoryZones_OnlyTheGoodsOfTheZonesCheckedAreLoaded()
+		{
+			AppDriver app = _app = AppDriver.LoggedIn();
+			app.Do("tap ciInventory");
+			app.Do("tap ciINVT");
+			app.Do("tap по зонам инвентаризации");
+			app.Do("tap Начать");
+			app.WaitFor("Бакалея и напитки");
+			app.Do("tap Выбрать");
+			app.WaitFor("Не выбран список для загрузки товаров!");
+			app.Do("tap OK");
+
+			app.Do("tap Начать");
+			app.WaitFor("Молочный отдел");
+			app.Do("tap Молочный отдел");
+			app.Do("tap Выбрать");
+			app.WaitFor("Приступить к инвентаризации?");
+			app.Do("tap Продолжить");
+			Assert.Contains("10001 Молоко", app.Do("scan 4607001234562"));
+			Assert.Contains("Неизвестный штрихкод", app.Do("scan 4600000000015"));
+		}
+
+		[Fact]
 		public void QuantityOfPackagesMustBeAPositiveWholeNumber()
 		{
 			AppDriver app = NewCount();

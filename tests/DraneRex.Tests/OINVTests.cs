@@ -63,6 +63,25 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void ByPlanogramUnits_TheGoodsOfTheUnitCheckedAreControlled()
+		{
+			AppDriver app = _app = AppDriver.LoggedIn();
+			app.Do("tap ciInventory");
+			app.Do("tap ciOINV");
+			app.WaitFor("Молочная продукция");
+			app.Do("tap по элементам планограммы");
+			app.Do("tap Загрузить");
+			app.WaitFor("Элементы планограммы");
+			app.Do("tap Молочный");
+			app.Do("tap Выбрать");
+			app.WaitFor("Приступить");
+			app.Do("tap Приступить");
+			Assert.Contains("10002 Кефир 2,5% 0,9 л", app.Do("scan 4607001234579"));
+			Assert.Contains("Товар не входит в список: Неизвестный штрихкод", app.Do("scan 4600000000015"));
+			app.Do("tap Ввод");
+		}
+
+		[Fact]
 		public void GoodsOutsideTheGroupsAreRefused()
 		{
 			AppDriver app = DairyControl();

@@ -104,12 +104,28 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
-		public void ByGroups_WithNoGroupChosen_IsRefused()
+		public void ByMatrices_NoneCheckedIsRefused_TheOneCheckedLoadsItsGoodsOnly()
 		{
 			AppDriver app = AppDriver.LoggedIn();
 			app.Do("tap Заказ");
+			app.Do("tap по номенклатурам");
 			app.Do("tap Начать");
-			Assert.Equal("Не выбран список для загрузки товаров!", Forms.CurrentAlert.Message);
+			app.WaitFor("Матрица напитков");
+			app.Do("tap Выбрать");
+			app.WaitFor("Не выбран список для загрузки товаров!");
+			app.Do("tap OK");
+
+			app.Do("tap Начать");
+			app.WaitFor("Матрица напитков");
+			app.Do("tap 1. Матрица молочного отдела");
+			app.Do("tap Выбрать");
+			app.WaitFor("Приступить к заказу?");
+			app.Do("tap Продолжить");
+			Assert.Contains("10001 Молоко", app.Do("scan " + Milk));
+			app.Do("tap Отмена");
+			app.Do("scan " + Water);
+			Assert.Equal("Штрихкод 4601234000017 отсутствует в задании", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
 		}
 	}
 }

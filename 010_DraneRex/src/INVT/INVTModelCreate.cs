@@ -41,7 +41,7 @@ namespace DraneRex.INVT
         public void OnSelectSettings(SmJobBase jobBase)
         {
             _jobBase = jobBase;
-            LoadData();
+            SelectBaseItems(LoadData);
         }
 
         protected override void CreateNewJob(int[] ids)

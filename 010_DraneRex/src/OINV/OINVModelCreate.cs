@@ -50,7 +50,11 @@ namespace DraneRex.OINV
             // The chosen job base must be stored before LoadData, because CreateNewJob and
             // CreateJobDB read it.
             _jobBase = jobBase;
-            LoadData();
+            // OINVSettings checks the groups itself; the other bases' items are checked here.
+            if (jobBase == SmJobBase.ByClassifs)
+                LoadData();
+            else
+                SelectBaseItems(LoadData);
         }
 
         protected override void CreateNewJob(int[] ids)

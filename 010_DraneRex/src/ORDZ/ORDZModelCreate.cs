@@ -49,7 +49,7 @@ namespace DraneRex.ORDZ
             if (_jobBase == SmJobBase.ByDocsCQ)
                 SelectDocCQ();
             else
-                LoadData();
+                SelectBaseItems(LoadData);
         }
 
         /// <summary>

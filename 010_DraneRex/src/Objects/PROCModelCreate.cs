@@ -133,6 +133,70 @@ namespace DraneRex.Objects
             });
         }
 
+        /// <summary>
+        /// The groups, matrices, inventory zones or planogram units of a basis that is made of them, read from the server
+        /// and checked by the user, are stored for LoadData, then done runs; any other basis goes straight on.
+        /// </summary>
+        protected void SelectBaseItems(Action done)
+        {
+            switch (_jobBase)
+            {
+                case SmJobBase.ByClassifs:
+                case SmJobBase.ByMatrixClassifs:
+                    bool isByClassif = _jobBase == SmJobBase.ByClassifs;
+                    EventHandler onRead = (sndr, ev) =>
+                    {
+                        List<Smt_Classif> classifs;
+                        using (var conn = new SQLiteConn(MainModel.DB.DBPath))
+                            classifs = conn.Query<Smt_Classif>("SELECT ID, Tree, Name FROM " + (isByClassif ? "STCardClass" : "STCardMatrixClass") + " ORDER BY NormTree");
+                        SelectItems(isByClassif ? "Группы товаров" : "Номенклатуры", classifs.Select(c => new ListItem(c.ID, c.Tree + " " + c.Name)),
+                            ids => MainModel.InsertProcClassifOrMatrixs(ids.Select(id => new ClassifierTreeNode { ID = id }).ToList()), done);
+                    };
+                    if (isByClassif)
+                        MainModel.GetClassifsSRV(_model.BO, onRead);
+                    else
+                        MainModel.GetMatrixsSRV(_model.BO, onRead);
+                    break;
+                case SmJobBase.ByInventoryZones:
+                case SmJobBase.ByPGUnits:
+                    MainModel.GetPGIdSRV(_model.BO, (sndr, pgID) =>
+                    {
+                        // Without a planogram LoadData tells the user so.
+                        if (string.IsNullOrEmpty(pgID))
+                            done();
+                        else if (_jobBase == SmJobBase.ByInventoryZones)
+                            MainModel.GetPGInvZSRV(_model.BO, pgID, (s, zones) => SelectItems("Зоны инвентаризации", zones?.Select(z => new ListItem(z.ZoneID, z.ZoneName)),
+                                ids => MainModel.InsertPGInvZones(zones.Where(z => ids.Contains(z.ZoneID)).ToArray()), done));
+                        else
+                            MainModel.GetPGUnitsSRV(_model.BO, pgID, (s, units) => SelectItems("Элементы планограммы", units?.Select(u => new ListItem(u.ID, u.Name)),
+                                ids => MainModel.InsertPGUnits(units.Where(u => ids.Contains(u.ID)).ToArray()), done));
+                    });
+                    break;
+                default:
+                    done();
+                    break;
+            }
+        }
+
+        /// <summary>A failed read is reported; the items read are offered for checking, and what was checked is stored.</summary>
+        void SelectItems(string header, IEnumerable<ListItem> items, Action<int[]> store, Action done)
+        {
+            if (!MainModel.IsDataReaded)
+            {
+                if (MainModel.LastException != null)
+                    ErrorHandler.Report(MainModel.LastException);
+                return;
+            }
+            GetParent().Navigation.PushModalAsync(new SelectListItemsDlg(header, items.ToList(), (sndr, ids) =>
+            {
+                GetParent().Navigation.PopModalAsync();
+                if (ids == null)
+                    return;
+                store(ids);
+                done();
+            }));
+        }
+
         /// <summary>Запрос данных сессии по основанию</summary>
         protected virtual void CreateNewJob(int[] ids)
         {

@@ -34,6 +34,8 @@ namespace StubServer.BO
 		public List<PlanogramUnit> Units = new List<PlanogramUnit>();
 		public List<PlanogramShelf> Shelves = new List<PlanogramShelf>();
 		public List<PlanogramZone> Zones = new List<PlanogramZone>();
+		/// <summary>The inventory zones of the floor (the ids goods list in InvZones).</summary>
+		public List<Classif> InvZones = new List<Classif>();
 	}
 
 	/// <summary>The data of data/goodsinfo.json.</summary>
@@ -161,9 +163,34 @@ namespace StubServer.BO
 			return new object[] { true, pg.Id, pg.Name ?? string.Empty, pg.DimX, pg.DimY };
 		}
 
+		/// <summary>GetPlanogrammaID(location id): the id of the planogram in force there, empty when there is none.</summary>
+		public object[] GetPlanogrammaID(BoCall call)
+		{
+			return new object[] { Info.Planograms.FirstOrDefault(p => p.Location == call.Int(0))?.Id ?? string.Empty };
+		}
+
+		/// <summary>GetPGUnits(SmtPGFilter(planogram id, location id)): SmtPlanogrammaUnit(id, type, title)[] and an empty error text.</summary>
+		public object[] GetPGUnits(BoCall call)
+		{
+			Planogram pg = PlanogramOf(call.Fields(0)[0]);
+			return new object[] { pg.Units.Select(u => new Rec(u.Id, u.TypeId, u.Title ?? string.Empty)).ToArray(), string.Empty };
+		}
+
+		/// <summary>GetInvZones(SmtPGFilter(planogram id, location id)): SmtInventoryZone(id, name)[] and an empty error text.</summary>
+		public object[] GetInvZones(BoCall call)
+		{
+			Planogram pg = PlanogramOf(call.Fields(0)[0]);
+			return new object[] { pg.InvZones.Select(z => new Rec(z.Id, z.Name)).ToArray(), string.Empty };
+		}
+
 		Planogram PlanogramOf(BoCall call)
 		{
-			return Info.Planograms.FirstOrDefault(p => p.Id == call.Str(0)) ?? throw new ServerError("Планограмма не найдена");
+			return PlanogramOf(call.Str(0));
+		}
+
+		Planogram PlanogramOf(string id)
+		{
+			return Info.Planograms.FirstOrDefault(p => p.Id == id) ?? throw new ServerError("Планограмма не найдена");
 		}
 
 		/// <summary>GetPlanogrammaUnitCount(planogram id): the number of its units.</summary>

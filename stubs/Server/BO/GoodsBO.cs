@@ -93,6 +93,22 @@ namespace StubServer.BO
 			return Next(call.Session, "Classifs");
 		}
 
+		/// <summary>GetMatrixClassifsCount: the number of matrices and a control value that changes with them.</summary>
+		public object[] GetMatrixClassifsCount(BoCall call)
+		{
+			return new object[] { Office.MatrixClassifs.Count, string.Join(";", Office.MatrixClassifs.Select(c => c.Id + " " + c.Tree)) };
+		}
+
+		public object[] ReadMatrixClassifsFirst(BoCall call)
+		{
+			return First(call.Session, "MatrixClassifs", Office.MatrixClassifs.Select(c => new Rec(c.Id, c.Tree, c.Name)));
+		}
+
+		public object[] ReadMatrixClassifsNext(BoCall call)
+		{
+			return Next(call.Session, "MatrixClassifs");
+		}
+
 		/// <summary>GetCardByBarCode(SmtCardFilter(locId, jobBase, isOnlyNullRemain, barcode)): the card and the barcode record, or nothing when unknown.</summary>
 		public virtual object[] GetCardByBarCode(BoCall call)
 		{
