@@ -183,7 +183,16 @@ public static class Program
             for (int i = 0; i < cells.Count; i++)
                 if (CellText(cells[i]).Contains(target))
                 {
-                    list.NotifyRowTapped(i, cells[i]);
+                    // A touch on a row lands on its view's tap recognizer first; the row is the list's tapped row
+                    // unless that handler has already selected it itself.
+                    bool selected = false;
+                    if (cells[i] is ViewCell row && Elements(row.View).OfType<View>().FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) is View tapped)
+                    {
+                        tapped.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(tapped);
+                        selected = list.SelectedItem != null && list.SelectedItem == cells[i].BindingContext;
+                    }
+                    if (!selected)
+                        list.NotifyRowTapped(i, cells[i]);
                     return;
                 }
         }

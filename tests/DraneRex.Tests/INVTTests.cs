@@ -83,6 +83,34 @@ namespace DraneRex.Tests
 			Assert.Contains("[0] (ScanningEB)", app.Screen);
 		}
 
+		[Fact]
+		public void LogRowIsEditedThenDeleted()
+		{
+			AppDriver app = NewCount();
+			app.Do("scan 4607001234562");
+			app.Do("tap Ввод");
+			app.Do("scan 4607001234579");
+			app.Do("tap Ввод");
+			app.Do("tap Журнал");
+			app.Do("tap 4607001234579");
+			app.Do("tap btChange");
+			app.Do("type ScanningEB 5");
+			app.Do("type CommentEB на витрине");
+			Assert.Contains("| 4607001234579 | 1 x 5 = 5 | 10002   Кефир 2,5% 0,9 л", app.Do("tap OK"));
+			Assert.Contains("10002 | 5 | Кефир 2,5% 0,9 л", app.Do("tap Специф."));
+			app.Do("tap Журнал");
+			app.Do("tap btChange");
+			Assert.Contains("[на витрине] (CommentEB)", app.Screen);
+			app.Do("back");
+
+			app.Do("tap btDelete");
+			app.Do("tap btConfirmDelete");
+			string log = app.Do("tap Удалить");
+			Assert.DoesNotContain("4607001234579", log);
+			Assert.Contains("4607001234562", log);
+			Assert.DoesNotContain("10002", app.Do("tap Специф."));
+		}
+
 		/// <summary>The device started again on its data folder and logged in: the unfinished count is offered.</summary>
 		static void Restart(AppDriver app)
 		{
