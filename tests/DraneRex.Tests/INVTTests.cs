@@ -61,7 +61,7 @@ namespace DraneRex.Tests
 			Assert.Contains("10001 | 2 | Молоко 3,2% 1 л", spec);
 			Assert.Contains("20001 | 1.234 | Сыр Российский весовой", spec);
 			app.Do("tap Заверш.");
-			app.Do("tap Завершить");
+			Assert.DoesNotContain("по    \"Не завершен\"", app.Do("tap Завершить"));
 			app.Do("tap Передать");
 			app.WaitFor("Данные переданы на сервер");
 

@@ -115,6 +115,8 @@ namespace DraneRex.INVT
 
         public void EnableDisable()
         {
+            ciProcTime.CommentText = ProcData.ProcTime;
+
             // Before sending, the layout is shown while the count is open or after it is sent. A
             // count that is finished but not yet sent shows only the Send button.
             bool b = ProcData.IsSended || !ProcData.IsEnded;

@@ -105,6 +105,8 @@ namespace DraneRex.INVTF
 
     public void EnableDisable()
     {
+      this.ciProcTime.CommentText = ProcData.ProcTime;
+
       // The info block is hidden only for a job that has ended but not been sent; after sending
       // the Yes/No pair replaces the send buttons.
       bool isVisible = ProcData.IsSended || !ProcData.IsEnded;
