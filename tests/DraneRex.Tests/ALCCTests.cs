@@ -134,5 +134,26 @@ namespace DraneRex.Tests
 			app.Do("tap В журнал");
 			Assert.Contains("- Водка \"Столичная\" 40% 0,5 л | 60001 | по заказу: | фактическое: | не поставлено: | уже поставлено: | по накладной: | 6 | 1 | 5 | 0 | 0", app.Do("tap Заказ"));
 		}
+
+		[Fact]
+		public void ByTTN_UnfinishedCountIsContinuedAfterRestartThenDeletedForANewOne()
+		{
+			AppDriver app = Open("А-1001");
+			Enter(app, "879919792583550027");
+			app.Do("tap В журнал");
+			app.Do("back");
+			DraneRex.Server.TerminalNetConnector.CloseHost();
+			Program.Start();
+			app.Do("type Пароль admin");
+			app.Do("tap btOK");
+			app.WaitFor("<Да>");
+			Assert.Contains("Приступить к подсчёту алкоголя на основании ТТН № \"TTN-0301234567\" ?", app.Do("tap Да"));
+			app.Do("tap Приступить");
+			Assert.Contains("0100000000001234567 | Парт.кол. 4 | ТТН шт. 6", app.Do("tap Алкокоды"));
+			app.Do("back");
+			app.Do("tap Удалить");
+			Assert.Equal("Удалить текущий подсчёт алкоголя и создать новый?", Forms.CurrentAlert.Message);
+			Assert.Contains("=== ALCCIsByTTNDlg", app.Do("tap Да"));
+		}
 	}
 }
