@@ -13,7 +13,7 @@ namespace DraneRex.IWFR
     /// Модель приёма перемещения: сессия STJobIWFR по накладной на перемещение (спецификация STSpecIWFR, марки
     /// STSpecTobaccoIWFR), диалог продолжения, журнал STLogIWFR и передача принятого на сервер (OrderReceiveBO).
     /// </summary>
-    public class IWFRModel : ReceiveModel
+    public class IWFRModel : ReceiveModel<Smt_IWFRJob>
     {
         public override string SHORT_PROCNAME
         {
@@ -25,20 +25,9 @@ namespace DraneRex.IWFR
             get { return "Приём перемещения"; }
         }
 
-        public Smt_IWFRJob ProcData { get; set; }
-
-        public List<Smt_IWFRJob> Jobs { get; set; }
-
         public IWFRModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-        }
-
-        public override List<Smt_Job> GetJobsDB()
-        {
-            using (var conn = new SQLiteConn(DB.DBPath))
-                Jobs = conn.Query<Smt_IWFRJob>("SELECT * FROM STJobIWFR");
-            return Jobs.Cast<Smt_Job>().ToList();
         }
 
         /// <summary>
@@ -90,8 +79,7 @@ namespace DraneRex.IWFR
 
         public void ContinueIWFR(Smt_IWFRJob job)
         {
-            ProcData = job;
-            ShowContinueDlg(() => new IWFRContinueDlg(this));
+            ShowContinueDlg(job, () => new IWFRContinueDlg(this));
         }
 
         /// <summary>Сессия, её журнал, упаковочные листы, документ, спецификация и марки</summary>
@@ -133,7 +121,7 @@ namespace DraneRex.IWFR
         /// </summary>
         public void SendProcessDataSRV(Smt_IWFRJob procData, bool isShowMessage, EventHandler onCompleted)
         {
-            SendJobSRV(procData, "STJobIWFR", procData.DocID, () =>
+            SendJobSRV(procData, "процесса \"" + PROCNAME + "\"", PROCNAME + " передан. " + procData.DocID, () =>
             {
                 SmtLogIWFR[] log = GetLog(procData.GUID, false).Select(r => new SmtLogIWFR(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
                     r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray();

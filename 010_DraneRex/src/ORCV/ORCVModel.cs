@@ -14,7 +14,7 @@ namespace DraneRex.ORCV
     /// Модель приёма по заказу: сессия STJobORCV по заказу или группе заказов (их спецификации STSpecORCV),
     /// диалог продолжения, журнал STLogORCV, вложения и передача принятого на сервер (OrderReceiveBO).
     /// </summary>
-    public class ORCVModel : ReceiveModel
+    public class ORCVModel : ReceiveModel<Smt_ORCVJob>
     {
         public override string SHORT_PROCNAME
         {
@@ -25,10 +25,6 @@ namespace DraneRex.ORCV
         {
             get { return "Приём по заказу"; }
         }
-
-        public Smt_ORCVJob ProcData { get; set; }
-
-        public List<Smt_ORCVJob> Jobs { get; set; }
 
         public ORCVModel(MainModel model, ContentPage parent)
             : base(model, parent)
@@ -134,8 +130,7 @@ namespace DraneRex.ORCV
 
         public void ContinueORCV(Smt_ORCVJob job)
         {
-            ProcData = job;
-            ShowContinueDlg(() => new ORCVContinueDlg(this));
+            ShowContinueDlg(job, () => new ORCVContinueDlg(this));
         }
 
         /// <summary>Сессия, её журнал, упаковочные листы, заказы, спецификации и вложения</summary>
@@ -234,7 +229,7 @@ namespace DraneRex.ORCV
         /// </summary>
         public void SendProcessDataSRV(Smt_ORCVJob procData, bool isShowMessage, EventHandler onCompleted)
         {
-            SendJobSRV(procData, "STJobORCV", procData.DocID, () =>
+            SendJobSRV(procData, "процесса \"" + PROCNAME + "\"", PROCNAME + " передан. " + procData.DocID, () =>
             {
                 SmtLogORCV[] log = GetLog(procData.GUID, false).Select(r => new SmtLogORCV(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
                     r.QuantityReading, r.TimeScan, r.TimeFitness, r.DocPK, r.Mark)).ToArray();

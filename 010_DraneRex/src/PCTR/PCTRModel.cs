@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using DraneRex.Core;
-using DraneRex.Dialogs;
 using DraneRex.Objects;
 using DraneRex.Server;
 
@@ -13,10 +12,8 @@ namespace DraneRex.PCTR
     /// Model of the price-check procedure: the job row of STJobPCTR, the continue dialog that resumes it, the log
     /// STLogPCTR and the sending of the checked labels to the server's PriceControlBO.
     /// </summary>
-    public class PCTRModel : PROCModel
+    public class PCTRModel : PROCJobModel<Smt_PCTRJob>
     {
-        private PCTRContinueDlg _continueDlg;
-
         /// <summary>Строки журнала задания с товаром по штрихкоду (или артикулу) и названием категории ценника</summary>
         private const string LOGSQL = "SELECT L.ID AS NumRow, L.BarCode AS Barcode, IFNULL(U.Article, L.BarCode) AS Article, IFNULL(U.SubArticle,'') AS SubArticle, " +
             "IFNULL(C.ShortName,'') AS ShortName, IFNULL(U.Quantity,1) AS QuantityBarcode, L.DateScan AS TimeScan, IFNULL(L.IsPrinted,0) AS IsPrinted, " +
@@ -41,15 +38,9 @@ namespace DraneRex.PCTR
             get { return "Контроль цен"; }
         }
 
-        public Smt_PCTRJob ProcData { get; set; }
-
-        public List<Smt_PCTRJob> Jobs { get; set; }
-
         public PCTRModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
-            Jobs = null;
         }
 
         /// <summary>
@@ -58,40 +49,12 @@ namespace DraneRex.PCTR
         /// </summary>
         public void Start()
         {
-            ProcStarted = true;
-            GetJobsDB();
-            if (Jobs != null && Jobs.Count > 0)
-                ContinuePCTR(Jobs[0]);
-            else
-                NewJob();
-        }
-
-        public override List<Smt_Job> GetJobsDB()
-        {
-            using (var conn = new SQLiteConn(DB.DBPath))
-            {
-                Jobs = conn.Query<Smt_PCTRJob>("SELECT * FROM STJobPCTR");
-                return Jobs.Cast<Smt_Job>().ToList();
-            }
+            StartFirstJob(ContinuePCTR, NewJob);
         }
 
         public void ContinuePCTR(Smt_PCTRJob job)
         {
-            ProcData = job;
-            if (_continueDlg == null)
-            {
-                _continueDlg = new PCTRContinueDlg(this);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueDlg()
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+            ShowContinueDlg(job, () => new PCTRContinueDlg(this));
         }
 
         /// <summary>
@@ -100,27 +63,7 @@ namespace DraneRex.PCTR
         /// </summary>
         public void NewJob()
         {
-            string errorMessage = "Ошибка чтения данных контроля цен с сервера приложений";
-            MainModel.IsDataReaded = false;
-            MainModel.LastException = null;
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
-            {
-                if (!isConnected)
-                    return;
-                ModalWorker.RunProgress<SmtCardFilter2, object[]>(PROCNAME, null, (sndr1, ev) =>
-                {
-                    var progress = new ModalWorkerProgress("Чтение префикса весового штрихкода");
-                    MainModel.GetWeightBarCodeSRV(BO, ev, progress);
-                    MainModel.GetPriceCategoryesSRV(BO, ev, progress);
-                    ev.Result = new object[] { true };
-                }, (sndr1, ev) => MainModel.FinalGetDataSRV(sndr1, ev, (sndr2, ev2) =>
-                {
-                    if (MainModel.IsDataReaded)
-                        CreateJobDB();
-                    else if (MainModel.LastException != null)
-                        ErrorHandler.Report(MainModel.LastException);
-                }, errorMessage));
-            });
+            GetPriceDataSRV("Ошибка чтения данных контроля цен с сервера приложений", CreateJobDB);
         }
 
         private void CreateJobDB()
@@ -185,44 +128,13 @@ namespace DraneRex.PCTR
         /// </summary>
         public void SendProcessDataSRV(Smt_Job procData, bool isShowMessage, EventHandler onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            SendJobSRV(procData, "контроля цен", "Контроль цен передан. " + procData.InfoStr, () =>
             {
-                if (!isConnected)
-                {
-                    onCompleted(this, EventArgs.Empty);
-                    return;
-                }
-                ModalWorker.Run<Smt_Job, string>("Передача данных контроля цен на сервер приложений", procData, (sndr1, ev) =>
-                {
-                    SmtLogPriceControl[] log = GetLog(procData.JobID, false).Select(r => new SmtLogPriceControl(r.Barcode,
-                        Convert.ToInt32(r.PriceCategory ?? -1), r.TimeScan)).ToArray();
-                    object[] res = TerminalNetConnector.ExecuteBO(BO, "SendPriceControlData", new[] { typeof(bool), typeof(string) },
-                        procData.GUID, procData.StartTime, procData.EndTime, log);
-                    if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
-                        throw new BaseException("Сервер не принял данные контроля цен.\n" + (res?[1] ?? string.Empty));
-                    ev.Result = Convert.ToString(res[1]);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                        return;
-                    }
-                    if (ev.Cancelled)
-                    {
-                        onCompleted(this, EventArgs.Empty);
-                        return;
-                    }
-                    procData.SendTime = DateTime.Now;
-                    using (var conn = new SQLiteConn(DB.DBPath))
-                        conn.Execute("UPDATE STJobPCTR SET SendTime = ? WHERE JobID = ?", procData.SendTime, procData.JobID);
-                    MainModel.SaveToTerminalLog(3, "Контроль цен передан. " + procData.InfoStr);
-                    if (isShowMessage)
-                        MessageBox.Show(ev.Result, PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                    else
-                        onCompleted(this, EventArgs.Empty);
-                });
-            });
+                SmtLogPriceControl[] log = GetLog(procData.JobID, false).Select(r => new SmtLogPriceControl(r.Barcode,
+                    Convert.ToInt32(r.PriceCategory ?? -1), r.TimeScan)).ToArray();
+                return TerminalNetConnector.ExecuteBO(BO, "SendPriceControlData", new[] { typeof(bool), typeof(string) },
+                    procData.GUID, procData.StartTime, procData.EndTime, log);
+            }, isShowMessage, onCompleted);
         }
     }
 }

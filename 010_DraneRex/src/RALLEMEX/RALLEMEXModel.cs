@@ -4,7 +4,6 @@ using System.Linq;
 using Xamarin.Forms;
 using DraneRex.ALCC;
 using DraneRex.Core;
-using DraneRex.Dialogs;
 using DraneRex.Objects;
 using DraneRex.Server;
 
@@ -14,10 +13,8 @@ namespace DraneRex.RALLEMEX
     /// Model of the sales-floor control: the job row of STJobRALLEMEX, the continue dialog that resumes it, the log
     /// STLogRALLEMEX (order rows by article and price-check rows by barcode) and its sending to the server's HallControlBO.
     /// </summary>
-    public class RALLEMEXModel : PROCModel
+    public class RALLEMEXModel : PROCJobModel<Smt_RALLEMEXJob>
     {
-        private RALLEMEXContinueDlg _continueDlg;
-
         /// <summary>Строки журнала с карточкой, данными зала (STArticlesRALLEMEX) и названием категории ценника</summary>
         private const string LOGSQL = "SELECT L.ID AS NumRow, IFNULL(L.BarCode,'') AS Barcode, IFNULL(L.Article,'') AS Article, IFNULL(C.ShortName,'') AS ShortName, " +
             "IFNULL(U.Quantity,1) AS QuantityBarcode, L.DateScan AS TimeScan, IFNULL(L.IsPrinted,0) AS IsPrinted, L.CategoryID AS PriceCategory, " +
@@ -46,15 +43,9 @@ namespace DraneRex.RALLEMEX
             get { return "Контроль зала"; }
         }
 
-        public Smt_RALLEMEXJob ProcData { get; set; }
-
-        public List<Smt_RALLEMEXJob> Jobs { get; set; }
-
         public RALLEMEXModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
-            Jobs = null;
         }
 
         /// <summary>
@@ -63,40 +54,12 @@ namespace DraneRex.RALLEMEX
         /// </summary>
         public void Start()
         {
-            ProcStarted = true;
-            GetJobsDB();
-            if (Jobs != null && Jobs.Count > 0)
-                ContinueRALLEMEX(Jobs[0]);
-            else
-                NewJob();
-        }
-
-        public override List<Smt_Job> GetJobsDB()
-        {
-            using (var conn = new SQLiteConn(DB.DBPath))
-            {
-                Jobs = conn.Query<Smt_RALLEMEXJob>("SELECT * FROM STJobRALLEMEX");
-                return Jobs.Cast<Smt_Job>().ToList();
-            }
+            StartFirstJob(ContinueRALLEMEX, NewJob);
         }
 
         public void ContinueRALLEMEX(Smt_RALLEMEXJob job)
         {
-            ProcData = job;
-            if (_continueDlg == null)
-            {
-                _continueDlg = new RALLEMEXContinueDlg(this);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueDlg()
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+            ShowContinueDlg(job, () => new RALLEMEXContinueDlg(this));
         }
 
         /// <summary>
@@ -105,27 +68,7 @@ namespace DraneRex.RALLEMEX
         /// </summary>
         public void NewJob()
         {
-            string errorMessage = "Ошибка чтения данных контроля зала с сервера приложений";
-            MainModel.IsDataReaded = false;
-            MainModel.LastException = null;
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
-            {
-                if (!isConnected)
-                    return;
-                ModalWorker.RunProgress<SmtCardFilter2, object[]>(PROCNAME, null, (sndr1, ev) =>
-                {
-                    var progress = new ModalWorkerProgress("Чтение префикса весового штрихкода");
-                    MainModel.GetWeightBarCodeSRV(BO, ev, progress);
-                    MainModel.GetPriceCategoryesSRV(BO, ev, progress);
-                    ev.Result = new object[] { true };
-                }, (sndr1, ev) => MainModel.FinalGetDataSRV(sndr1, ev, (sndr2, ev2) =>
-                {
-                    if (MainModel.IsDataReaded)
-                        CreateJobDB();
-                    else if (MainModel.LastException != null)
-                        ErrorHandler.Report(MainModel.LastException);
-                }, errorMessage));
-            });
+            GetPriceDataSRV("Ошибка чтения данных контроля зала с сервера приложений", CreateJobDB);
         }
 
         private void CreateJobDB()
@@ -211,46 +154,15 @@ namespace DraneRex.RALLEMEX
         /// </summary>
         public void SendProcessDataSRV(Smt_Job procData, bool isShowMessage, EventHandler onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            SendJobSRV(procData, "контроля зала", "Контроль зала передан. " + procData.InfoStr, () =>
             {
-                if (!isConnected)
-                {
-                    onCompleted(this, EventArgs.Empty);
-                    return;
-                }
-                ModalWorker.Run<Smt_Job, string>("Передача данных контроля зала на сервер приложений", procData, (sndr1, ev) =>
-                {
-                    List<RALLEMEXLogRow> log = GetLog(true, true, false);
-                    SmtArticleQty[] order = log.Where(r => r.IsOrder).Select(r => new SmtArticleQty(r.Article, r.OrderQuantity)).ToArray();
-                    SmtLogPriceControl[] prices = log.Where(r => !r.IsOrder).Select(r => new SmtLogPriceControl(r.Barcode,
-                        Convert.ToInt32(r.PriceCategory ?? -1), r.TimeScan)).ToArray();
-                    object[] res = TerminalNetConnector.ExecuteBO(BO, "SendHallControlData", new[] { typeof(bool), typeof(string) },
-                        procData.GUID, procData.StartTime, procData.EndTime, order, prices);
-                    if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
-                        throw new BaseException("Сервер не принял данные контроля зала.\n" + (res?[1] ?? string.Empty));
-                    ev.Result = Convert.ToString(res[1]);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                        return;
-                    }
-                    if (ev.Cancelled)
-                    {
-                        onCompleted(this, EventArgs.Empty);
-                        return;
-                    }
-                    procData.SendTime = DateTime.Now;
-                    using (var conn = new SQLiteConn(DB.DBPath))
-                        conn.Execute("UPDATE STJobRALLEMEX SET SendTime = ? WHERE JobID = ?", procData.SendTime, procData.JobID);
-                    MainModel.SaveToTerminalLog(3, "Контроль зала передан. " + procData.InfoStr);
-                    if (isShowMessage)
-                        MessageBox.Show(ev.Result, PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                    else
-                        onCompleted(this, EventArgs.Empty);
-                });
-            });
+                List<RALLEMEXLogRow> log = GetLog(true, true, false);
+                SmtArticleQty[] order = log.Where(r => r.IsOrder).Select(r => new SmtArticleQty(r.Article, r.OrderQuantity)).ToArray();
+                SmtLogPriceControl[] prices = log.Where(r => !r.IsOrder).Select(r => new SmtLogPriceControl(r.Barcode,
+                    Convert.ToInt32(r.PriceCategory ?? -1), r.TimeScan)).ToArray();
+                return TerminalNetConnector.ExecuteBO(BO, "SendHallControlData", new[] { typeof(bool), typeof(string) },
+                    procData.GUID, procData.StartTime, procData.EndTime, order, prices);
+            }, isShowMessage, onCompleted);
         }
     }
 }

@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xamarin.Forms;
+using DraneRex.Core;
+using DraneRex.Dialogs;
+
+namespace DraneRex.Objects
+{
+    /// <summary>
+    /// What the process entry models with a job table STJob&lt;SHORT_PROCNAME&gt; do alike: their jobs, the continue
+    /// dialog over the list of documents, a request to the server under a progress page and the sending of a job.
+    /// </summary>
+    public abstract class PROCJobModel<TJob> : PROCModel where TJob : Smt_Job, new()
+    {
+        private ContentPage _continueDlg;
+
+        /// <summary>Диалог продолжения закрыт (true - сессия удалена)</summary>
+        public event EventHandler<bool> JobClosed;
+
+        public TJob ProcData { get; set; }
+
+        public List<TJob> Jobs { get; set; }
+
+        protected PROCJobModel(MainModel model, ContentPage parent)
+            : base(model, parent)
+        {
+        }
+
+        public override List<Smt_Job> GetJobsDB()
+        {
+            using (var conn = new SQLiteConn(DB.DBPath))
+                Jobs = conn.Query<TJob>("SELECT * FROM STJob" + SHORT_PROCNAME);
+            return Jobs.Cast<Smt_Job>().ToList();
+        }
+
+        /// <summary>The job table holds at most one row: an existing job is continued, otherwise newJob makes one.</summary>
+        protected void StartFirstJob(Action<TJob> continueJob, Action newJob)
+        {
+            ProcStarted = true;
+            GetJobsDB();
+            if (Jobs != null && Jobs.Count > 0)
+                continueJob(Jobs[0]);
+            else
+                newJob();
+        }
+
+        /// <summary>
+        /// Reads the weight prefixes and the price categories, then runs onRead. Without a connection, or when the
+        /// reading fails, onRead does not run.
+        /// </summary>
+        protected void GetPriceDataSRV(string errorMessage, Action onRead)
+        {
+            MainModel.IsDataReaded = false;
+            MainModel.LastException = null;
+            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            {
+                if (!isConnected)
+                    return;
+                ModalWorker.RunProgress<SmtCardFilter2, object[]>(PROCNAME, null, (sndr1, ev) =>
+                {
+                    var progress = new ModalWorkerProgress("Чтение префикса весового штрихкода");
+                    MainModel.GetWeightBarCodeSRV(BO, ev, progress);
+                    MainModel.GetPriceCategoryesSRV(BO, ev, progress);
+                    ev.Result = new object[] { true };
+                }, (sndr1, ev) => MainModel.FinalGetDataSRV(sndr1, ev, (sndr2, ev2) =>
+                {
+                    if (MainModel.IsDataReaded)
+                        onRead();
+                    else if (MainModel.LastException != null)
+                        ErrorHandler.Report(MainModel.LastException);
+                }, errorMessage));
+            });
+        }
+
+        protected void ShowContinueDlg(TJob job, Func<ContentPage> createDlg)
+        {
+            ProcData = job;
+            if (_continueDlg == null)
+            {
+                _continueDlg = createDlg();
+                ParentDlg.Navigation.PushModalAsync(_continueDlg);
+            }
+        }
+
+        public void CloseContinueDlg()
+        {
+            CloseContinueJobDlg(false);
+        }
+
+        public void CloseContinueJobDlg(bool isDeleted)
+        {
+            if (_continueDlg != null)
+            {
+                ParentDlg.Navigation.PopModalAsync();
+                _continueDlg = null;
+                JobClosed?.Invoke(this, isDeleted);
+            }
+        }
+
+        /// <summary>Закрыть диалог продолжения, когда сессия удалена из диалога процесса</summary>
+        public void CloseCurActiveDlg(bool isDeleted)
+        {
+            CloseContinueJobDlg(isDeleted);
+        }
+
+        /// <summary>A server request under a progress page; onResult gets its answer, or null after an error.</summary>
+        protected void RunSRV<T>(string caption, T arg, Func<T, object[]> request, EventHandler<object[]> onResult)
+        {
+            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            {
+                if (!isConnected)
+                {
+                    onResult(this, null);
+                    return;
+                }
+                ModalWorker.Run<T, object[]>(caption, arg, (sndr1, ev) => ev.Result = request(ev.Argument), (sndr1, ev) =>
+                {
+                    if (ev.Error != null)
+                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onResult(this, null));
+                    else
+                        onResult(this, ev.Cancelled ? null : ev.Result);
+                });
+            });
+        }
+
+        /// <summary>
+        /// Sends a job (send returns the server's answer: done, message) as "данные " + dataName; on success the job gets
+        /// its send time in STJob&lt;SHORT_PROCNAME&gt; and logText goes to the terminal's log. onCompleted runs in every case:
+        /// the caller tells success by the job's IsSended.
+        /// </summary>
+        protected void SendJobSRV(Smt_Job job, string dataName, string logText, Func<object[]> send, bool isShowMessage, EventHandler onCompleted)
+        {
+            RunSRV("Передача данных " + dataName + " на сервер приложений", job, j =>
+            {
+                object[] res = send();
+                if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
+                    throw new BaseException("Сервер не принял данные " + dataName + ".\n" + (res?[1] ?? string.Empty));
+                return res;
+            }, (sndr, res) =>
+            {
+                if (res == null)
+                {
+                    onCompleted(this, EventArgs.Empty);
+                    return;
+                }
+                job.SendTime = DateTime.Now;
+                using (var conn = new SQLiteConn(DB.DBPath))
+                    conn.Execute("UPDATE STJob" + SHORT_PROCNAME + " SET SendTime = ? WHERE GUID = ?", job.SendTime, job.GUID);
+                MainModel.SaveToTerminalLog(3, logText);
+                if (isShowMessage)
+                    MessageBox.Show(Convert.ToString(res[1]), PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
+                else
+                    onCompleted(this, EventArgs.Empty);
+            });
+        }
+    }
+}
