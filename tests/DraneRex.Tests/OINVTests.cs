@@ -63,6 +63,20 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void LogRowQuantityIsChanged()
+		{
+			AppDriver app = DairyControl();
+			app.Do("scan 4607001234562");
+			app.Do("tap Ввод");
+			app.Do("tap Журнал");
+			app.Do("tap 4607001234562");
+			Assert.Contains("Ост. нач: 120", app.Do("tap btChange"));
+			app.Do("type ScanningEB 3");
+			Assert.Contains("| 4607001234562 | 1 x 3 = 3 | Ост. нач: 120 | 10001   Молоко 3,2% 1 л", app.Do("tap OK"));
+			Assert.Contains("- 10001 | Молоко 3,2% 1 л  | цена: | количество: | остаток: | отклонение: | 89.90 | 3 | 120 | -117", app.Do("tap Специф."));
+		}
+
+		[Fact]
 		public void GoodsOutsideTheGroupsAreRefused()
 		{
 			AppDriver app = DairyControl();
