@@ -53,6 +53,52 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void WithJsonFilesTheUnloadingShowsTheJsonFormatAndWritesJson()
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			Plugin.Settings.CrossSettings.Current.AddOrUpdateValue("FileWorkType", 1);
+			app.Do("tap ciINVTF");
+			app.WaitFor("Приступить к инвентаризации?");
+			app.Do("tap Продолжить");
+			app.Do("scan 4607001234562");
+			app.Do("tap Ввод");
+			app.Do("tap Заверш.");
+			Assert.DoesNotContain("по    \"Не завершен\"", app.Do("tap Завершить"));
+			Assert.Contains("\"ResultSpecINVT_DD.mm.YY_HH.MM.SS.json\"", app.Do("tap Передать"));
+			app.Do("tap В файл");
+			app.Do("tap OK");
+
+			var spec = Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(Directory.GetFiles(ServiceFunc.AppPath(), "ResultSpecINVT_*.json").Single()));
+			Assert.Equal("10001", (string)spec.Single()["Article"]);
+			Assert.Equal(1m, (decimal)spec.Single()["Quantity"]);
+			var log = Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(Directory.GetFiles(ServiceFunc.AppPath(), "ResultLogINVT_*.json").Single()));
+			Assert.Equal("4607001234562", (string)log.Single()["Barcode"]);
+		}
+
+		[Fact]
+		public void EditedLogRowIsUnloadedWithItsQuantity()
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			app.Do("tap ciINVTF");
+			app.WaitFor("Приступить к инвентаризации?");
+			app.Do("tap Продолжить");
+			app.Do("scan 4607001234562");
+			app.Do("tap Ввод");
+			app.Do("tap Журнал");
+			app.Do("tap 4607001234562");
+			app.Do("tap btChange");
+			app.Do("type ScanningEB 3");
+			Assert.Contains("| 4607001234562 | 1 x 3 = 3 |", app.Do("tap OK"));
+			app.Do("tap Заверш.");
+			app.Do("tap Завершить");
+			app.Do("tap Передать");
+			app.Do("tap В файл");
+			app.Do("tap OK");
+
+			Assert.Equal(new[] { "10001;3;" }, File.ReadAllLines(Directory.GetFiles(ServiceFunc.AppPath(), "ResultSpecINVT_*.txt").Single()));
+		}
+
+		[Fact]
 		public void FinishedCountIsSentToServer()
 		{
 			AppDriver app = FinishedCount();
