@@ -76,19 +76,24 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
-		public void EditedLogRowIsUnloadedWithItsQuantity()
+		public void LogAsEditedAndDeletedIsUnloaded()
 		{
 			AppDriver app = AppDriver.LoggedIn();
 			app.Do("tap ciINVTF");
 			app.WaitFor("Приступить к инвентаризации?");
 			app.Do("tap Продолжить");
 			app.Do("scan 4607001234562");
+			app.Do("scan 4607001234579");
 			app.Do("tap Ввод");
 			app.Do("tap Журнал");
 			app.Do("tap 4607001234562");
 			app.Do("tap btChange");
 			app.Do("type ScanningEB 3");
 			Assert.Contains("| 4607001234562 | 1 x 3 = 3 |", app.Do("tap OK"));
+			app.Do("tap 4607001234579");
+			app.Do("tap btDelete");
+			app.Do("tap btConfirmDelete");
+			Assert.DoesNotContain("4607001234579", app.Do("tap Удалить"));
 			app.Do("tap Заверш.");
 			app.Do("tap Завершить");
 			app.Do("tap Передать");
