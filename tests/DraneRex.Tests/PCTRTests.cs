@@ -115,5 +115,20 @@ namespace DraneRex.Tests
 			Assert.Contains("^PQ0001", label);
 			Assert.True(Model.GetLog().Single().IsPrinted);
 		}
+
+		[Fact]
+		public void TheImagesPageShowsTheScannedGoodsImageFromTheServer()
+		{
+			AppDriver app = Open();
+			app.Do("scan 4601234000017");
+			app.WaitUntil(() => Model.Article == "40001");
+			Assert.Contains("Изображение отсутствует", app.Do("tap Изображение"));
+			app.Do("tap Контроль");
+			app.Do("tap Отмена");
+			app.Do("scan 4607001234562");
+			app.WaitUntil(() => Model.Article == "10001");
+			Assert.DoesNotContain("Изображение отсутствует", app.Do("tap Изображение"));
+			Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "data", "images", "10001.png")), File.ReadAllBytes(Model.PCTRModel.GetImagePath("10001")));
+		}
 	}
 }
