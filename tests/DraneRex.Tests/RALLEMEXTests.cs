@@ -106,5 +106,28 @@ namespace DraneRex.Tests
 			Assert.NotEqual(guid, Model.RALLEMEXModel.ProcData.GUID);
 			Assert.Empty(Model.GetLog(true, true));
 		}
+
+		[Fact]
+		public void WithPlaceControlTheScannedGoodsZonesAreShownAndThePlanogramIsDrawn()
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			// The goods reference loads the planogram with its setting "С контролем на планограмме"; a new check then controls places on it.
+			app.Do("tap ciGHLP");
+			app.WaitFor("Загрузить");
+			app.Do("tap С контролем на планограмме");
+			app.Do("tap Загрузить");
+			app.WaitUntil(() => Application.Current.MainPage.Navigation.ModalStack.Last() is DraneRex.GHLP.GHLPProcDlg);
+			app.Do("back");
+			app.Do("tap ciRALLEMEX");
+			app.Do("tap Да");
+			Assert.Contains("флажок: вкл\n  С контролем на планограмме", app.WaitFor("Приступить").Replace("\r", ""));
+			app.Do("tap Приступить");
+			string screen = app.Do("scan 4607001234562");
+			Assert.Contains("- № 1 Молочный | полка  № 1 | 1.1. Молочная продукция | поз.: 0x30 | размер: 60x30", screen);
+			app.Do("tap btShowOnUnit");
+			Assert.Equal("Выберите зону товара", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			Assert.Contains("=== PGDlg\n  Молочный\n  Бакалея", app.Do("tap btShowPG").Replace("\r", ""));
+		}
 	}
 }

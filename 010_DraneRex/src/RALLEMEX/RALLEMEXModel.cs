@@ -130,7 +130,9 @@ namespace DraneRex.RALLEMEX
 
         private void CreateJobDB()
         {
-            var job = new Smt_RALLEMEXJob { IsLoadImage = true };
+            // Place control on the planogram that the goods reference loads with its setting "С контролем на планограмме".
+            UserSettings.GHLP.GetLoadSettings(out _, out _, out bool isByPG);
+            var job = new Smt_RALLEMEXJob { IsLoadImage = true, IsPlaceControl = isByPG };
             PROCModelCreate.InitJob(job, MainModel);
             using (var conn = new SQLiteConn(DB.DBPath))
             {
