@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Xamarin.Forms;
@@ -73,8 +74,7 @@ namespace DraneRex.Tests
 			app.WaitUntil(() => Forms.CurrentAlert != null);
 			Assert.Contains("Приём по заказу ЗП-000123 принят. Записей: 1", Forms.CurrentAlert.Message);
 			app.Do("tap OK");
-			string kept = Kept("orderreceive", "ЗП-000123");
-			Assert.Contains("ЗП-000123\tТН-77", kept);
+			string kept = Kept("orderreceive", "ЗП-000123\tТН-77");
 			Assert.Contains("4607001234562\t10001", kept);
 		}
 
@@ -145,6 +145,168 @@ namespace DraneRex.Tests
 			string kept = Kept("movereceive", "ПН-000045");
 			Assert.Contains("4607001234562\t10001", kept);
 			Assert.DoesNotContain("4607001234579", kept);
+		}
+
+		/// <summary>The goods of the article carry marks on the server while the action runs (and IsRegMarkMoving as given).</summary>
+		static void Marked(string article, bool isMarkMoving, Action action)
+		{
+			StubServer.BackOffice office = AppDriver.Server.Server.Office;
+			office.Goods.Single(g => g.Article == article).IsMarked = true;
+			office.Server.IsRegMarkMoving = isMarkMoving;
+			try { action(); }
+			finally
+			{
+				office.Goods.Single(g => g.Article == article).IsMarked = false;
+				office.Server.IsRegMarkMoving = false;
+			}
+		}
+
+		[Fact]
+		public void OrderPackingListAddedOnceAndSent()
+		{
+			AppDriver app = ReceiveOrder("ЗП-000123");
+			app.Do("scan PK|a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13");
+			Assert.Contains("- 10001 | 12 | Молоко 3,2% 1 л", app.WaitFor("=== PKDlg"));
+			app.Do("tap Да");
+			Assert.Contains("- a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13 |", app.Do("tap Уп. листы"));
+			app.Do("tap Приём");
+			app.Do("scan PK|a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13");
+			Assert.Equal("Упаковочный лист a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13 уже присутствует в процессе!", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			app.Do("tap Завершение");
+			app.Do("tap Завершить");
+			app.Do("tap Отправить");
+			app.WaitUntil(() => Forms.CurrentAlert != null);
+			Assert.Contains("\t10001\t\t12\t1\t", Kept("orderreceive", "a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13"));
+		}
+
+		[Fact]
+		public void OrderMarkedGoodsAreReceivedByTheirMarkOnce()
+		{
+			const string mark = "010460700123456221MLK5hG2kL";
+			Marked("10001", false, () =>
+			{
+				AppDriver app = ReceiveOrder("ЗП-000123");
+				Assert.Contains("Маркированный товар: отсканируйте марку", app.Do("scan 4607001234562"));
+				app.Do("tap Ввод");
+				Assert.Equal("Введите марку товара. Для маркированного товара надо сканировать только марку.", Forms.CurrentAlert.Message);
+				app.Do("tap OK");
+				app.Do("tap Отмена");
+				Assert.Contains("Марка: " + mark, app.Do("scan " + mark));
+				app.Do("tap Ввод");
+				app.Do("scan " + mark);
+				Assert.Equal("Марка «" + mark + "» уже добавлена в журнал!", Forms.CurrentAlert.Message);
+				app.Do("tap OK");
+				app.Do("tap Завершение");
+				app.Do("tap Завершить");
+				app.Do("tap Отправить");
+				app.WaitUntil(() => Forms.CurrentAlert != null);
+				Assert.Contains("Записей: 1", Forms.CurrentAlert.Message);
+				Assert.Contains("4607001234562\t10001\t\t1\t1\t", Kept("orderreceive", mark));
+			});
+		}
+
+		[Fact]
+		public void OrderPhotoAttachedAndSentAfterTheJob()
+		{
+			string photo = Path.Combine(TestEnvironment.DataHome, "orcv_photo.png");
+			File.Copy(Path.Combine(AppDriver.Server.Server.Office.DataDir, "images", "10001.png"), photo, true);
+			Environment.SetEnvironmentVariable("DRANEREX_CAMERA_PHOTO", photo);
+			try
+			{
+				AppDriver app = ReceiveOrder("ЗП-000125");
+				app.Do("tap Вложения");
+				Assert.Contains("- DraneRex ", app.Do("tap btCamera"));
+				app.Do("tap Приём");
+				app.Do("scan 4607001234579");
+				app.Do("tap Ввод");
+				app.Do("tap Завершение");
+				app.Do("tap Завершить");
+				app.Do("tap Отправить");
+				app.WaitUntil(() => Forms.CurrentAlert != null);
+				app.Do("tap OK");
+				app.Do("tap Вложения");
+				app.Do("tap btSend");
+				Assert.Equal("Передать не отправленные вложения на сервер?", Forms.CurrentAlert.Message);
+				app.Do("tap Да");
+				string dir = Path.Combine(AppDriver.Server.Server.Office.KeepDir, "insertions");
+				app.WaitUntil(() => Directory.Exists(dir) && Directory.GetFiles(dir, "DraneRex *.jpg", SearchOption.AllDirectories).Any(f => new FileInfo(f).Length == new FileInfo(photo).Length));
+			}
+			finally { Environment.SetEnvironmentVariable("DRANEREX_CAMERA_PHOTO", null); }
+		}
+
+		[Fact]
+		public void OrderBarcodeScannedOnTheReceivingMenuStartsItsReceiving()
+		{
+			string manufacturer = Environment.GetEnvironmentVariable("ANDROID_MANUFACTURER");
+			// A broadcast scanner: the receiving menu has no field for a keyboard wedge.
+			Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", "M3Mobile");
+			try
+			{
+				AppDriver app = AppDriver.LoggedIn();
+				app.Do("tap Приёмка");
+				app.Do("scan OR|ЗП-000123");
+				Assert.Contains("приём по заказу № ЗП-000123", app.WaitFor("=== ORCV_IWFRAddMultiORDlg"));
+				Assert.Contains("Приступить к приёмке товаров", app.Do("tap Принять"));
+			}
+			finally { Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", manufacturer); }
+		}
+
+		[Fact]
+		public void UnfinishedOrderIsContinuedAfterRestartThenDeleted()
+		{
+			AppDriver app = ReceiveOrder("ЗП-000125");
+			app.Do("scan 4607001234579");
+			app.Do("type ScanningEB 5");
+			app.Do("tap Ввод");
+			app.Do("back");
+			DraneRex.Server.TerminalNetConnector.CloseHost();
+			Program.Start();
+			app.Do("type Пароль admin");
+			app.Do("tap btOK");
+			app.WaitFor("<Да>");
+			Assert.Equal("Приступить к приёму поставки?", Forms.CurrentAlert.Message);
+			Assert.Contains("ЗП-000125", app.Do("tap Да"));
+			app.Do("tap Продолжить");
+			app.Do("tap OK");
+			Assert.Contains("4607001234579 | 1 x 5 = 5 | 10002", app.Do("tap Журнал"));
+			app.Do("back");
+			app.Do("tap Удалить");
+			app.Do("tap Да");
+			Assert.StartsWith("=== ORCV_IWFRNewDlg", app.Screen);
+			Assert.DoesNotContain("<Продолжить>", app.Screen);
+		}
+
+		[Fact]
+		public void TransferMarkedGoodsAreReceivedOnlyByTheTransfersMarks()
+		{
+			const string mark = "010460700123456221MLK5hG2kL", other = "010460700123456221MLK7tY3mN";
+			Marked("10001", true, () =>
+			{
+				AppDriver app = AtShop();
+				Choose(app, "ПН-000052");
+				app.Do("tap Продолжить");
+				app.Do("scan 4607001234562");
+				app.Do("tap btInput");
+				Assert.Equal("Введите марку товара. Для маркированного товара надо сканировать только марку.", Forms.CurrentAlert.Message);
+				app.Do("tap OK");
+				app.Do("tap btNo");
+				app.Do("scan " + other);
+				app.Do("tap btInput");
+				Assert.Equal("Марка " + other + " отсутствует в накладной на перемещение. Товар не будет добавлен в журнал.", Forms.CurrentAlert.Message);
+				app.Do("tap OK");
+				app.Do("tap btNo");
+				app.Do("scan " + mark);
+				app.Do("tap btInput");
+				Assert.Null(Forms.CurrentAlert);
+				app.Do("tap Завершение");
+				app.Do("tap Завершить");
+				Assert.Contains("Данные переданы. Удалить приём перемещения?", app.Do("tap Отправить"));
+				string kept = Kept("movereceive", "ПН-000052");
+				Assert.Contains("4607001234562\t10001\t", kept);
+				Assert.Contains(mark, kept);
+				Assert.DoesNotContain(other, kept);
+			});
 		}
 	}
 }

@@ -35,7 +35,7 @@ namespace DraneRex.IWFR
                 return;
             CurData.Empty();
             string barcode = MainModel.GetArticleByBarcode(bCode, out decimal qty, out DateTime fitnessDate);
-            if (PrevData.Barcode == barcode && (!PrevData.IsMarked || !MainActivity.Instance.IsMarkMoving) && !MainModel.IsWeight(PrevData.Barcode, true))
+            if (_model.IsFillScanPage && PrevData.Barcode == barcode && (!PrevData.IsMarked || !MainActivity.Instance.IsMarkMoving) && !MainModel.IsWeight(PrevData.Barcode, true))
             {
                 CurData = Previose.Copy();
                 CurData.QuantityReading++;
@@ -43,7 +43,7 @@ namespace DraneRex.IWFR
                 TryAddQty(bCode, prev == null ? 0 : prev.Quantity, isMark, isAlco, (sndr, result) => onGetBcData(this, new Tuple<bool, string>(result, string.Empty)));
                 return;
             }
-            if (!string.IsNullOrEmpty(PrevData.Barcode) && PrevData.IsPersist)
+            if (!string.IsNullOrEmpty(PrevData.Barcode) && PrevData.IsPersist && _model.IsFillScanPage)
                 _model.AddLogRow(Previose);
             if (MainModel.IsBarcodePK(bCode))
             {

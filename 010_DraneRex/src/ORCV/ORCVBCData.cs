@@ -68,7 +68,7 @@ namespace DraneRex.ORCV
 
             // A repeat of the same article only adds to the previous row when it is not marked (or
             // marking is off) and is not a weight barcode; otherwise a new row is started.
-            if (PrevData.Barcode == barcode && (!PrevData.IsMarked || !DraneRex.Droid.MainActivity.Instance.IsMark)
+            if (_model.IsFillScanPage && PrevData.Barcode == barcode && (!PrevData.IsMarked || !DraneRex.Droid.MainActivity.Instance.IsMark)
                 && !ORCVModel.MainModel.IsWeight(PrevData.Barcode, true))
             {
                 AddEqualPrevBC(bCode, barcode, isWeight, bcQty, bcDate, isMark, isAlco, OnGetBcData);
@@ -77,7 +77,7 @@ namespace DraneRex.ORCV
 
             // A different article closes the previous row: it is written to the log only if it was
             // persisted and had a barcode.
-            if (!string.IsNullOrEmpty(PrevData.Barcode) && PrevData.IsPersist)
+            if (!string.IsNullOrEmpty(PrevData.Barcode) && PrevData.IsPersist && _model.IsFillScanPage)
             {
                 _model.AddLogRow(Previose, (sndr, result) =>
                 {

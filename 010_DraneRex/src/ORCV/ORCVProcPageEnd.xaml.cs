@@ -58,7 +58,11 @@ namespace DraneRex.ORCV
                 MessageBox.Show("Ошибка передачи данных.\n Повторить передачу данных на сервер?", "Внимание!", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                     (sndr, ev) => { if (ev == DialogResult.Yes) ORCVModel.SendProcessDataSRV(ProcData, true, SendProc_Completed); });
             else
+            {
                 EnableDisable();
+                // The attachments of a sent job can be sent now (the attachments page shows its send button).
+                ParentDlg.RefreshInsertions();
+            }
         }
 
         /// <summary>The scan tab is removed once the job is ended: no more input is taken.</summary>
