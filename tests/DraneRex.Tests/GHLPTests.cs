@@ -55,15 +55,51 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
-		public void AScannedBarcodeShowsItsGoodsPriceRemainAndCountry()
+		public void AScannedBarcodeShowsItsGoodsPriceRemainAndCountry_AnUnknownOneIsNotFound()
 		{
 			AppDriver app = Open();
+			app.Do("scan 4609999999999");
+			app.WaitUntil(() => Forms.CurrentAlert != null);
+			Assert.Contains("Товар с штрихкодом 4609999999999 не найден!", app.Screen);
+			app.Do("tap OK");
 			string screen = app.Do("scan 4607001234562").Replace("\r", "");
 			Assert.Contains("вкладки: Классиф. | Товары | <Инф.>", screen);
 			Assert.Contains("10001 Молоко 3,2% 1 л", screen);
 			Assert.Contains("Цена: \n  79.90", screen);
 			Assert.Contains("Остаток: \n  120", screen);
 			Assert.Contains("Страна: \n  Россия", screen);
+		}
+
+		[Fact]
+		public void LoadedWithImagesAndPlanograms_TheInfoShowsTheImageAndTheZonesTabTheGoodsZones()
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			app.Do("tap ciGHLP");
+			app.WaitFor("Загрузить");
+			app.Do("tap Загружать изображения");
+			app.Do("tap С контролем на планограмме");
+			app.Do("tap Загрузить");
+			app.WaitUntil(() => Application.Current.MainPage.Navigation.ModalStack.Last() is GHLPProcDlg);
+			app.Do("scan 4607001234562");
+			app.WaitFor("<Инф.>");
+			string screen = app.Do("tap FrameImage");
+			Assert.IsType<DraneRex.Dialogs.ImageDlg>(Application.Current.MainPage.Navigation.ModalStack.Last());
+			Assert.DoesNotContain("Изображение отсутствует", screen);
+			app.Do("back");
+
+			screen = app.Do("tap Зоны");
+			Assert.Contains("- № 1 Молочный | полка  № 1 | 1.1. Молочная продукция | поз.: 0x30 | размер: 60x30", screen);
+			Assert.Contains("- № 1 Молочный | полка  № 2 | 1.1. Молочная продукция | поз.: 60x30 | размер: 60x30", screen);
+			Assert.Contains("Выберите зону товара", app.Do("tap btShowOnUnit"));
+			app.Do("tap OK");
+			// The host's tap on a row doesn't reach the row's own tap: the zone's cell is tapped as the user's finger does.
+			var zones = ((GHLPProcDlg)Application.Current.MainPage.Navigation.ModalStack.Last()).ZonesPage.FindByName<ListView>("ZonesView");
+			var cell = (View)((ContentView)((ViewCell)((ITemplatedItemsView<Cell>)zones).TemplatedItems[1]).View).Content;
+			cell.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(cell);
+			screen = app.Do("tap btShowOnUnit");
+			Assert.Contains("=== PGUnitDlg\n  10001\n  10002\n", screen.Replace("\r", ""));
+			app.Do("back");
+			Assert.Contains("Молочный", app.Do("tap btShowPG"));
 		}
 	}
 }

@@ -162,7 +162,8 @@ namespace DraneRex.GHLP
               return;
             }
             bcData = this.MainModel.GetBCDataDB(barcode, true);
-            ShowBarcodeData(bcData);
+            // An unknown barcode comes back as an empty card, nothing is saved: "не найден".
+            if (bcData == null) FindInGoodsList(barcode); else ShowBarcodeData(bcData);
           }
         });
       }
