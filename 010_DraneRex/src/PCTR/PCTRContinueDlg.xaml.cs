@@ -1,8 +1,5 @@
 using System;
-using Android.Views;
-using DraneRex.Controls;
-using DraneRex.Dialogs;
-using DraneRex.Droid;
+using DraneRex.Objects;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -13,92 +10,31 @@ namespace DraneRex.PCTR
     /// in its place.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class PCTRContinueDlg : ContentPage
+    public partial class PCTRContinueDlg : PROCContinueDlg
     {
-        PCTRContinueModel _model;
         PCTRModel _pctrModel;
-        PCTRProcDlg _procDlg;
 
         public PCTRContinueDlg(PCTRModel model)
         {
             InitializeComponent();
-            _procDlg = null;
             _pctrModel = model;
-            _model = new PCTRContinueModel(model);
-            BindingContext = _model;
-            BodyStack.BackgroundColor = BaseControl.BtDisableColor;
-            BodyStackEx.BackgroundColor = BaseControl.BtDisableColor;
-            InfoLayout.SetData("Приступить к контролю цен?", BaseControl.BackGroundColor, "QuestionGreen.png");
+            InitDlg(new PCTRContinueModel(model), "Приступить к контролю цен?", model.CloseContinueDlg);
+            FocusView = btYes;
         }
 
-        void OnOK(object sender, EventArgs e)
+        protected override Page CreateProcDlg()
         {
-            OnOK();
-        }
-
-        void OnOK()
-        {
-            // A second OK (button or Enter) while the check is open pushes nothing.
-            if (_procDlg == null)
-            {
-                _procDlg = new PCTRProcDlg(this, _pctrModel);
-                Navigation.PushModalAsync(_procDlg);
-            }
-        }
-
-        public void CloseProcDlg()
-        {
-            if (_procDlg != null)
-            {
-                Navigation.PopModalAsync();
-                _procDlg = null;
-            }
-        }
-
-        public void Refresh()
-        {
-            _model.Refresh();
-        }
-
-        protected override bool OnBackButtonPressed()
-        {
-            _pctrModel.CloseContinueDlg();
-            return true;
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            if (MainActivity.Instance.IsHardwareKeys)
-                btYes.Focus();
-            MainActivity.Instance._KeyDownHandler += OnKeyDown;
-        }
-
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-            MainActivity.Instance._KeyDownHandler -= OnKeyDown;
-        }
-
-        public void OnKeyDown(object sender, Keycode keyCode)
-        {
-            if (keyCode == Keycode.Enter && MainActivity.Instance.IsHardwareKeys)
-                OnOK();
+            return new PCTRProcDlg(this, _pctrModel);
         }
 
         void OnDelete(object sender, EventArgs e)
         {
-            string msg = _pctrModel.ProcData.IsEnded && !_pctrModel.ProcData.IsSended
-                ? "Контроль цен завершён, но не передан. Удалить его и создать новый?"
-                : "Удалить текущий контроль цен и создать новый?";
-            MessageBox.Show(msg, "Внимание!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, (sndr, ev) =>
+            AskDelete("Удалить текущий контроль цен и создать новый?", () =>
             {
-                if (ev != DialogResult.Yes)
-                    return;
                 _pctrModel.DeleteProcDB(_pctrModel.ProcData.JobID);
                 _pctrModel.CloseContinueDlg();
                 _pctrModel.NewJob();
-            });
+            }, "Контроль цен завершён, но не передан. Удалить его и создать новый?");
         }
     }
 }

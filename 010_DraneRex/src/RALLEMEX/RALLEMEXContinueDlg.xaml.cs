@@ -1,8 +1,5 @@
 using System;
-using Android.Views;
-using DraneRex.Controls;
-using DraneRex.Dialogs;
-using DraneRex.Droid;
+using DraneRex.Objects;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -13,92 +10,31 @@ namespace DraneRex.RALLEMEX
     /// in its place.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class RALLEMEXContinueDlg : ContentPage
+    public partial class RALLEMEXContinueDlg : PROCContinueDlg
     {
-        RALLEMEXContinueModel _model;
         RALLEMEXModel _hallModel;
-        RALLEMEXProcDlg _procDlg;
 
         public RALLEMEXContinueDlg(RALLEMEXModel model)
         {
             InitializeComponent();
-            _procDlg = null;
             _hallModel = model;
-            _model = new RALLEMEXContinueModel(model);
-            BindingContext = _model;
-            BodyStack.BackgroundColor = BaseControl.BtDisableColor;
-            BodyStackEx.BackgroundColor = BaseControl.BtDisableColor;
-            InfoLayout.SetData("Приступить к контролю зала?", BaseControl.BackGroundColor, "QuestionGreen.png");
+            InitDlg(new RALLEMEXContinueModel(model), "Приступить к контролю зала?", model.CloseContinueDlg);
+            FocusView = btYes;
         }
 
-        void OnOK(object sender, EventArgs e)
+        protected override Page CreateProcDlg()
         {
-            OnOK();
-        }
-
-        void OnOK()
-        {
-            // A second OK (button or Enter) while the job is open pushes nothing.
-            if (_procDlg == null)
-            {
-                _procDlg = new RALLEMEXProcDlg(this, _hallModel);
-                Navigation.PushModalAsync(_procDlg);
-            }
-        }
-
-        public void CloseProcDlg()
-        {
-            if (_procDlg != null)
-            {
-                Navigation.PopModalAsync();
-                _procDlg = null;
-            }
-        }
-
-        public void Refresh()
-        {
-            _model.Refresh();
-        }
-
-        protected override bool OnBackButtonPressed()
-        {
-            _hallModel.CloseContinueDlg();
-            return true;
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            if (MainActivity.Instance.IsHardwareKeys)
-                btYes.Focus();
-            MainActivity.Instance._KeyDownHandler += OnKeyDown;
-        }
-
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-            MainActivity.Instance._KeyDownHandler -= OnKeyDown;
-        }
-
-        public void OnKeyDown(object sender, Keycode keyCode)
-        {
-            if (keyCode == Keycode.Enter && MainActivity.Instance.IsHardwareKeys)
-                OnOK();
+            return new RALLEMEXProcDlg(this, _hallModel);
         }
 
         void OnDelete(object sender, EventArgs e)
         {
-            string msg = _hallModel.ProcData.IsEnded && !_hallModel.ProcData.IsSended
-                ? "Контроль зала завершён, но не передан. Удалить его и создать новый?"
-                : "Удалить текущий контроль зала и создать новый?";
-            MessageBox.Show(msg, "Внимание!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, (sndr, ev) =>
+            AskDelete("Удалить текущий контроль зала и создать новый?", () =>
             {
-                if (ev != DialogResult.Yes)
-                    return;
                 _hallModel.DeleteProcDB(_hallModel.ProcData.JobID);
                 _hallModel.CloseContinueDlg();
                 _hallModel.NewJob();
-            });
+            }, "Контроль зала завершён, но не передан. Удалить его и создать новый?");
         }
     }
 }
