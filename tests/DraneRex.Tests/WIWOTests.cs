@@ -85,7 +85,7 @@ namespace DraneRex.Tests
 			app.Do("tap ciOrder");
 			Assert.Contains("Введите номер заказа", app.Do("tap OK"));
 			app.Do("tap OK");
-			app.Do("type OrderEB ЗК-77");
+			app.Do("scan ЗК-77");
 			app.Do("tap OK");
 			app.Do("tap Завершить");
 			Assert.Contains("Данные переданы на сервер", app.Do("tap Отправить"));
@@ -118,6 +118,28 @@ namespace DraneRex.Tests
 			app.WaitFor("Приступить к подсчёту?");
 			app.Do("tap Приступить");
 			Assert.DoesNotContain("4607001234579", app.Do("tap Журнал"));
+		}
+
+		[Fact]
+		public void AnAttachmentIsDeletedOnlyWhenChosen()
+		{
+			AppDriver app = Count();
+			app.Do("tap Влож.");
+			Assert.Contains("Файлы вложений отсутствуют!", app.Do("tap Удалить"));
+			app.Do("tap OK");
+			string photo = Path.Combine(TestEnvironment.DataHome, Guid.NewGuid().ToString("N") + ".jpg");
+			File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+			Environment.SetEnvironmentVariable("DRANEREX_CAMERA_PHOTO", photo);
+			string screen;
+			try { screen = app.Do("tap Фото"); }
+			finally { Environment.SetEnvironmentVariable("DRANEREX_CAMERA_PHOTO", null); }
+			string name = screen.Split('\n').Select(l => l.Trim()).Single(l => l.StartsWith("- DraneRex ")).Substring(2).Split(" |")[0];
+			Assert.True(File.Exists(Path.Combine(DraneRex.Core.License.GetInsertionsPath(), name)));
+			Assert.Contains("Выберите вложение для удаления!", app.Do("tap Удалить"));
+			app.Do("tap OK");
+			app.Do("tap " + name);
+			Assert.DoesNotContain(name, app.Do("tap Удалить"));
+			Assert.False(File.Exists(Path.Combine(DraneRex.Core.License.GetInsertionsPath(), name)));
 		}
 	}
 }
