@@ -127,6 +127,9 @@ namespace DraneRex.Tests
 			app.Do("tap btShowOnUnit");
 			Assert.Equal("Выберите зону товара", Forms.CurrentAlert.Message);
 			app.Do("tap OK");
+			app.Do("tap № 1 Молочный");
+			Assert.Contains("=== PGUnitDlg", app.Do("tap btShowOnUnit"));
+			app.Do("back");
 			Assert.Contains("=== PGDlg\n  Молочный\n  Бакалея", app.Do("tap btShowPG").Replace("\r", ""));
 		}
 	}
