@@ -93,5 +93,92 @@ namespace DraneRex.Tests
 			app.Do("tap ciCounting");
 			Assert.Contains("без документа - основания", app.Do("tap ciMARK"));
 		}
+
+		[Fact]
+		public void ByTransfer_ChosenFromTheList_IsCountedAndSentWithTheDocument()
+		{
+			AppDriver app = Open("загружать коды КИЗ из накладной на перемещение", "ПН-000048");
+			Assert.Contains("Марок в журнале: 1", Enter(app, "010460700123456221MLK3pD9wS"));
+			app.Do("tap Заверш.");
+			app.Do("tap Завершить");
+			app.Do("tap Передать");
+			app.WaitFor("Данные переданы на сервер");
+
+			string kept = Directory.GetFiles(Path.Combine(AppDriver.Server.Server.Office.KeepDir, "mark")).Select(File.ReadAllText).Single(t => t.Contains("MLK3pD9wS"));
+			Assert.Contains("\tПН-000048\tIW\t", kept);
+		}
+
+		/// <summary>УПД на приход → Найти УПД: the document dialog (MARKAddDocUIDlg) shown.</summary>
+		static AppDriver FindUPD()
+		{
+			AppDriver app = AppDriver.LoggedIn();
+			app.Do("tap ciCounting");
+			app.Do("tap ciMARK");
+			app.Do("tap загружать коды КИЗ из УПД на приход");
+			app.Do("tap Далее");
+			app.WaitFor("Найти УПД");
+			app.Do("tap Найти УПД");
+			return app;
+		}
+
+		[Fact]
+		public void ByUPD_FoundByTheSuppliersNumber_IsCounted()
+		{
+			AppDriver app = FindUPD();
+			app.Do("type DocEB 1452");
+			app.Do("tap OK");
+			app.WaitFor("Найден документ № УПД-000081");
+			app.Do("tap OK");
+			app.WaitFor("Продолжить");
+			app.Do("tap Продолжить");
+			Assert.Contains("Марок в журнале: 1", Enter(app, "010460700123456221MLK8uV7qA"));
+		}
+
+		[Fact]
+		public void BeforeTheUPDIsAccepted_ItsNumberAndSupplierAreAskedFor_TheCountIsSentWithThem()
+		{
+			AppDriver app = FindUPD();
+			app.Do("tap Подсчёт до приёма УПД");
+			Assert.Contains("Не задан номер УПД.", app.Do("tap OK"));
+			app.Do("tap OK");
+			app.Do("type DocNoEB АМ-999");
+			Assert.Contains("Не выбран контрагент поставщика УПД.", app.Do("tap OK"));
+			app.Do("tap OK");
+			app.Do("tap ...");
+			app.WaitFor("ИП Соколов");
+			app.Do("tap ИП Соколов");
+			app.Do("tap OK");
+			app.Do("tap OK");
+			app.WaitFor("Продолжить");
+			app.Do("tap Продолжить");
+			Assert.Contains("Марок в журнале: 1", Enter(app, "010460700123456221MLK7tY3mN"));
+			app.Do("tap Заверш.");
+			app.Do("tap Завершить");
+			app.Do("tap Передать");
+			app.WaitFor("Данные переданы на сервер");
+
+			string kept = Directory.GetFiles(Path.Combine(AppDriver.Server.Server.Office.KeepDir, "mark")).Select(File.ReadAllText).Single(t => t.Contains("\tАМ-999\t"));
+			Assert.Contains("\tADMIN\t\tUI\tАМ-999\tTrue\t", kept);
+		}
+
+		[Fact]
+		public void AMarkOfUnknownGoods_TakesTheGoodsEAN_ThenAskedItsQuantity()
+		{
+			AppDriver app = Open();
+			Assert.Contains("Товар марки не определён", Enter(app, "010469999999999921XYZ1abcde"));
+			Assert.Equal("Не введен штрихкод товара для марки \"010469999999999921XYZ1abcde\"", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			app.Do("type EANEB 4607001234579");
+			app.Do("tap Ввод");
+			app.WaitFor("Количество в упаковке");
+			app.Do("type QuantityEB 0");
+			Assert.Contains("Количество должно быть целым положительным числом!", app.Do("tap OK"));
+			app.Do("tap OK");
+			app.Do("type QuantityEB 3");
+			Assert.Contains("Марок в журнале: 1", app.Do("tap OK"));
+			string log = app.Do("tap Журнал");
+			Assert.Contains("| 4699999999999 | 3 x 1 = 3 | 10002   Кефир 2,5% 0,9 л", log);
+			Assert.Single(log.Split('\n'), line => line.StartsWith("  - "));
+		}
 	}
 }

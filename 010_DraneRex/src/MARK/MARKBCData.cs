@@ -386,6 +386,8 @@ namespace DraneRex.MARK
 											}
 										);
 										_model.ParentDlgEx.Navigation.PushModalAsync(_model.ParentDlgEx.InputQuantityDlg);
+										// The dialog's answer goes on: going on now would log the mark before its quantity, and again after it.
+										return;
 									}
 									else
 									{
