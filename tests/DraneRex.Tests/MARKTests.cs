@@ -162,7 +162,7 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
-		public void AMarkOfUnknownGoods_TakesTheGoodsEAN_ThenAskedItsQuantity()
+		public void AMarkOfUnknownGoods_TakesTheGoodsEAN_ThenItsQuantityIsAskedOrOnePieceCounted()
 		{
 			AppDriver app = Open();
 			Assert.Contains("Товар марки не определён", Enter(app, "010469999999999921XYZ1abcde"));
@@ -179,6 +179,15 @@ namespace DraneRex.Tests
 			string log = app.Do("tap Журнал");
 			Assert.Contains("| 4699999999999 | 3 x 1 = 3 | 10002   Кефир 2,5% 0,9 л", log);
 			Assert.Single(log.Split('\n'), line => line.StartsWith("  - "));
+
+			// "Неизвестный товар - поштучно": the next such mark counts one piece, asked nothing.
+			app.Do("tap Подсчёт");
+			app.Do("tap Неизвестный товар - поштучно");
+			Enter(app, "010469999999999921XYZ2fghij");
+			app.Do("tap OK");
+			app.Do("type EANEB 4607001234579");
+			Assert.Contains("Марок в журнале: 2", app.Do("tap Ввод"));
+			Assert.Contains("| 4699999999999 | 1 x 1 = 1 | 10002   Кефир 2,5% 0,9 л", app.Do("tap Журнал"));
 		}
 	}
 }
