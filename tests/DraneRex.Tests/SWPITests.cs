@@ -47,7 +47,7 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
-		public void LoadedForNoDaysNoneIsFound_ForManyTheLocationsOnes_ARequisitionShowsItsOperationDestinationAndSelectionDate()
+		public void LoadedForNoDaysNoneIsFound_ForManyTheLocationsOnes_ARequisitionShowsItsOperationDestinationAndSelectionDate_ALoadAgainDropsTheJobsIfAgreed()
 		{
 			AppDriver app = AppDriver.LoggedIn();
 			app.Do("tap ciPicking");
@@ -67,6 +67,18 @@ namespace DraneRex.Tests
 			app.Do("tap ТО-000011");
 			screen = app.WaitFor("Приступить").Replace("\r", "");
 			Assert.Contains("Операция\n  Перемещение в магазин\n  Место назначения\n  Магазин №1 (ул. Ленина)\n  Дата отбора\n  14.12.26 00:00", screen);
+
+			// Loading again drops the documents read and, asked again, the device's jobs.
+			Assert.Contains("- ТО-000011 | ", app.Do("back"));
+			app.Do("tap Загрузить");
+			app.Do("type ebDays 100000");
+			app.Do("tap Загрузить за дней:");
+			Assert.Equal("Считанные ранее документы будут удалены. Продолжать?", Forms.CurrentAlert.Message);
+			app.Do("tap Да");
+			Assert.Equal("Комплектации требований на устройстве будут удалены. Продолжать?", Forms.CurrentAlert.Message);
+			app.Do("tap Да");
+			screen = app.WaitFor("ТО-000011").Replace("\r", "");
+			Assert.Contains("  - ТО-000012\n  - ТО-000011\n", screen);
 		}
 
 		[Fact]
