@@ -92,10 +92,7 @@ namespace DraneRex.Tests
 			Assert.Contains("- № 1 Молочный | полка  № 2 | 1.1. Молочная продукция | поз.: 60x30 | размер: 60x30", screen);
 			Assert.Contains("Выберите зону товара", app.Do("tap btShowOnUnit"));
 			app.Do("tap OK");
-			// The host's tap on a row doesn't reach the row's own tap: the zone's cell is tapped as the user's finger does.
-			var zones = ((GHLPProcDlg)Application.Current.MainPage.Navigation.ModalStack.Last()).ZonesPage.FindByName<ListView>("ZonesView");
-			var cell = (View)((ContentView)((ViewCell)((ITemplatedItemsView<Cell>)zones).TemplatedItems[1]).View).Content;
-			cell.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(cell);
+			app.Do("tap поз.: 60x30");
 			screen = app.Do("tap btShowOnUnit");
 			Assert.Contains("=== PGUnitDlg\n  10001\n  10002\n", screen.Replace("\r", ""));
 			app.Do("back");
