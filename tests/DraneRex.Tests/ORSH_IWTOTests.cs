@@ -157,5 +157,97 @@ namespace DraneRex.Tests
 			Assert.Equal("Найден документ складское требование № СТ-000077", Forms.CurrentAlert.Message);
 			Assert.Contains("Отгрузка перемещения по складскому требованию\nСТ-000077", app.Do("tap OK").Replace("\r", ""));
 		}
+
+		/// <summary>The goods of the article carry marks on the server while the action runs (and IsRegMarkMoving as given).</summary>
+		static void Marked(string article, bool isMarkMoving, Action action)
+		{
+			StubServer.BackOffice office = AppDriver.Server.Server.Office;
+			office.Goods.Single(g => g.Article == article).IsMarked = true;
+			office.Server.IsRegMarkMoving = isMarkMoving;
+			try { action(); }
+			finally
+			{
+				office.Goods.Single(g => g.Article == article).IsMarked = false;
+				office.Server.IsRegMarkMoving = false;
+			}
+		}
+
+		/// <summary>The packing list of 12 waters scanned and accepted: its tab lists it.</summary>
+		static void AddPackingList(AppDriver app)
+		{
+			app.Do("scan PK|7d2f0c4e-1b6a-4f39-9e21-5a8c3d1f6b02");
+			Assert.Contains("- 40001 | 12 | Вода питьевая 1,5 л", app.WaitFor("=== PKDlg"));
+			app.Do("tap Да");
+			Assert.Contains("- 7d2f0c4e-1b6a-4f39-9e21-5a8c3d1f6b02 |", app.Do("tap Уп. листы"));
+			app.Do("tap Отгрузка");
+		}
+
+		[Fact]
+		public void CustomerOrderShippedByPackingListAndMarksIsKeptOnTheServer()
+		{
+			const string mark = "010460700123456221MLK5hG2kL";
+			Marked("10001", false, () =>
+			{
+				AppDriver app = Open("ЗК-000305");
+				AddPackingList(app);
+				Assert.Contains("Маркированный товар: отсканируйте марку", app.Do("scan 4607001234562"));
+				app.Do("tap Ввод");
+				Assert.Equal("Товар не будет добавлен! Введите марку маркированного товара.", Forms.CurrentAlert.Message);
+				app.Do("tap OK");
+				app.Do("tap Отменить");
+				app.Do("scan " + mark);
+				app.Do("tap Ввод");
+				app.Do("scan " + mark);
+				Assert.Equal("Марка «" + mark + "» уже добавлена в журнал!", Forms.CurrentAlert.Message);
+				app.Do("tap OK");
+				Send(app);
+
+				string[] kept = Kept("ЗК-000305");
+				Assert.Equal(3, kept.Length);
+				Assert.StartsWith("\t40001\t\t12\t1\t", kept[1]);
+				Assert.EndsWith("\t7d2f0c4e-1b6a-4f39-9e21-5a8c3d1f6b02\t", kept[1]);
+				Assert.StartsWith("4607001234562\t10001\t\t1\t1\t", kept[2]);
+				Assert.EndsWith("\t" + mark, kept[2]);
+			});
+		}
+
+		[Fact]
+		public void RequisitionShippedByPackingListAndMarksWhenMarksMove()
+		{
+			const string mark = "010460123400001721AQA9uJ4cD";
+			Marked("40001", true, () =>
+			{
+				AppDriver app = Open("СТ-000079");
+				AddPackingList(app);
+				Assert.Contains("Марка: " + mark, app.Do("scan " + mark));
+				app.Do("tap Ввод");
+				app.Do("scan " + mark);
+				Assert.Equal("Марка «" + mark + "» уже добавлена в журнал!", Forms.CurrentAlert.Message);
+				app.Do("tap OK");
+				Send(app);
+
+				string[] kept = Kept("СТ-000079");
+				Assert.Equal(3, kept.Length);
+				Assert.StartsWith("\t40001\t\t12\t1\t", kept[1]);
+				Assert.StartsWith("4601234000017\t40001\t\t1\t1\t", kept[2]);
+				Assert.EndsWith("\t" + mark, kept[2]);
+			});
+		}
+
+		[Fact]
+		public void DocumentBarcodeScannedOnTheListStartsItsShipping()
+		{
+			string manufacturer = Environment.GetEnvironmentVariable("ANDROID_MANUFACTURER");
+			// A broadcast scanner: the list screen has no field for a keyboard wedge to type into.
+			Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", "M3Mobile");
+			try
+			{
+				AppDriver app = AppDriver.LoggedIn();
+				app.Do("tap Отгрузка");
+				app.Do("scan OC|ЗК-000301");
+				Assert.Contains("Отгрузка товаров по заказу от клиента\nЗК-000301", app.WaitFor("=== ORSHContinueDlg").Replace("\r", ""));
+			}
+			finally { Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", manufacturer); }
+		}
 	}
 }
