@@ -308,5 +308,30 @@ namespace DraneRex.Tests
 				Assert.DoesNotContain(other, kept);
 			});
 		}
+
+		[Fact]
+		public void UnfinishedTransferIsContinuedAfterRestartThenDeleted()
+		{
+			AppDriver app = AtShop();
+			Choose(app, "ПН-000045");
+			app.Do("tap Продолжить");
+			app.Do("scan 4607001234562");
+			app.Do("type ScanningEB 3");
+			app.Do("tap btInput");
+			app.Do("back");
+			DraneRex.Server.TerminalNetConnector.CloseHost();
+			Program.Start();
+			app.Do("type Пароль admin");
+			app.Do("tap btOK");
+			app.WaitFor("<Да>");
+			Assert.Contains("ПН-000045", app.Do("tap Да"));
+			app.Do("tap Продолжить");
+			Assert.Contains("4607001234562 | 1 x 3 = 3", app.Do("tap Журнал"));
+			app.Do("back");
+			app.Do("tap Удалить");
+			app.Do("tap Да");
+			Assert.StartsWith("=== ORCV_IWFRNewDlg", app.Screen);
+			Assert.DoesNotContain("<Продолжить>", app.Screen);
+		}
 	}
 }
