@@ -333,5 +333,25 @@ namespace DraneRex.Tests
 			Assert.StartsWith("=== ORCV_IWFRNewDlg", app.Screen);
 			Assert.DoesNotContain("<Продолжить>", app.Screen);
 		}
+
+		[Fact]
+		public void TransferTakesOnlyAPackingListOfItsGoods()
+		{
+			AppDriver app = AtShop();
+			Choose(app, "ПН-000045");
+			app.Do("tap Продолжить");
+			app.Do("scan PK|7d2f0c4e-1b6a-4f39-9e21-5a8c3d1f6b02");
+			app.WaitFor("=== PKDlg");
+			app.Do("tap Да");
+			Assert.Equal("Ошибка добавления упаковочного листа 7d2f0c4e-1b6a-4f39-9e21-5a8c3d1f6b02 в процесс. Товар 40001 Вода питьевая 1,5 л  не входит в спецификацию накладной", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			app.Do("scan PK|a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13");
+			app.WaitFor("=== PKDlg");
+			app.Do("tap Да");
+			Assert.Contains("- a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13 |", app.Do("tap Уп. листы"));
+			string log = app.Do("tap Журнал");
+			Assert.Contains("PK|a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13 | 12 x 1 = 12", log);
+			Assert.DoesNotContain("7d2f0c4e", log);
+		}
 	}
 }
