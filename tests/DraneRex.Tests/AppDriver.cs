@@ -78,5 +78,19 @@ namespace DraneRex.Tests
 			finally { Console.SetOut(console); }
 			return screen.ToString();
 		}
+
+		/// <summary>The goods of the article carry marks on the server while the action runs, and IsRegMarkMoving is as given.</summary>
+		public static void Marked(string article, bool isMarkMoving, Action action)
+		{
+			StubServer.BackOffice office = Server.Server.Office;
+			office.Goods.Single(g => g.Article == article).IsMarked = true;
+			office.Server.IsRegMarkMoving = isMarkMoving;
+			try { action(); }
+			finally
+			{
+				office.Goods.Single(g => g.Article == article).IsMarked = false;
+				office.Server.IsRegMarkMoving = false;
+			}
+		}
 	}
 }

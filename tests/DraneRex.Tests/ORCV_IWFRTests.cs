@@ -147,20 +147,6 @@ namespace DraneRex.Tests
 			Assert.DoesNotContain("4607001234579", kept);
 		}
 
-		/// <summary>The goods of the article carry marks on the server while the action runs (and IsRegMarkMoving as given).</summary>
-		static void Marked(string article, bool isMarkMoving, Action action)
-		{
-			StubServer.BackOffice office = AppDriver.Server.Server.Office;
-			office.Goods.Single(g => g.Article == article).IsMarked = true;
-			office.Server.IsRegMarkMoving = isMarkMoving;
-			try { action(); }
-			finally
-			{
-				office.Goods.Single(g => g.Article == article).IsMarked = false;
-				office.Server.IsRegMarkMoving = false;
-			}
-		}
-
 		[Fact]
 		public void OrderPackingListAddedOnceAndSent()
 		{
@@ -184,7 +170,7 @@ namespace DraneRex.Tests
 		public void OrderMarkedGoodsAreReceivedByTheirMarkOnce()
 		{
 			const string mark = "010460700123456221MLK5hG2kL";
-			Marked("10001", false, () =>
+			AppDriver.Marked("10001", false, () =>
 			{
 				AppDriver app = ReceiveOrder("ЗП-000123");
 				Assert.Contains("Маркированный товар: отсканируйте марку", app.Do("scan 4607001234562"));
@@ -281,7 +267,7 @@ namespace DraneRex.Tests
 		public void TransferMarkedGoodsAreReceivedOnlyByTheTransfersMarks()
 		{
 			const string mark = "010460700123456221MLK5hG2kL", other = "010460700123456221MLK7tY3mN";
-			Marked("10001", true, () =>
+			AppDriver.Marked("10001", true, () =>
 			{
 				AppDriver app = AtShop();
 				Choose(app, "ПН-000052");

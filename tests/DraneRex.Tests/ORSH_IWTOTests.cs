@@ -158,20 +158,6 @@ namespace DraneRex.Tests
 			Assert.Contains("Отгрузка перемещения по складскому требованию\nСТ-000077", app.Do("tap OK").Replace("\r", ""));
 		}
 
-		/// <summary>The goods of the article carry marks on the server while the action runs (and IsRegMarkMoving as given).</summary>
-		static void Marked(string article, bool isMarkMoving, Action action)
-		{
-			StubServer.BackOffice office = AppDriver.Server.Server.Office;
-			office.Goods.Single(g => g.Article == article).IsMarked = true;
-			office.Server.IsRegMarkMoving = isMarkMoving;
-			try { action(); }
-			finally
-			{
-				office.Goods.Single(g => g.Article == article).IsMarked = false;
-				office.Server.IsRegMarkMoving = false;
-			}
-		}
-
 		/// <summary>The packing list of 12 waters scanned and accepted: its tab lists it.</summary>
 		static void AddPackingList(AppDriver app)
 		{
@@ -186,7 +172,7 @@ namespace DraneRex.Tests
 		public void CustomerOrderShippedByPackingListAndMarksIsKeptOnTheServer()
 		{
 			const string mark = "010460700123456221MLK5hG2kL";
-			Marked("10001", false, () =>
+			AppDriver.Marked("10001", false, () =>
 			{
 				AppDriver app = Open("ЗК-000305");
 				AddPackingList(app);
@@ -215,7 +201,7 @@ namespace DraneRex.Tests
 		public void RequisitionShippedByPackingListAndMarksWhenMarksMove()
 		{
 			const string mark = "010460123400001721AQA9uJ4cD";
-			Marked("40001", true, () =>
+			AppDriver.Marked("40001", true, () =>
 			{
 				AppDriver app = Open("СТ-000079");
 				AddPackingList(app);
