@@ -147,20 +147,6 @@ namespace DraneRex.Tests
 			Assert.DoesNotContain("4607001234579", kept);
 		}
 
-		/// <summary>The goods of the article carry marks on the server while the action runs (and IsRegMarkMoving as given).</summary>
-		static void Marked(string article, bool isMarkMoving, Action action)
-		{
-			StubServer.BackOffice office = AppDriver.Server.Server.Office;
-			office.Goods.Single(g => g.Article == article).IsMarked = true;
-			office.Server.IsRegMarkMoving = isMarkMoving;
-			try { action(); }
-			finally
-			{
-				office.Goods.Single(g => g.Article == article).IsMarked = false;
-				office.Server.IsRegMarkMoving = false;
-			}
-		}
-
 		[Fact]
 		public void OrderPackingListAddedOnceAndSent()
 		{
@@ -184,7 +170,7 @@ namespace DraneRex.Tests
 		public void OrderMarkedGoodsAreReceivedByTheirMarkOnce()
 		{
 			const string mark = "010460700123456221MLK5hG2kL";
-			Marked("10001", false, () =>
+			AppDriver.Marked("10001", false, () =>
 			{
 				AppDriver app = ReceiveOrder("ЗП-000123");
 				Assert.Contains("Маркированный товар: отсканируйте марку", app.Do("scan 4607001234562"));
@@ -281,7 +267,7 @@ namespace DraneRex.Tests
 		public void TransferMarkedGoodsAreReceivedOnlyByTheTransfersMarks()
 		{
 			const string mark = "010460700123456221MLK5hG2kL", other = "010460700123456221MLK7tY3mN";
-			Marked("10001", true, () =>
+			AppDriver.Marked("10001", true, () =>
 			{
 				AppDriver app = AtShop();
 				Choose(app, "ПН-000052");
@@ -307,6 +293,51 @@ namespace DraneRex.Tests
 				Assert.Contains(mark, kept);
 				Assert.DoesNotContain(other, kept);
 			});
+		}
+
+		[Fact]
+		public void UnfinishedTransferIsContinuedAfterRestartThenDeleted()
+		{
+			AppDriver app = AtShop();
+			Choose(app, "ПН-000045");
+			app.Do("tap Продолжить");
+			app.Do("scan 4607001234562");
+			app.Do("type ScanningEB 3");
+			app.Do("tap btInput");
+			app.Do("back");
+			DraneRex.Server.TerminalNetConnector.CloseHost();
+			Program.Start();
+			app.Do("type Пароль admin");
+			app.Do("tap btOK");
+			app.WaitFor("<Да>");
+			Assert.Contains("ПН-000045", app.Do("tap Да"));
+			app.Do("tap Продолжить");
+			Assert.Contains("4607001234562 | 1 x 3 = 3", app.Do("tap Журнал"));
+			app.Do("back");
+			app.Do("tap Удалить");
+			app.Do("tap Да");
+			Assert.StartsWith("=== ORCV_IWFRNewDlg", app.Screen);
+			Assert.DoesNotContain("<Продолжить>", app.Screen);
+		}
+
+		[Fact]
+		public void TransferTakesOnlyAPackingListOfItsGoods()
+		{
+			AppDriver app = AtShop();
+			Choose(app, "ПН-000045");
+			app.Do("tap Продолжить");
+			app.Do("scan PK|7d2f0c4e-1b6a-4f39-9e21-5a8c3d1f6b02");
+			app.WaitFor("=== PKDlg");
+			app.Do("tap Да");
+			Assert.Equal("Ошибка добавления упаковочного листа 7d2f0c4e-1b6a-4f39-9e21-5a8c3d1f6b02 в процесс. Товар 40001 Вода питьевая 1,5 л  не входит в спецификацию накладной", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			app.Do("scan PK|a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13");
+			app.WaitFor("=== PKDlg");
+			app.Do("tap Да");
+			Assert.Contains("- a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13 |", app.Do("tap Уп. листы"));
+			string log = app.Do("tap Журнал");
+			Assert.Contains("PK|a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13 | 12 x 1 = 12", log);
+			Assert.DoesNotContain("7d2f0c4e", log);
 		}
 	}
 }
