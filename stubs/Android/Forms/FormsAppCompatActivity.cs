@@ -29,8 +29,9 @@ namespace Xamarin.Forms.Platform.Android {
 		protected void LoadApplication (Application application)
 		{
 			this.application = application ?? throw new ArgumentNullException (nameof (application));
-			// The alerts of an application shown before were in its window, which is gone.
+			// The alerts and timers of an application shown before were in its window and process, which are gone.
 			Forms.CloseAlerts ();
+			AndroidPlatformServices.StopTimers ();
 			Application.SetCurrentApplication (application);
 			application.NavigationProxy.Inner = platform;
 			application.PropertyChanged += OnApplicationPropertyChanged;

@@ -75,6 +75,9 @@ namespace Xamarin.Forms.Platform.Android {
 		{
 			Timer timer = null;
 			timer = new Timer (_ => MainLooper.Post (() => {
+				lock (timers)
+					if (!timers.Contains (timer))
+						return;
 				if (callback ())
 					timer.Change (interval, Timeout.InfiniteTimeSpan);
 				else
@@ -84,6 +87,15 @@ namespace Xamarin.Forms.Platform.Android {
 			lock (timers)
 				timers.Add (timer);
 			timer.Change (interval, Timeout.InfiniteTimeSpan);
+		}
+
+		internal static void StopTimers ()
+		{
+			lock (timers) {
+				foreach (Timer timer in timers)
+					timer.Dispose ();
+				timers.Clear ();
+			}
 		}
 
 		public void QuitApplication () => FormsAppCompatActivity.Current?.Finish ();
