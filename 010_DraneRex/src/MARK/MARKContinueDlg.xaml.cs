@@ -1,9 +1,7 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using DraneRex.Controls;
-using DraneRex.Dialogs;
-using DraneRex.Droid;
+using DraneRex.Objects;
 
 namespace DraneRex.MARK
 {
@@ -11,78 +9,29 @@ namespace DraneRex.MARK
     /// Сессия подсчёта кодов КИЗ: продолжить подсчёт (MARKProcDlg) или удалить сессию с её журналом.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class MARKContinueDlg : ContentPage
+    public partial class MARKContinueDlg : PROCContinueDlg
     {
         MARKContinueModel _model;
-        MARKProcDlg _procDlg;
 
         public MARKContinueDlg(MARKModel model)
         {
             InitializeComponent();
             _model = new MARKContinueModel(model);
-            BindingContext = _model;
-            BodyStack.BackgroundColor = BaseControl.BtDisableColor;
-            BodyStackEx.BackgroundColor = BaseControl.BtDisableColor;
-            InfoLayout.SetData("Приступить к подсчёту кодов КИЗ?", BaseControl.BackGroundColor, "QuestionGreen.png");
+            InitDlg(_model, "Приступить к подсчёту кодов КИЗ?", model.CloseContinueDlg);
         }
 
-        void OnOK(object sender, EventArgs e)
+        protected override Page CreateProcDlg()
         {
-            if (_procDlg == null)
-            {
-                _procDlg = new MARKProcDlg(this, _model.MARKModel);
-                Navigation.PushModalAsync(_procDlg);
-            }
-        }
-
-        public void CloseProcDlg()
-        {
-            if (_procDlg != null)
-            {
-                Navigation.PopModalAsync();
-                _procDlg = null;
-            }
-        }
-
-        public void Refresh()
-        {
-            _model.Refresh();
+            return new MARKProcDlg(this, _model.MARKModel);
         }
 
         void OnDelete(object sender, EventArgs e)
         {
-            MessageBox.Show("Удалить подсчёт кодов КИЗ и его журнал?", "Внимание!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, (sndr, ev) =>
+            AskDelete("Удалить подсчёт кодов КИЗ и его журнал?", () =>
             {
-                if (ev == DialogResult.Yes)
-                {
-                    _model.MARKModel.DeleteOldMARKData();
-                    _model.MARKModel.CloseContinueDlg();
-                }
+                _model.MARKModel.DeleteOldMARKData();
+                _model.MARKModel.CloseContinueDlg();
             });
-        }
-
-        protected override bool OnBackButtonPressed()
-        {
-            _model.MARKModel.CloseContinueDlg();
-            return true;
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            MainActivity.Instance._KeyDownHandler += OnKeyDown;
-        }
-
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-            MainActivity.Instance._KeyDownHandler -= OnKeyDown;
-        }
-
-        public void OnKeyDown(object sender, Android.Views.Keycode keyCode)
-        {
-            if (keyCode == Android.Views.Keycode.Enter && MainActivity.Instance.IsHardwareKeys)
-                OnOK(this, EventArgs.Empty);
         }
     }
 }

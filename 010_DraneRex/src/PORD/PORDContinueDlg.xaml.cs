@@ -2,8 +2,7 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraneRex.Controls;
-using DraneRex.Dialogs;
-using DraneRex.Droid;
+using DraneRex.Objects;
 
 namespace DraneRex.PORD
 {
@@ -11,18 +10,15 @@ namespace DraneRex.PORD
     /// Предзаказ от клиента: начать новый (с выбранным перенаправлением поставщику), продолжить или удалить начатый.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class PORDContinueDlg : ContentPage
+    public partial class PORDContinueDlg : PROCContinueDlg
     {
         PORDContinueModel _model;
-        PORDProcDlg _procDlg;
 
         public PORDContinueDlg(PORDModel model)
         {
             InitializeComponent();
             _model = new PORDContinueModel(model);
-            BindingContext = _model;
-            BodyStack.BackgroundColor = BaseControl.BtDisableColor;
-            BodyStackEx.BackgroundColor = BaseControl.BtDisableColor;
+            InitDlg(_model, null, model.CloseContinueDlg);
             ShowHeader();
         }
 
@@ -32,18 +28,19 @@ namespace DraneRex.PORD
         }
 
         /// <summary>A pre-order not yet started is started with the options shown; then its work opens</summary>
-        void OnOK(object sender, EventArgs e)
+        protected override void OpenProcDlg()
         {
             if (_model.IsNotPersistData)
             {
                 _model.CreateJobDB(_model.IsOrderForwarding, _model.IsRemain);
                 Refresh();
             }
-            if (_procDlg == null)
-            {
-                _procDlg = new PORDProcDlg(this, _model.PORDModel);
-                Navigation.PushModalAsync(_procDlg);
-            }
+            base.OpenProcDlg();
+        }
+
+        protected override Page CreateProcDlg()
+        {
+            return new PORDProcDlg(this, _model.PORDModel);
         }
 
         /// <summary>The forwarding of a pre-order not yet started</summary>
@@ -61,56 +58,20 @@ namespace DraneRex.PORD
             Navigation.PushModalAsync(dlg);
         }
 
-        public void CloseProcDlg()
+        public override void Refresh()
         {
-            if (_procDlg != null)
-            {
-                Navigation.PopModalAsync();
-                _procDlg = null;
-            }
-        }
-
-        public void Refresh()
-        {
-            _model.Refresh();
+            base.Refresh();
             _model.OnPropertyChanged(nameof(PORDContinueModel.TypeViewCtrOpt));
             ShowHeader();
         }
 
         void OnDelete(object sender, EventArgs e)
         {
-            MessageBox.Show("Удалить предзаказ от клиента?", "Внимание!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, (sndr, ev) =>
+            AskDelete("Удалить предзаказ от клиента?", () =>
             {
-                if (ev == DialogResult.Yes)
-                {
-                    _model.DeleteJobDB();
-                    _model.PORDModel.CloseContinueDlg();
-                }
+                _model.DeleteJobDB();
+                _model.PORDModel.CloseContinueDlg();
             });
-        }
-
-        protected override bool OnBackButtonPressed()
-        {
-            _model.PORDModel.CloseContinueDlg();
-            return true;
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            MainActivity.Instance._KeyDownHandler += OnKeyDown;
-        }
-
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-            MainActivity.Instance._KeyDownHandler -= OnKeyDown;
-        }
-
-        public void OnKeyDown(object sender, Android.Views.Keycode keyCode)
-        {
-            if (keyCode == Android.Views.Keycode.Enter && MainActivity.Instance.IsHardwareKeys)
-                OnOK(this, EventArgs.Empty);
         }
     }
 }
