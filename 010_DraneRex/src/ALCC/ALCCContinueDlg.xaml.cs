@@ -1,8 +1,5 @@
 using System;
-using Android.Views;
-using DraneRex.Controls;
-using DraneRex.Dialogs;
-using DraneRex.Droid;
+using DraneRex.Objects;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -13,94 +10,34 @@ namespace DraneRex.ALCC
     /// created in its place.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ALCCContinueDlg : ContentPage
+    public partial class ALCCContinueDlg : PROCContinueDlg
     {
-        ALCCContinueModel _model;
         ALCCModel _alccModel;
-        ALCCProcDlg _procDlg;
 
         public ALCCContinueDlg(ALCCModel model)
         {
             InitializeComponent();
-            _procDlg = null;
             _alccModel = model;
-            _model = new ALCCContinueModel(model);
-            BindingContext = _model;
-            BodyStack.BackgroundColor = BaseControl.BtDisableColor;
-            BodyStackEx.BackgroundColor = BaseControl.BtDisableColor;
+            InitDlg(new ALCCContinueModel(model), null, model.CloseContinueDlg);
+            FocusView = btYes;
+            IsRefreshOnClose = true;
         }
 
-        void OnOK(object sender, EventArgs e)
+        protected override Page CreateProcDlg()
         {
-            OnOK();
-        }
-
-        void OnOK()
-        {
-            if (_procDlg == null)
-            {
-                _alccModel.StartJob();
-                _procDlg = new ALCCProcDlg(this, _alccModel);
-                Navigation.PushModalAsync(_procDlg);
-            }
-        }
-
-        public void CloseProcDlg()
-        {
-            if (_procDlg != null)
-            {
-                Navigation.PopModalAsync();
-                _procDlg = null;
-                Refresh();
-            }
-        }
-
-        public void Refresh()
-        {
-            _model.Refresh();
-        }
-
-        protected override bool OnBackButtonPressed()
-        {
-            _alccModel.CloseContinueDlg();
-            return true;
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            if (MainActivity.Instance.IsHardwareKeys)
-                btYes.Focus();
-            MainActivity.Instance._KeyDownHandler += OnKeyDown;
-        }
-
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-            MainActivity.Instance._KeyDownHandler -= OnKeyDown;
-        }
-
-        public void OnKeyDown(object sender, Keycode keyCode)
-        {
-            if (keyCode == Keycode.Enter && MainActivity.Instance.IsHardwareKeys)
-                OnOK();
+            _alccModel.StartJob();
+            return new ALCCProcDlg(this, _alccModel);
         }
 
         /// <summary>Deleting the job drops its data and starts the creation of a new one.</summary>
         void OnDelete(object sender, EventArgs e)
         {
-            string msg = _alccModel.ProcData.IsEnded && !_alccModel.ProcData.IsSended
-                ? "Подсчёт алкоголя завершён, но не передан. Удалить его и создать новый?"
-                : "Удалить текущий подсчёт алкоголя и создать новый?";
-            MessageBox.Show(msg, "Внимание!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, (sndr, ev) =>
+            AskDelete("Удалить текущий подсчёт алкоголя и создать новый?", () =>
             {
-                if (ev == DialogResult.Yes)
-                {
-                    _alccModel.DeleteProcDB();
-                    _alccModel.CloseContinueDlg();
-                    _alccModel.Start();
-                }
-            });
+                _alccModel.DeleteProcDB();
+                _alccModel.CloseContinueDlg();
+                _alccModel.Start();
+            }, "Подсчёт алкоголя завершён, но не передан. Удалить его и создать новый?");
         }
     }
 }

@@ -36,6 +36,12 @@ namespace DraneRex.Objects
                 this.FindByName<CtrInfoLabel>("InfoLayout").SetData(question, BaseControl.BackGroundColor, "QuestionGreen.png");
         }
 
+        /// <summary>The process dialog is open</summary>
+        protected bool IsProcDlgOpen
+        {
+            get { return _procDlg != null; }
+        }
+
         /// <summary>The process dialog that OK opens</summary>
         protected abstract Page CreateProcDlg();
 

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using Android.Views;
 using DraneRex.Controls;
 using DraneRex.Dialogs;
-using DraneRex.Droid;
 using DraneRex.Objects;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -16,10 +14,9 @@ namespace DraneRex.WIWO
     /// deleted here as well.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class WIWOContinueDlg : ContentPage
+    public partial class WIWOContinueDlg : PROCContinueDlg
     {
         WIWOContinueModel _model;
-        WIWOProcDlg _procDlg;
         Page _selectDlg;
 
         WIWOModel WIWOModel { get { return _model.WIWOModel; } }
@@ -28,12 +25,10 @@ namespace DraneRex.WIWO
         public WIWOContinueDlg(WIWOModel model)
         {
             InitializeComponent();
-            _procDlg = null;
             _model = new WIWOContinueModel(model);
-            BindingContext = _model;
-            BodyStack.BackgroundColor = BaseControl.BtDisableColor;
-            BodyStackEx.BackgroundColor = BaseControl.BtDisableColor;
-            InfoLayout.SetData("Приступить к подсчёту?", BaseControl.BackGroundColor, "QuestionGreen.png");
+            InitDlg(_model, "Приступить к подсчёту?", model.CloseContinueDlg);
+            FocusView = btYes;
+            IsRefreshOnClose = true;
             ShowSaleExt();
         }
 
@@ -46,48 +41,33 @@ namespace DraneRex.WIWO
             SaleExtStack.IsVisible = btPriceType.IsVisible || btClient.IsVisible;
         }
 
-        void OnOK(object sender, EventArgs e)
+        protected override void OpenProcDlg()
         {
-            OnOK();
-        }
-
-        void OnOK()
-        {
-            // A second OK (button or Enter) while the count is open pushes nothing.
-            if (_procDlg == null)
+            // The zones are read before the count opens: the completion page shows the zone, and the reading's
+            // progress window must not close the count's window opened over it.
+            if (!IsProcDlgOpen && WIWOModel.IsProdZones && !WIWOModel.IsProdZonesLoaded)
             {
-                // The zones are read before the count opens: the completion page shows the zone, and the reading's
-                // progress window must not close the count's window opened over it.
-                if (WIWOModel.IsProdZones && !WIWOModel.IsProdZonesLoaded)
+                WIWOModel.MainModel.GetProdZonesSRV(WIWOModel.BO, (sndr, zones) =>
                 {
-                    WIWOModel.MainModel.GetProdZonesSRV(WIWOModel.BO, (sndr, zones) =>
-                    {
-                        WIWOModel.SetProdZonesData(zones);
-                        if (zones != null)
-                            OnOK();
-                    });
-                    return;
-                }
-                WIWOModel.StartJob();
-                _procDlg = new WIWOProcDlg(this, WIWOModel);
-                Navigation.PushModalAsync(_procDlg);
+                    WIWOModel.SetProdZonesData(zones);
+                    if (zones != null)
+                        OpenProcDlg();
+                });
+                return;
             }
+            base.OpenProcDlg();
         }
 
-        public void CloseProcDlg()
+        protected override Page CreateProcDlg()
         {
-            if (_procDlg != null)
-            {
-                Navigation.PopModalAsync();
-                _procDlg = null;
-                Refresh();
-            }
+            WIWOModel.StartJob();
+            return new WIWOProcDlg(this, WIWOModel);
         }
 
         /// <summary>The header may have changed on the completion page: every binding is read anew.</summary>
-        public void Refresh()
+        public override void Refresh()
         {
-            _model.Refresh();
+            base.Refresh();
             BindingContext = null;
             BindingContext = _model;
             ShowSaleExt();
@@ -135,44 +115,15 @@ namespace DraneRex.WIWO
             Refresh();
         }
 
-        protected override bool OnBackButtonPressed()
-        {
-            WIWOModel.CloseContinueDlg();
-            return true;
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            if (MainActivity.Instance.IsHardwareKeys)
-                btYes.Focus();
-            MainActivity.Instance._KeyDownHandler += OnKeyDown;
-        }
-
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-            MainActivity.Instance._KeyDownHandler -= OnKeyDown;
-        }
-
-        public void OnKeyDown(object sender, Keycode keyCode)
-        {
-            if (keyCode == Keycode.Enter && MainActivity.Instance.IsHardwareKeys)
-                OnOK();
-        }
-
         void OnDelete(object sender, EventArgs e)
         {
             string msg = ProcData.IsEnded && !ProcData.IsSended
                 ? "Подсчёт завершён, но не передан. Удалить его?"
                 : "Вы действительно хотите удалить текущий подсчёт?";
-            MessageBox.Show(msg, "Внимание!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, (sndr, ev) =>
+            AskDelete(msg, () =>
             {
-                if (ev == DialogResult.Yes)
-                {
-                    WIWOModel.DeleteProcDB(ProcData.GUID);
-                    WIWOModel.CloseContinueDlg();
-                }
+                WIWOModel.DeleteProcDB(ProcData.GUID);
+                WIWOModel.CloseContinueDlg();
             });
         }
     }
