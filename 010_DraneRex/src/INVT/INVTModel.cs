@@ -13,10 +13,8 @@ namespace DraneRex.INVT
     /// Инвентаризация: сессия подсчёта (STJobINVT) и её журнал (STLogINVT). Незавершённая сессия продолжается или
     /// удаляется, новая создаётся по выбранному основанию (INVTModelCreate); подсчёт передаётся на сервер.
     /// </summary>
-    public class INVTModel : PROCModel
+    public class INVTModel : PROCJobModel<Smt_INVTJob>
     {
-        private INVTContinueDlg _continueDlg;
-
         public override string BO
         {
             get { return "InventoryBO"; }
@@ -32,12 +30,9 @@ namespace DraneRex.INVT
             get { return "Инвентаризация"; }
         }
 
-        public Smt_INVTJob ProcData { get; set; }
-
         public INVTModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
         }
 
         /// <summary>
@@ -45,32 +40,13 @@ namespace DraneRex.INVT
         /// </summary>
         public void Start()
         {
-            ProcStarted = true;
-            ProcData = GetJobsDB().Cast<Smt_INVTJob>().FirstOrDefault();
-            if (ProcData != null)
-                ContinueINVT(ProcData, false);
-            else
-                new INVTModelCreate(this).CreateINVT();
+            StartFirstJob(job => ContinueINVT(job, false), () => new INVTModelCreate(this).CreateINVT());
         }
 
         public void ContinueINVT(Smt_INVTJob job, bool isNew)
         {
-            ProcData = job;
             MainModel.GetWeightBCPrefsBD();
-            if (_continueDlg == null)
-            {
-                _continueDlg = new INVTContinueDlg(this, isNew);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueDlg()
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+            ShowContinueDlg(job, () => new INVTContinueDlg(this, isNew));
         }
 
         public override List<Smt_Job> GetJobsDB()

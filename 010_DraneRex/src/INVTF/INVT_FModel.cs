@@ -16,10 +16,8 @@ namespace DraneRex.INVTF
     /// Инвентаризация по файлам (сессия STJobINVTF, журнал STLogINVT): товары читаются из файлов обмена (в режиме работы
     /// с файлами) или все товары с сервера; подсчёт выгружается в файлы журнала и спецификации или передаётся на сервер.
     /// </summary>
-    public class INVT_FModel : PROCModel
+    public class INVT_FModel : PROCJobModel<Smt_INVTFJob>
     {
-        private INVT_FContinueDlg _continueDlg;
-
         public override string BO
         {
             get { return "InventoryBO"; }
@@ -35,12 +33,9 @@ namespace DraneRex.INVTF
             get { return "Инвентаризация"; }
         }
 
-        public Smt_INVTFJob ProcData { get; set; }
-
         public INVT_FModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
         }
 
         public void Start()
@@ -125,20 +120,7 @@ namespace DraneRex.INVTF
         private void ContinueINVTF(bool isNew)
         {
             MainModel.GetWeightBCPrefsBD();
-            if (_continueDlg == null)
-            {
-                _continueDlg = new INVT_FContinueDlg(this, isNew);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueDlg()
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+            ShowContinueDlg(ProcData, () => new INVT_FContinueDlg(this, isNew));
         }
 
         public override List<Smt_Job> GetJobsDB()

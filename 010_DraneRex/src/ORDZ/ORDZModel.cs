@@ -14,10 +14,8 @@ namespace DraneRex.ORDZ
     /// (STLogORDZ), соглашениями о поставках (STDocORDZ) и ожидаемыми поставками (STSupplyDateORDZ). Незавершённый заказ
     /// продолжается или удаляется, новый создаётся по выбранному основанию (ORDZModelCreate); заказ передаётся на сервер.
     /// </summary>
-    public class ORDZModel : PROCModel
+    public class ORDZModel : PROCJobModel<Smt_ORDZJob>
     {
-        private ORDZContinueDlg _continueDlg;
-
         public override string BO
         {
             get { return "OrderZBO"; }
@@ -33,12 +31,9 @@ namespace DraneRex.ORDZ
             get { return "Заказ"; }
         }
 
-        public Smt_ORDZJob ProcData { get; set; }
-
         public ORDZModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
         }
 
         /// <summary>
@@ -46,32 +41,13 @@ namespace DraneRex.ORDZ
         /// </summary>
         public void Start()
         {
-            ProcStarted = true;
-            ProcData = GetJobsDB().Cast<Smt_ORDZJob>().FirstOrDefault();
-            if (ProcData != null)
-                ContinueORDZ(ProcData, false);
-            else
-                new ORDZModelCreate(this).CreateORDZ();
+            StartFirstJob(job => ContinueORDZ(job, false), () => new ORDZModelCreate(this).CreateORDZ());
         }
 
         public void ContinueORDZ(Smt_ORDZJob job, bool isNew)
         {
-            ProcData = job;
             MainModel.GetWeightBCPrefsBD();
-            if (_continueDlg == null)
-            {
-                _continueDlg = new ORDZContinueDlg(this, isNew);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueDlg()
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+            ShowContinueDlg(job, () => new ORDZContinueDlg(this, isNew));
         }
 
         public override List<Smt_Job> GetJobsDB()

@@ -34,13 +34,13 @@ namespace DraneRex.Objects
             return Jobs.Cast<Smt_Job>().ToList();
         }
 
-        /// <summary>The job table holds at most one row: an existing job is continued, otherwise newJob makes one.</summary>
+        /// <summary>A job left in the device (the first one) is continued, otherwise newJob makes one.</summary>
         protected void StartFirstJob(Action<TJob> continueJob, Action newJob)
         {
             ProcStarted = true;
-            GetJobsDB();
-            if (Jobs != null && Jobs.Count > 0)
-                continueJob(Jobs[0]);
+            ProcData = GetJobsDB().Cast<TJob>().FirstOrDefault();
+            if (ProcData != null)
+                continueJob(ProcData);
             else
                 newJob();
         }

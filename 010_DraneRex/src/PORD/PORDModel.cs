@@ -13,10 +13,8 @@ namespace DraneRex.PORD
     /// Предзаказ от клиента: одна сессия (STJobPORD) с выбранными карточками товаров (STCard, STArticlesPORD) и строками
     /// заказа (STSpecPORD), временем исполнения и вариантом перенаправления поставщику; предзаказ передаётся на сервер.
     /// </summary>
-    public class PORDModel : PROCModel
+    public class PORDModel : PROCJobModel<Smt_PORDJob>
     {
-        private PORDContinueDlg _continueDlg;
-
         public override string BO
         {
             get { return "PreOrderBO"; }
@@ -32,13 +30,9 @@ namespace DraneRex.PORD
             get { return "Предзаказ от клиента"; }
         }
 
-        /// <summary>Предзаказ; null, пока он не начат</summary>
-        public Smt_PORDJob ProcData { get; set; }
-
         public PORDModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
         }
 
         /// <summary>
@@ -49,20 +43,7 @@ namespace DraneRex.PORD
             ProcStarted = true;
             ProcData = GetJobsDB().Cast<Smt_PORDJob>().FirstOrDefault();
             MainModel.GetWeightBCPrefsBD();
-            if (_continueDlg == null)
-            {
-                _continueDlg = new PORDContinueDlg(this);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueDlg()
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+            ShowContinueDlg(ProcData, () => new PORDContinueDlg(this));
         }
 
         public override List<Smt_Job> GetJobsDB()
