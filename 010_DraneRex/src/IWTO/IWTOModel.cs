@@ -5,6 +5,7 @@ using Xamarin.Forms;
 using DraneRex.Core;
 using DraneRex.Objects;
 using DraneRex.ORSH;
+using DraneRex.Server;
 
 namespace DraneRex.IWTO
 {
@@ -13,10 +14,8 @@ namespace DraneRex.IWTO
     /// STJobIWTO with its document (STDocIWTO, STSpecIWTO), the continue dialog, the log STLogIWTO
     /// and the sending of the shipment to the server.
     /// </summary>
-    public class IWTOModel : PROCModel
+    public class IWTOModel : PROCJobModel<Smt_IWTOJob>
     {
-        private IWTOContinueDlg _continueDlg;
-
         public override string BO
         {
             get { return "OrderShippingBO"; }
@@ -32,26 +31,15 @@ namespace DraneRex.IWTO
             get { return "Отгрузка перемещения"; }
         }
 
-        public Smt_IWTOJob ProcData { get; set; }
-
-        /// <summary>Runs when the continue dialog closes; true - the job was deleted</summary>
-        public EventHandler<bool> OnClosed { get; set; }
-
         public IWTOModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
-        }
-
-        public override List<Smt_Job> GetJobsDB()
-        {
-            return GetJobs().Cast<Smt_Job>().ToList();
         }
 
         public List<Smt_IWTOJob> GetJobs()
         {
-            using (var conn = new SQLiteConn(DB.DBPath))
-                return conn.Query<Smt_IWTOJob>("SELECT * FROM STJobIWTO");
+            GetJobsDB();
+            return Jobs;
         }
 
         /// <summary>A new job for a requisition read from the server, with the quantity shipped before.</summary>
@@ -87,46 +75,14 @@ namespace DraneRex.IWTO
         /// <summary>Opens the continue dialog of the job: the user goes on with it or deletes it.</summary>
         public void ContinueJob(Smt_IWTOJob job)
         {
-            ProcData = job;
             ProcStarted = true;
-            if (_continueDlg == null)
-            {
-                _continueDlg = new IWTOContinueDlg(this);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueJobDlg(bool isDeleted)
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-                OnClosed?.Invoke(this, isDeleted);
-            }
-        }
-
-        /// <summary>The process dialog has closed: the continue dialog goes with it when the job is deleted.</summary>
-        public void CloseCurActiveDlg(bool isDeleted)
-        {
-            if (isDeleted)
-                CloseContinueJobDlg(true);
+            ShowContinueDlg(job, () => new IWTOContinueDlg(this));
         }
 
         /// <summary>The job, its document, log and packing lists</summary>
         public void DeleteProc(string guid)
         {
-            using (var conn = new SQLiteConn(DB.DBPath))
-            {
-                conn.RunInTransaction(() =>
-                {
-                    conn.Execute("DELETE FROM STSpecIWTO WHERE ID IN (SELECT ID FROM STDocIWTO WHERE GUID = ?)", guid);
-                    conn.Execute("DELETE FROM STDocIWTO WHERE GUID = ?", guid);
-                    conn.Execute("DELETE FROM STLogIWTO WHERE GUID = ?", guid);
-                    conn.Execute("DELETE FROM STProcDocPK WHERE ProcID = ? AND ProcType = 'IWTO'", guid);
-                    conn.Execute("DELETE FROM STJobIWTO WHERE GUID = ?", guid);
-                });
-            }
+            DeleteJobDB(guid, "STSpecIWTO");
             if (ProcData != null && ProcData.GUID == guid)
                 ProcData = null;
         }
@@ -149,9 +105,10 @@ namespace DraneRex.IWTO
         /// </summary>
         public void SendProcessDataSRV(Smt_IWTOJob procData, bool isShowMessage, EventHandler onCompleted)
         {
-            ORSHModel.SendShippingSRV(this, procData, "SO", procData.DocID, "STJobIWTO",
-                () => GetLog(procData.GUID, true).Select(r => new SmtLogORSH(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
-                    r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray(), isShowMessage, onCompleted);
+            SendJobSRV(procData, "отгрузки", PROCNAME + " передана. Документ " + procData.DocID, () => TerminalNetConnector.ExecuteBO(BO, "SendShippingData",
+                new[] { typeof(bool), typeof(string) }, procData.GUID, SHORT_PROCNAME, "SO", procData.DocID, procData.StartTime, procData.EndTime,
+                GetLog(procData.GUID, true).Select(r => new SmtLogORSH(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
+                    r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray()), isShowMessage, onCompleted);
         }
     }
 }

@@ -253,10 +253,9 @@ namespace DraneRex.OCPI
     /// (OrderPickingBO), по каждому выбранному заказу создаётся сессия (STJobOCPI) с его спецификацией (STDocOCPI,
     /// STSpecOCPI) и отсканированными марками (STSpecMarkOCPI, STSpecAlcoOCPI); результат передаётся на сервер.
     /// </summary>
-    public class OCPIModel : PROCModel
+    public class OCPIModel : PROCJobModel<Smt_OCPIJob>
     {
         private OCPINewDlg _newDlg;
-        private OCPIContinueDlg _continueDlg;
 
         public override string BO
         {
@@ -273,15 +272,9 @@ namespace DraneRex.OCPI
             get { return "Комплектация заказа"; }
         }
 
-        public Smt_OCPIJob ProcData { get; set; }
-
-        public List<Smt_OCPIJob> Jobs { get; set; }
-
         public OCPIModel(MainModel model, Xamarin.Forms.ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
-            Jobs = null;
         }
 
         /// <summary>Список заказов: сессии устройства и заказы, загруженные с сервера.</summary>
@@ -317,29 +310,13 @@ namespace DraneRex.OCPI
         /// </summary>
         public void GetDocsSRV(int deltaDays, Smt_OCPIFilter filter, EventHandler<SmtDocEx[]> onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            RunSRV("Загрузка заказов с сервера приложений", deltaDays, days =>
             {
-                if (!isConnected)
-                {
-                    onCompleted(this, null);
-                    return;
-                }
-                ModalWorker.Run<int, SmtDocEx[]>("Загрузка заказов с сервера приложений", deltaDays, (sndr1, ev) =>
-                {
-                    object[] res = TerminalNetConnector.ExecuteBO(BO, "GetOrders", new[] { typeof(SmtDocEx[]) },
-                        MainModel.UserData.LocationId, deltaDays, filter.DocName ?? string.Empty, filter.ClientName ?? string.Empty,
-                        filter.TextGood ?? string.Empty, filter.DateDoc, filter.DateDocFrom, filter.DateDocTo);
-                    ev.Result = (res?[0] as SmtDocEx[]) ?? new SmtDocEx[0];
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, null));
-                        return;
-                    }
-                    onCompleted(this, ev.Cancelled ? null : ev.Result);
-                });
-            });
+                object[] res = TerminalNetConnector.ExecuteBO(BO, "GetOrders", new[] { typeof(SmtDocEx[]) },
+                    MainModel.UserData.LocationId, days, filter.DocName ?? string.Empty, filter.ClientName ?? string.Empty,
+                    filter.TextGood ?? string.Empty, filter.DateDoc, filter.DateDocFrom, filter.DateDocTo);
+                return (res?[0] as SmtDocEx[]) ?? new SmtDocEx[0];
+            }, onCompleted);
         }
 
         /// <summary>
@@ -413,22 +390,13 @@ namespace DraneRex.OCPI
         /// <summary>Диалог продолжения комплектации заказа сессии.</summary>
         public void ContinueOCPI(Smt_OCPIJob job)
         {
-            ProcData = job;
-            if (_continueDlg == null)
-            {
-                _continueDlg = new OCPIContinueDlg(this);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
+            ShowContinueDlg(job, () => new OCPIContinueDlg(this));
         }
 
         /// <summary>Закрытие диалога продолжения; список заказов показывает новое состояние сессий.</summary>
-        public void CloseContinueJobDlg(bool isDeleted)
+        public override void CloseContinueJobDlg(bool isDeleted)
         {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+            base.CloseContinueJobDlg(isDeleted);
             GetJobsDB();
             _newDlg?.RefreshDocs();
         }
@@ -496,49 +464,18 @@ namespace DraneRex.OCPI
         /// </summary>
         public void SendProcessDataSRV(Smt_OCPIJob procData, bool isShowMessage, EventHandler onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            SendJobSRV(procData, "комплектации заказа", "Комплектация заказа передана. Заказ: " + procData.DocID + "." + procData.InfoStr, () =>
             {
-                if (!isConnected)
-                {
-                    onCompleted(this, EventArgs.Empty);
-                    return;
-                }
-                ModalWorker.Run<Smt_OCPIJob, string>("Передача данных комплектации заказа на сервер приложений", procData, (sndr1, ev) =>
-                {
-                    List<OCPISpecRow> spec = GetSpec(procData.GUID);
-                    SmtSpecOCPI[] rows = spec.Select(r => new SmtSpecOCPI(r.SpecItem, r.Article, r.Quantity, r.RealQuantityEx, r.IsAvaliable)).ToArray();
-                    SmtMarkOCPI[] marks = spec.SelectMany(r => r.Marks.Select(m => new SmtMarkOCPI(r.SpecItem, m.Barcode, m.Mark, m.Quantity, false))
-                        .Concat(r.AlcoMarks.Select(m => new SmtMarkOCPI(r.SpecItem, m.Barcode, m.Mark, 1, true)))).ToArray();
-                    int newTime;
-                    ServiceFunc.TryParseInt(procData.NewSupplyTime, out newTime);
-                    object[] res = TerminalNetConnector.ExecuteBO(BO, "SendOrderPicking", new[] { typeof(bool), typeof(string) },
-                        procData.GUID, procData.DocType, procData.DocID, procData.IsAgree, procData.IsCanceled, procData.NewSupplyDate, newTime,
-                        procData.StartTime, procData.EndTime, rows, marks);
-                    if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
-                        throw new BaseException("Сервер не принял данные комплектации заказа.\n" + (res?[1] ?? string.Empty));
-                    ev.Result = Convert.ToString(res[1]);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                        return;
-                    }
-                    if (ev.Cancelled)
-                    {
-                        onCompleted(this, EventArgs.Empty);
-                        return;
-                    }
-                    procData.SendTime = DateTime.Now;
-                    using (var conn = new SQLiteConn(DB.DBPath))
-                        conn.Execute("UPDATE STJobOCPI SET SendTime = ? WHERE GUID = ?", procData.SendTime, procData.GUID);
-                    MainModel.SaveToTerminalLog(3, "Комплектация заказа передана. Заказ: " + procData.DocID + "." + procData.InfoStr);
-                    if (isShowMessage)
-                        MessageBox.Show(ev.Result, PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                    else
-                        onCompleted(this, EventArgs.Empty);
-                });
-            });
+                List<OCPISpecRow> spec = GetSpec(procData.GUID);
+                SmtSpecOCPI[] rows = spec.Select(r => new SmtSpecOCPI(r.SpecItem, r.Article, r.Quantity, r.RealQuantityEx, r.IsAvaliable)).ToArray();
+                SmtMarkOCPI[] marks = spec.SelectMany(r => r.Marks.Select(m => new SmtMarkOCPI(r.SpecItem, m.Barcode, m.Mark, m.Quantity, false))
+                    .Concat(r.AlcoMarks.Select(m => new SmtMarkOCPI(r.SpecItem, m.Barcode, m.Mark, 1, true)))).ToArray();
+                int newTime;
+                ServiceFunc.TryParseInt(procData.NewSupplyTime, out newTime);
+                return TerminalNetConnector.ExecuteBO(BO, "SendOrderPicking", new[] { typeof(bool), typeof(string) },
+                    procData.GUID, procData.DocType, procData.DocID, procData.IsAgree, procData.IsCanceled, procData.NewSupplyDate, newTime,
+                    procData.StartTime, procData.EndTime, rows, marks);
+            }, isShowMessage, onCompleted);
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using DraneRex.Core;
-using DraneRex.Dialogs;
 using DraneRex.Objects;
 using DraneRex.Server;
 
@@ -14,10 +13,8 @@ namespace DraneRex.ORSH
     /// own client (OR): the job row of STJobORSH with its document (STDocORSH, STSpecORSH), the
     /// continue dialog, the log STLogORSH and the sending of the shipment to the server.
     /// </summary>
-    public class ORSHModel : PROCModel
+    public class ORSHModel : PROCJobModel<Smt_ORSHJob>
     {
-        private ORSHContinueDlg _continueDlg;
-
         public override string BO
         {
             get { return "OrderShippingBO"; }
@@ -33,26 +30,15 @@ namespace DraneRex.ORSH
             get { return "Отгрузка товара"; }
         }
 
-        public Smt_ORSHJob ProcData { get; set; }
-
-        /// <summary>Runs when the continue dialog closes; true - the job was deleted</summary>
-        public EventHandler<bool> OnClosed { get; set; }
-
         public ORSHModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
-        }
-
-        public override List<Smt_Job> GetJobsDB()
-        {
-            return GetJobs().Cast<Smt_Job>().ToList();
         }
 
         public List<Smt_ORSHJob> GetJobs()
         {
-            using (var conn = new SQLiteConn(DB.DBPath))
-                return conn.Query<Smt_ORSHJob>("SELECT * FROM STJobORSH");
+            GetJobsDB();
+            return Jobs;
         }
 
         /// <summary>
@@ -96,46 +82,14 @@ namespace DraneRex.ORSH
         /// <summary>Opens the continue dialog of the job: the user goes on with it or deletes it.</summary>
         public void ContinueJob(Smt_ORSHJob job)
         {
-            ProcData = job;
             ProcStarted = true;
-            if (_continueDlg == null)
-            {
-                _continueDlg = new ORSHContinueDlg(this);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueJobDlg(bool isDeleted)
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-                OnClosed?.Invoke(this, isDeleted);
-            }
-        }
-
-        /// <summary>The process dialog has closed: the continue dialog goes with it when the job is deleted.</summary>
-        public void CloseCurActiveDlg(bool isDeleted)
-        {
-            if (isDeleted)
-                CloseContinueJobDlg(true);
+            ShowContinueDlg(job, () => new ORSHContinueDlg(this));
         }
 
         /// <summary>The job, its document, log and packing lists</summary>
         public void DeleteProc(string guid)
         {
-            using (var conn = new SQLiteConn(DB.DBPath))
-            {
-                conn.RunInTransaction(() =>
-                {
-                    conn.Execute("DELETE FROM STSpecORSH WHERE ID IN (SELECT ID FROM STDocORSH WHERE GUID = ?)", guid);
-                    conn.Execute("DELETE FROM STDocORSH WHERE GUID = ?", guid);
-                    conn.Execute("DELETE FROM STLogORSH WHERE GUID = ?", guid);
-                    conn.Execute("DELETE FROM STProcDocPK WHERE ProcID = ? AND ProcType = 'ORSH'", guid);
-                    conn.Execute("DELETE FROM STJobORSH WHERE GUID = ?", guid);
-                });
-            }
+            DeleteJobDB(guid, "STSpecORSH");
             if (ProcData != null && ProcData.GUID == guid)
                 ProcData = null;
         }
@@ -163,54 +117,10 @@ namespace DraneRex.ORSH
         /// </summary>
         public void SendProcessDataSRV(Smt_ORSHJob procData, bool isShowMessage, EventHandler onCompleted)
         {
-            SendShippingSRV(this, procData, procData.DocType, procData.DocID, "STJobORSH",
-                () => GetLog(procData.GUID, true).Select(r => new SmtLogORSH(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
-                    r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray(), isShowMessage, onCompleted);
-        }
-
-        /// <summary>
-        /// The shipping of a job (ORSH and IWTO alike) to OrderShippingBO.SendShippingData: the
-        /// server's refusal is reported, an accepted job gets its send time in jobTable.
-        /// </summary>
-        public static void SendShippingSRV(PROCModel model, Smt_Job job, string docType, string docID, string jobTable,
-            Func<SmtLogORSH[]> getLog, bool isShowMessage, EventHandler onCompleted)
-        {
-            model.MainModel.TryConnectServer(true, (sndr, isConnected) =>
-            {
-                if (!isConnected)
-                {
-                    onCompleted(model, EventArgs.Empty);
-                    return;
-                }
-                ModalWorker.Run<Smt_Job, string>("Передача данных отгрузки на сервер приложений", job, (sndr1, ev) =>
-                {
-                    object[] res = TerminalNetConnector.ExecuteBO(model.BO, "SendShippingData", new[] { typeof(bool), typeof(string) },
-                        job.GUID, model.SHORT_PROCNAME, docType, docID, job.StartTime, job.EndTime, getLog());
-                    if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
-                        throw new BaseException("Сервер не принял данные отгрузки.\n" + (res?[1] ?? string.Empty));
-                    ev.Result = Convert.ToString(res[1]);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(model, EventArgs.Empty));
-                        return;
-                    }
-                    if (ev.Cancelled)
-                    {
-                        onCompleted(model, EventArgs.Empty);
-                        return;
-                    }
-                    job.SendTime = DateTime.Now;
-                    using (var conn = new SQLiteConn(model.DB.DBPath))
-                        conn.Execute("UPDATE " + jobTable + " SET SendTime = ? WHERE GUID = ?", job.SendTime, job.GUID);
-                    model.MainModel.SaveToTerminalLog(3, model.PROCNAME + " передана. Документ " + docID);
-                    if (isShowMessage)
-                        MessageBox.Show(ev.Result, model.PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(model, EventArgs.Empty));
-                    else
-                        onCompleted(model, EventArgs.Empty);
-                });
-            });
+            SendJobSRV(procData, "отгрузки", PROCNAME + " передана. Документ " + procData.DocID, () => TerminalNetConnector.ExecuteBO(BO, "SendShippingData",
+                new[] { typeof(bool), typeof(string) }, procData.GUID, SHORT_PROCNAME, procData.DocType, procData.DocID, procData.StartTime, procData.EndTime,
+                GetLog(procData.GUID, true).Select(r => new SmtLogORSH(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
+                    r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray()), isShowMessage, onCompleted);
         }
     }
 }

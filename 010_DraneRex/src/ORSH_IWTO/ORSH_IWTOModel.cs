@@ -41,8 +41,10 @@ namespace DraneRex.ORSH_IWTO
         {
             MainModel = model;
             ParentDlg = parent;
-            ORSHModel = new ORSHModel(model, parent) { OnClosed = OnJobClosed };
-            IWTOModel = new IWTOModel(model, parent) { OnClosed = OnJobClosed };
+            ORSHModel = new ORSHModel(model, parent);
+            IWTOModel = new IWTOModel(model, parent);
+            ORSHModel.JobClosed += OnJobClosed;
+            IWTOModel.JobClosed += OnJobClosed;
         }
 
         public List<Smt_Job> GetJobsDB()

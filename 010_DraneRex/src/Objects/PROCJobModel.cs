@@ -88,7 +88,7 @@ namespace DraneRex.Objects
             CloseContinueJobDlg(false);
         }
 
-        public void CloseContinueJobDlg(bool isDeleted)
+        public virtual void CloseContinueJobDlg(bool isDeleted)
         {
             if (_continueDlg != null)
             {
@@ -98,14 +98,32 @@ namespace DraneRex.Objects
             }
         }
 
-        /// <summary>Закрыть диалог продолжения, когда сессия удалена из диалога процесса</summary>
+        /// <summary>The process dialog has closed: the continue dialog goes with it when the job is deleted.</summary>
         public void CloseCurActiveDlg(bool isDeleted)
         {
-            CloseContinueJobDlg(isDeleted);
+            if (isDeleted)
+                CloseContinueJobDlg(true);
+        }
+
+        /// <summary>A job with its document (STDoc&lt;SHORT_PROCNAME&gt;) and the tables of its lines (specTables), its log and packing lists</summary>
+        protected void DeleteJobDB(string guid, params string[] specTables)
+        {
+            using (var conn = new SQLiteConn(DB.DBPath))
+            {
+                conn.RunInTransaction(() =>
+                {
+                    foreach (string table in specTables)
+                        conn.Execute("DELETE FROM " + table + " WHERE ID IN (SELECT ID FROM STDoc" + SHORT_PROCNAME + " WHERE GUID = ?)", guid);
+                    conn.Execute("DELETE FROM STDoc" + SHORT_PROCNAME + " WHERE GUID = ?", guid);
+                    conn.Execute("DELETE FROM STLog" + SHORT_PROCNAME + " WHERE GUID = ?", guid);
+                    conn.Execute("DELETE FROM STProcDocPK WHERE ProcID = ? AND ProcType = ?", guid, SHORT_PROCNAME);
+                    conn.Execute("DELETE FROM STJob" + SHORT_PROCNAME + " WHERE GUID = ?", guid);
+                });
+            }
         }
 
         /// <summary>A server request under a progress page; onResult gets its answer, or null after an error.</summary>
-        protected void RunSRV<T>(string caption, T arg, Func<T, object[]> request, EventHandler<object[]> onResult)
+        protected void RunSRV<T, TResult>(string caption, T arg, Func<T, TResult> request, EventHandler<TResult> onResult) where TResult : class
         {
             MainModel.TryConnectServer(true, (sndr, isConnected) =>
             {
@@ -114,7 +132,7 @@ namespace DraneRex.Objects
                     onResult(this, null);
                     return;
                 }
-                ModalWorker.Run<T, object[]>(caption, arg, (sndr1, ev) => ev.Result = request(ev.Argument), (sndr1, ev) =>
+                ModalWorker.Run<T, TResult>(caption, arg, (sndr1, ev) => ev.Result = request(ev.Argument), (sndr1, ev) =>
                 {
                     if (ev.Error != null)
                         ErrorHandler.Report(ev.Error, (sndr2, ev2) => onResult(this, null));

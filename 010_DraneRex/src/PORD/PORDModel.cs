@@ -46,12 +46,6 @@ namespace DraneRex.PORD
             ShowContinueDlg(ProcData, () => new PORDContinueDlg(this));
         }
 
-        public override List<Smt_Job> GetJobsDB()
-        {
-            using (var conn = new SQLiteConn(DB.DBPath))
-                return conn.Query<Smt_PORDJob>("SELECT * FROM STJobPORD").ToList<Smt_Job>();
-        }
-
         public void SetOrderTime(DateTime orderTime)
         {
             using (var conn = new SQLiteConn(DB.DBPath))

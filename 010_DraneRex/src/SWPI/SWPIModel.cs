@@ -14,10 +14,9 @@ namespace DraneRex.SWPI
     /// выбранному создаётся сессия (STJobSWPI) с его спецификацией (STDocSWPI, STSpecSWPI) и марками (STSpecMarkSWPI);
     /// собранный товар пишется в журнал STLogSWPI и передаётся на сервер.
     /// </summary>
-    public class SWPIModel : PROCModel
+    public class SWPIModel : PROCJobModel<Smt_SWPIJob>
     {
         private SWPINewDlg _newDlg;
-        private SWPIContinueDlg _continueDlg;
 
         public override string BO
         {
@@ -34,15 +33,9 @@ namespace DraneRex.SWPI
             get { return "Комплектация требования"; }
         }
 
-        public Smt_SWPIJob ProcData { get; set; }
-
-        public List<Smt_SWPIJob> Jobs { get; set; }
-
         public SWPIModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
-            Jobs = null;
         }
 
         /// <summary>Список требований: сессии устройства и требования, загруженные с сервера.</summary>
@@ -76,28 +69,12 @@ namespace DraneRex.SWPI
         /// <summary>Требования места хранения за deltaDays дней; обработчик получает null, если их не удалось получить.</summary>
         public void GetDocsSRV(int deltaDays, EventHandler<SmtDocSWPI[]> onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            RunSRV("Загрузка требований на отбор с сервера приложений", deltaDays, days =>
             {
-                if (!isConnected)
-                {
-                    onCompleted(this, null);
-                    return;
-                }
-                ModalWorker.Run<int, SmtDocSWPI[]>("Загрузка требований на отбор с сервера приложений", deltaDays, (sndr1, ev) =>
-                {
-                    object[] res = TerminalNetConnector.ExecuteBO(BO, "GetRequisitions", new[] { typeof(SmtDocSWPI[]) },
-                        MainModel.UserData.LocationId, deltaDays);
-                    ev.Result = (res?[0] as SmtDocSWPI[]) ?? new SmtDocSWPI[0];
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, null));
-                        return;
-                    }
-                    onCompleted(this, ev.Cancelled ? null : ev.Result);
-                });
-            });
+                object[] res = TerminalNetConnector.ExecuteBO(BO, "GetRequisitions", new[] { typeof(SmtDocSWPI[]) },
+                    MainModel.UserData.LocationId, days);
+                return (res?[0] as SmtDocSWPI[]) ?? new SmtDocSWPI[0];
+            }, onCompleted);
         }
 
         /// <summary>
@@ -172,49 +149,22 @@ namespace DraneRex.SWPI
         /// <summary>Диалог продолжения комплектации требования сессии.</summary>
         public void ContinueSWPI(Smt_SWPIJob job)
         {
-            ProcData = job;
             MainModel.GetWeightBCPrefsBD();
-            if (_continueDlg == null)
-            {
-                _continueDlg = new SWPIContinueDlg(this);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
+            ShowContinueDlg(job, () => new SWPIContinueDlg(this));
         }
 
         /// <summary>Закрытие диалога продолжения; список требований показывает новое состояние сессий.</summary>
-        public void CloseContinueJobDlg(bool isDeleted)
+        public override void CloseContinueJobDlg(bool isDeleted)
         {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+            base.CloseContinueJobDlg(isDeleted);
             GetJobsDB();
             _newDlg?.RefreshDocs();
-        }
-
-        /// <summary>Диалог комплектации закрыт; с удалённой сессией закрывается и диалог продолжения.</summary>
-        public void CloseCurActiveDlg(bool isDeleted)
-        {
-            if (isDeleted)
-                CloseContinueJobDlg(true);
         }
 
         /// <summary>Сессия, её требование, спецификация, марки, журнал и упаковочные листы</summary>
         public void DeleteProc(string guid)
         {
-            using (var conn = new SQLiteConn(DB.DBPath))
-            {
-                conn.RunInTransaction(() =>
-                {
-                    conn.Execute("DELETE FROM STSpecSWPI WHERE ID IN (SELECT ID FROM STDocSWPI WHERE GUID = ?)", guid);
-                    conn.Execute("DELETE FROM STSpecMarkSWPI WHERE ID IN (SELECT ID FROM STDocSWPI WHERE GUID = ?)", guid);
-                    conn.Execute("DELETE FROM STDocSWPI WHERE GUID = ?", guid);
-                    conn.Execute("DELETE FROM STLogSWPI WHERE GUID = ?", guid);
-                    conn.Execute("DELETE FROM STProcDocPK WHERE ProcID = ? AND ProcType = 'SWPI'", guid);
-                    conn.Execute("DELETE FROM STJobSWPI WHERE GUID = ?", guid);
-                });
-            }
+            DeleteJobDB(guid, "STSpecSWPI", "STSpecMarkSWPI");
             GetJobsDB();
         }
 
@@ -249,44 +199,13 @@ namespace DraneRex.SWPI
         /// </summary>
         public void SendProcessDataSRV(Smt_SWPIJob procData, bool isShowMessage, EventHandler onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            SendJobSRV(procData, "комплектации требования", "Комплектация требования передана. Требование: " + procData.DocID + "." + procData.InfoStr, () =>
             {
-                if (!isConnected)
-                {
-                    onCompleted(this, EventArgs.Empty);
-                    return;
-                }
-                ModalWorker.Run<Smt_SWPIJob, string>("Передача данных комплектации требования на сервер приложений", procData, (sndr1, ev) =>
-                {
-                    SmtLogSWPI[] log = GetLog(procData.GUID, true).Select(r => new SmtLogSWPI(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
-                        r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray();
-                    object[] res = TerminalNetConnector.ExecuteBO(BO, "SendRequisitionPicking", new[] { typeof(bool), typeof(string) },
-                        procData.GUID, procData.DocID, procData.StartTime, procData.EndTime, log);
-                    if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
-                        throw new BaseException("Сервер не принял данные комплектации требования.\n" + (res?[1] ?? string.Empty));
-                    ev.Result = Convert.ToString(res[1]);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                        return;
-                    }
-                    if (ev.Cancelled)
-                    {
-                        onCompleted(this, EventArgs.Empty);
-                        return;
-                    }
-                    procData.SendTime = DateTime.Now;
-                    using (var conn = new SQLiteConn(DB.DBPath))
-                        conn.Execute("UPDATE STJobSWPI SET SendTime = ? WHERE GUID = ?", procData.SendTime, procData.GUID);
-                    MainModel.SaveToTerminalLog(3, "Комплектация требования передана. Требование: " + procData.DocID + "." + procData.InfoStr);
-                    if (isShowMessage)
-                        MessageBox.Show(ev.Result, PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                    else
-                        onCompleted(this, EventArgs.Empty);
-                });
-            });
+                SmtLogSWPI[] log = GetLog(procData.GUID, true).Select(r => new SmtLogSWPI(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
+                    r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray();
+                return TerminalNetConnector.ExecuteBO(BO, "SendRequisitionPicking", new[] { typeof(bool), typeof(string) },
+                    procData.GUID, procData.DocID, procData.StartTime, procData.EndTime, log);
+            }, isShowMessage, onCompleted);
         }
     }
 }
