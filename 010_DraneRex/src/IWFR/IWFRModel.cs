@@ -5,6 +5,7 @@ using Xamarin.Forms;
 using DraneRex.Core;
 using DraneRex.Objects;
 using DraneRex.ORCV_IWFR;
+using DraneRex.ORSH;
 using DraneRex.Server;
 
 namespace DraneRex.IWFR
@@ -123,7 +124,7 @@ namespace DraneRex.IWFR
         {
             SendJobSRV(procData, "процесса \"" + PROCNAME + "\"", PROCNAME + " передан. " + procData.DocID, () =>
             {
-                SmtLogIWFR[] log = GetLog(procData.GUID, false).Select(r => new SmtLogIWFR(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
+                SmtLogORSH[] log = GetLog(procData.GUID, false).Select(r => new SmtLogORSH(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
                     r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray();
                 return TerminalNetConnector.ExecuteBO(BO, "SendMoveReceiveData", new[] { typeof(bool), typeof(string) },
                     procData.GUID, procData.DocID, procData.StartTime, procData.EndTime, log);

@@ -3,7 +3,8 @@ using System;
 namespace DraneRex.ORSH
 {
     /// <summary>
-    /// One row of a shipping log (ORSH and IWTO) as it is sent to the server (OrderShippingBO.SendShippingData).
+    /// One row of a shipping log (ORSH and IWTO), a transfer receipt's log (IWFR) or a requisition picking's log (SWPI) as it is
+    /// sent to the server (OrderShippingBO.SendShippingData, OrderReceiveBO.SendMoveReceiveData, PickRequisitionBO.SendRequisitionPicking).
     /// </summary>
     [Serializable]
     public class SmtLogORSH

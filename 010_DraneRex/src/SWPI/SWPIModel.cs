@@ -4,6 +4,7 @@ using System.Linq;
 using DraneRex.Core;
 using DraneRex.Dialogs;
 using DraneRex.Objects;
+using DraneRex.ORSH;
 using DraneRex.Server;
 using Xamarin.Forms;
 
@@ -201,7 +202,7 @@ namespace DraneRex.SWPI
         {
             SendJobSRV(procData, "комплектации требования", "Комплектация требования передана. Требование: " + procData.DocID + "." + procData.InfoStr, () =>
             {
-                SmtLogSWPI[] log = GetLog(procData.GUID, true).Select(r => new SmtLogSWPI(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
+                SmtLogORSH[] log = GetLog(procData.GUID, true).Select(r => new SmtLogORSH(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
                     r.QuantityReading, r.TimeScan, r.DocPK, r.Mark)).ToArray();
                 return TerminalNetConnector.ExecuteBO(BO, "SendRequisitionPicking", new[] { typeof(bool), typeof(string) },
                     procData.GUID, procData.DocID, procData.StartTime, procData.EndTime, log);

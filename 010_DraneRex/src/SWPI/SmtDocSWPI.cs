@@ -32,31 +32,4 @@ namespace DraneRex.SWPI
             get { return Core.ServiceFunc.DateToStr(CreateDate); }
         }
     }
-
-    /// <summary>Строка журнала комплектации требования, как она передаётся на сервер (PickRequisitionBO.SendRequisitionPicking).</summary>
-    [Serializable]
-    public class SmtLogSWPI
-    {
-        public SmtLogSWPI(string barcode, string article, string subArticle, decimal quantityBarcode, decimal quantityScan,
-            DateTime dateScan, string docPK, string markCode)
-        {
-            Barcode = barcode;
-            Article = article;
-            SubArticle = subArticle;
-            QuantityBarcode = quantityBarcode;
-            QuantityScan = quantityScan;
-            DateScan = dateScan;
-            DocPK = docPK;
-            MarkCode = markCode;
-        }
-
-        public string Barcode { get; }
-        public string Article { get; }
-        public string SubArticle { get; }
-        public decimal QuantityBarcode { get; }
-        public decimal QuantityScan { get; }
-        public DateTime DateScan { get; }
-        public string DocPK { get; }
-        public string MarkCode { get; }
-    }
 }
