@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using DraneRex.Core;
-using DraneRex.Dialogs;
 using DraneRex.Objects;
-using DraneRex.Server;
 
 namespace DraneRex.INVT
 {
@@ -130,45 +128,16 @@ namespace DraneRex.INVT
 
         public void SendProcessDataSRV(Smt_INVTJob job, bool isShowResult, EventHandler completed)
         {
-            SendInventorySRV(this, job, "STJobINVT", isShowResult, completed);
+            SendResultSRV(job, "STJobINVT", "Передача данных инвентаризации", "Ошибка передачи данных инвентаризации на сервер",
+                () => GetSendArgs(DB, job), "SendInventoryData", isShowResult, completed);
         }
 
-        /// <summary>
-        /// Sends a count's log to the server (InventoryBO.SendInventoryData); when the server took it, the send time is
-        /// written to the job (jobTable). completed runs in either case: job.IsSended tells the result.
-        /// </summary>
-        public static void SendInventorySRV(PROCModel model, Smt_Job job, string jobTable, bool isShowResult, EventHandler completed)
+        /// <summary>What InventoryBO.SendInventoryData takes of a count (INVT and INVTF alike): its log in the order of scanning</summary>
+        public static object[] GetSendArgs(DataBase.DBase db, Smt_Job job)
         {
-            MainModel mm = model.MainModel;
-            mm.TryConnectServer(true, (sndr, isConnected) =>
-            {
-                if (!isConnected)
-                {
-                    completed(model, EventArgs.Empty);
-                    return;
-                }
-                SmtLogINVT[] log = GetLogRows<INVTLogRow>(mm.DB, job.JobID, 0, -1).AsEnumerable().Reverse()
-                    .Select(r => new SmtLogINVT(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode, r.QuantityReading, r.TimeScan, r.Comment, r.Mark)).ToArray();
-                ModalWorker.Run<Smt_Job, object[]>("Передача данных инвентаризации", job, (s, ev) =>
-                {
-                    ev.Result = TerminalNetConnector.ExecuteBO(model.BO, "SendInventoryData", new Type[] { typeof(bool), typeof(string) },
-                        job.GUID, job.JobID, job.StartTime, job.EndTime, job.JobBase, log);
-                }, (s, ev) =>
-                {
-                    if (ev.Error != null || ev.Result == null || !Convert.ToBoolean(ev.Result[0]))
-                        ErrorHandler.Report(ev.Error ?? new BaseException("Ошибка передачи данных инвентаризации на сервер"), (s1, r) => completed(model, EventArgs.Empty));
-                    else
-                    {
-                        job.SendTime = DateTime.Now;
-                        using (var conn = new SQLiteConn(mm.DB.DBPath))
-                            conn.Execute("UPDATE " + jobTable + " SET SendTime = ? WHERE JobID = ?", job.SendTime, job.JobID);
-                        if (isShowResult)
-                            MessageBox.Show(Convert.ToString(ev.Result[1]), "Инвентаризация", MessageBoxButtons.OK, MessageBoxIcon.Information, (s1, r) => completed(model, EventArgs.Empty));
-                        else
-                            completed(model, EventArgs.Empty);
-                    }
-                });
-            });
+            SmtLogINVT[] log = GetLogRows<INVTLogRow>(db, job.JobID, 0, -1).AsEnumerable().Reverse()
+                .Select(r => new SmtLogINVT(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode, r.QuantityReading, r.TimeScan, r.Comment, r.Mark)).ToArray();
+            return new object[] { job.GUID, job.JobID, job.StartTime, job.EndTime, job.JobBase, log };
         }
     }
 }

@@ -153,7 +153,8 @@ namespace DraneRex.INVTF
 
         public void SendProcessDataSRV(Smt_INVTFJob job, bool isShowResult, EventHandler completed)
         {
-            INVTModel.SendInventorySRV(this, job, "STJobINVTF", isShowResult, completed);
+            SendResultSRV(job, "STJobINVTF", "Передача данных инвентаризации", "Ошибка передачи данных инвентаризации на сервер",
+                () => INVTModel.GetSendArgs(DB, job), "SendInventoryData", isShowResult, completed);
         }
 
         /// <summary>

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using DraneRex.Core;
-using DraneRex.Dialogs;
 using DraneRex.Objects;
-using DraneRex.Server;
 
 namespace DraneRex.ORDZ
 {
@@ -163,13 +161,8 @@ namespace DraneRex.ORDZ
         /// </summary>
         public void SendProcessDataSRV(Smt_ORDZJob job, bool isShowResult, EventHandler completed)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            SendResultSRV(job, "STJobORDZ", "Передача заказа", "Ошибка передачи заказа на сервер", () =>
             {
-                if (!isConnected)
-                {
-                    completed(this, EventArgs.Empty);
-                    return;
-                }
                 SmtLogORDZ[] log;
                 using (var conn = new SQLiteConn(DB.DBPath))
                     log = conn.Query<ORDZLogLine>("SELECT BarCode, Article, QuantityScan, DateScan FROM STLogORDZ WHERE JobID = ? ORDER BY ID", job.JobID)
@@ -178,25 +171,8 @@ namespace DraneRex.ORDZ
                     r.SupplyDate == DateTime.MinValue ? (DateTime?)null : r.SupplyDate, r.OrderOffer, r.AwaitedQuantity)).ToArray();
                 var result = new SmtResultORDZ(job.LocID, job.GUID, job.StartTime, job.EndTime, job.User, job.JobBase, job.GetGobBaseIds(),
                     job.PlanogrammaID, log, spec, job.Commentary, job.DocumentsAsStr);
-                ModalWorker.Run<SmtResultORDZ, object[]>("Передача заказа", result, (s, ev) =>
-                {
-                    ev.Result = TerminalNetConnector.ExecuteBO(BO, "SendOrderData", new Type[] { typeof(bool), typeof(string) }, ev.Argument);
-                }, (s, ev) =>
-                {
-                    if (ev.Error != null || ev.Result == null || !Convert.ToBoolean(ev.Result[0]))
-                        ErrorHandler.Report(ev.Error ?? new BaseException("Ошибка передачи заказа на сервер"), (s1, r) => completed(this, EventArgs.Empty));
-                    else
-                    {
-                        job.SendTime = DateTime.Now;
-                        using (var conn = new SQLiteConn(DB.DBPath))
-                            conn.Execute("UPDATE STJobORDZ SET SendTime = ? WHERE JobID = ?", job.SendTime, job.JobID);
-                        if (isShowResult)
-                            MessageBox.Show(Convert.ToString(ev.Result[1]), PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Information, (s1, r) => completed(this, EventArgs.Empty));
-                        else
-                            completed(this, EventArgs.Empty);
-                    }
-                });
-            });
+                return new object[] { result };
+            }, "SendOrderData", isShowResult, completed);
         }
 
         /// <summary>A row of STLogORDZ as it is sent</summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using Xamarin.Forms;
 using DraneRex.Core;
 using DraneRex.Dialogs;
+using DraneRex.Server;
 
 namespace DraneRex.Objects
 {
@@ -120,6 +121,42 @@ namespace DraneRex.Objects
                     conn.Execute("DELETE FROM STJob" + SHORT_PROCNAME + " WHERE GUID = ?", guid);
                 });
             }
+        }
+
+        /// <summary>
+        /// Sends the arguments that prepare makes once the server is connected to the server's method sendMethod under a
+        /// progress page (caption); a refusal, an error or a cancel is reported (error), otherwise the job gets its send time in
+        /// jobTable and isShowResult shows the server's answer. completed runs in every case.
+        /// </summary>
+        protected void SendResultSRV(Smt_Job job, string jobTable, string caption, string error, Func<object[]> prepare, string sendMethod,
+            bool isShowResult, EventHandler completed)
+        {
+            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            {
+                if (!isConnected)
+                {
+                    completed(this, EventArgs.Empty);
+                    return;
+                }
+                ModalWorker.Run<object[], object[]>(caption, prepare(), (s, ev) =>
+                {
+                    ev.Result = TerminalNetConnector.ExecuteBO(BO, sendMethod, new Type[] { typeof(bool), typeof(string) }, ev.Argument);
+                }, (s, ev) =>
+                {
+                    if (ev.Error != null || ev.Result == null || !Convert.ToBoolean(ev.Result[0]))
+                        ErrorHandler.Report(ev.Error ?? new BaseException(error), (s1, r) => completed(this, EventArgs.Empty));
+                    else
+                    {
+                        job.SendTime = DateTime.Now;
+                        using (var conn = new SQLiteConn(DB.DBPath))
+                            conn.Execute("UPDATE " + jobTable + " SET SendTime = ? WHERE GUID = ?", job.SendTime, job.GUID);
+                        if (isShowResult)
+                            MessageBox.Show(Convert.ToString(ev.Result[1]), PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Information, (s1, r) => completed(this, EventArgs.Empty));
+                        else
+                            completed(this, EventArgs.Empty);
+                    }
+                });
+            });
         }
 
         /// <summary>A server request under a progress page; onResult gets its answer, or null after an error.</summary>

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using DraneRex.Core;
-using DraneRex.Dialogs;
 using DraneRex.Objects;
-using DraneRex.Server;
 
 namespace DraneRex.PORD
 {
@@ -148,36 +146,14 @@ namespace DraneRex.PORD
         /// </summary>
         public void SendProcessDataSRV(Smt_PORDJob job, bool isShowResult, EventHandler completed)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            SendResultSRV(job, "STJobPORD", "Передача предзаказа", "Ошибка передачи предзаказа на сервер", () =>
             {
-                if (!isConnected)
-                {
-                    completed(this, EventArgs.Empty);
-                    return;
-                }
                 SmtSpecPORD[] spec = GetSpec().Select(r => new SmtSpecPORD(r.Article, r.Quantity, r.RemainStart, r.Price, r.ShowLevel, r.MaxLevel,
                     r.MinLevel, r.SaleRate)).ToArray();
                 var result = new SmtResultPORD(job.LocID, job.GUID, job.OrderTime, job.StartTime, job.EndTime, job.User, job.IsOrderForwarding,
                     job.IsRemain, spec);
-                ModalWorker.Run<SmtResultPORD, object[]>("Передача предзаказа", result, (s, ev) =>
-                {
-                    ev.Result = TerminalNetConnector.ExecuteBO(BO, "SendPreOrderData", new Type[] { typeof(bool), typeof(string) }, ev.Argument);
-                }, (s, ev) =>
-                {
-                    if (ev.Error != null || ev.Result == null || !Convert.ToBoolean(ev.Result[0]))
-                        ErrorHandler.Report(ev.Error ?? new BaseException("Ошибка передачи предзаказа на сервер"), (s1, r) => completed(this, EventArgs.Empty));
-                    else
-                    {
-                        job.SendTime = DateTime.Now;
-                        using (var conn = new SQLiteConn(DB.DBPath))
-                            conn.Execute("UPDATE STJobPORD SET SendTime = ? WHERE GUID = ?", job.SendTime, job.GUID);
-                        if (isShowResult)
-                            MessageBox.Show(Convert.ToString(ev.Result[1]), PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Information, (s1, r) => completed(this, EventArgs.Empty));
-                        else
-                            completed(this, EventArgs.Empty);
-                    }
-                });
-            });
+                return new object[] { result };
+            }, "SendPreOrderData", isShowResult, completed);
         }
     }
 }
