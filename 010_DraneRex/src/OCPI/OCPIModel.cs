@@ -325,33 +325,16 @@ namespace DraneRex.OCPI
         /// </summary>
         public void LoadDocSRV(string docType, string docId, EventHandler<Smt_OCPIJob> onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            LoadJobSRV("Загрузка заказа " + docId, docId, id =>
             {
-                if (!isConnected)
-                {
-                    onCompleted(this, null);
-                    return;
-                }
-                ModalWorker.Run<string, Smt_OCPIJob>("Загрузка заказа " + docId, docId, (sndr1, ev) =>
-                {
-                    object[] res = TerminalNetConnector.ExecuteBO(BO, "GetOrder",
-                        new[] { typeof(SmtDocEx), typeof(SmtSpecOR[]), typeof(SmtCardRecord[]), typeof(SmtBarCodeRecord1[]) }, docType, docId);
-                    if (res == null || res[0] == null)
-                        throw new BaseException(string.Format("Заказ № {0} не получен с сервера", docId));
-                    MainModel.SaveCardsBD((SmtCardRecord[])res[2], false);
-                    MainModel.SaveBarcodesBD((SmtBarCodeRecord1[])res[3], false);
-                    ev.Result = CreateJob((SmtDocEx)res[0], (SmtSpecOR[])res[1]);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, null));
-                        return;
-                    }
-                    GetJobsDB();
-                    onCompleted(this, ev.Cancelled ? null : ev.Result);
-                });
-            });
+                object[] res = TerminalNetConnector.ExecuteBO(BO, "GetOrder",
+                    new[] { typeof(SmtDocEx), typeof(SmtSpecOR[]), typeof(SmtCardRecord[]), typeof(SmtBarCodeRecord1[]) }, docType, id);
+                if (res == null || res[0] == null)
+                    throw new BaseException(string.Format("Заказ № {0} не получен с сервера", id));
+                MainModel.SaveCardsBD((SmtCardRecord[])res[2], false);
+                MainModel.SaveBarcodesBD((SmtBarCodeRecord1[])res[3], false);
+                return CreateJob((SmtDocEx)res[0], (SmtSpecOR[])res[1]);
+            }, onCompleted);
         }
 
         /// <summary>Новая сессия по заказу: заголовок, строки (собранное ранее количество) и строка сессии.</summary>

@@ -159,6 +159,32 @@ namespace DraneRex.Objects
             });
         }
 
+        /// <summary>
+        /// A job made of a document read from the server (load runs under a progress page, caption); then the jobs are read
+        /// anew. onCompleted gets the job, or null.
+        /// </summary>
+        protected void LoadJobSRV(string caption, string docId, Func<string, TJob> load, EventHandler<TJob> onCompleted)
+        {
+            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            {
+                if (!isConnected)
+                {
+                    onCompleted(this, null);
+                    return;
+                }
+                ModalWorker.Run<string, TJob>(caption, docId, (sndr1, ev) => ev.Result = load(ev.Argument), (sndr1, ev) =>
+                {
+                    if (ev.Error != null)
+                    {
+                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, null));
+                        return;
+                    }
+                    GetJobsDB();
+                    onCompleted(this, ev.Cancelled ? null : ev.Result);
+                });
+            });
+        }
+
         /// <summary>A server request under a progress page; onResult gets its answer, or null after an error.</summary>
         protected void RunSRV<T, TResult>(string caption, T arg, Func<T, TResult> request, EventHandler<TResult> onResult) where TResult : class
         {

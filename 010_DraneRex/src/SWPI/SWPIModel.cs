@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DraneRex.Core;
-using DraneRex.Dialogs;
 using DraneRex.Objects;
 using DraneRex.ORSH;
 using DraneRex.Server;
@@ -84,33 +83,16 @@ namespace DraneRex.SWPI
         /// </summary>
         public void LoadDocSRV(string docId, EventHandler<Smt_SWPIJob> onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            LoadJobSRV("Загрузка требования на отбор " + docId, docId, id =>
             {
-                if (!isConnected)
-                {
-                    onCompleted(this, null);
-                    return;
-                }
-                ModalWorker.Run<string, Smt_SWPIJob>("Загрузка требования на отбор " + docId, docId, (sndr1, ev) =>
-                {
-                    object[] res = TerminalNetConnector.ExecuteBO(BO, "GetRequisition", new[] { typeof(SmtDocSWPI), typeof(SmtSpecOR[]),
-                        typeof(string[]), typeof(int[]), typeof(SmtCardRecord[]), typeof(SmtBarCodeRecord1[]) }, docId);
-                    if (res == null || res[0] == null)
-                        throw new BaseException(string.Format("Требование на отбор № {0} не получено с сервера", docId));
-                    MainModel.SaveCardsBD((SmtCardRecord[])res[4], false);
-                    MainModel.SaveBarcodesBD((SmtBarCodeRecord1[])res[5], false);
-                    ev.Result = CreateJob((SmtDocSWPI)res[0], (SmtSpecOR[])res[1], (string[])res[2], (int[])res[3]);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, null));
-                        return;
-                    }
-                    GetJobsDB();
-                    onCompleted(this, ev.Cancelled ? null : ev.Result);
-                });
-            });
+                object[] res = TerminalNetConnector.ExecuteBO(BO, "GetRequisition", new[] { typeof(SmtDocSWPI), typeof(SmtSpecOR[]),
+                    typeof(string[]), typeof(int[]), typeof(SmtCardRecord[]), typeof(SmtBarCodeRecord1[]) }, id);
+                if (res == null || res[0] == null)
+                    throw new BaseException(string.Format("Требование на отбор № {0} не получено с сервера", id));
+                MainModel.SaveCardsBD((SmtCardRecord[])res[4], false);
+                MainModel.SaveBarcodesBD((SmtBarCodeRecord1[])res[5], false);
+                return CreateJob((SmtDocSWPI)res[0], (SmtSpecOR[])res[1], (string[])res[2], (int[])res[3]);
+            }, onCompleted);
         }
 
         /// <summary>Новая сессия по требованию: заголовок, строки, марки строк (по номерам строк) и строка сессии.</summary>
