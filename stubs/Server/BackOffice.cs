@@ -56,6 +56,8 @@ namespace StubServer
 		public bool IsConfidentReceive; public bool IsNotCheckORQty;
 		/// <summary>A supplier order whose supplier is the company itself: it is shipped (ORSH), not received.</summary>
 		public bool IsOwnClient;
+		/// <summary>A supplier's waybill (WE) or UPD (UI): the order it delivers, the supplier's number and invoice.</summary>
+		public string BaseId; public string SupplierDoc; public string SupplierInvoice;
 		public List<DocLine> Spec = new List<DocLine>();
 	}
 

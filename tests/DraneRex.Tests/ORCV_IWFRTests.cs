@@ -47,6 +47,16 @@ namespace DraneRex.Tests
 			return app;
 		}
 
+		/// <summary>At the shop, the order ЗП-000124 received alone by its supplier's waybill СК-2031: the scan page.</summary>
+		static AppDriver ReceiveByWaybill()
+		{
+			AppDriver app = AtShop();
+			Choose(app, "ЗП-000124");
+			app.Do("tap Принять");
+			app.Do("tap Продолжить");
+			return app;
+		}
+
 		static string Kept(string folder, string text)
 		{
 			string dir = Path.Combine(AppDriver.Server.Server.Office.KeepDir, folder);
@@ -338,6 +348,61 @@ namespace DraneRex.Tests
 			string log = app.Do("tap Журнал");
 			Assert.Contains("PK|a41c9e7b-3d52-4f8e-b7a1-2c6e9d0f4a13 | 12 x 1 = 12", log);
 			Assert.DoesNotContain("7d2f0c4e", log);
+		}
+
+		[Fact]
+		public void OrderReceivedByItsSupplierWaybillAndSent()
+		{
+			AppDriver app = AtShop();
+			Choose(app, "ЗП-000124");
+			Assert.Contains("- ЗП-000124 | 02.12.2026 11:00:00 | поставщик:   ИП Соколов | сумма:    12600.00 | накл. пост: СК-2031", app.Do("tap приём группы заказов"));
+			app.Do("tap приём группы заказов");
+			Assert.Contains("СК-2031 (ПР-000215)", app.Do("tap Принять"));
+			app.Do("tap Продолжить");
+			Assert.Contains("В документе поставщика: \n  96\n", app.Do("scan 4601234000024"));
+			app.Do("type ScanningEB 16");
+			app.Do("tap Ввод");
+			Assert.Contains("4601234000024 | 6 x 16 = 96 | 40001", app.Do("tap Журнал"));
+			app.Do("tap Завершение");
+			app.Do("tap Завершить");
+			app.Do("tap Отправить");
+			app.WaitUntil(() => Forms.CurrentAlert != null);
+			Assert.Contains("Приём по заказу ЗП-000124 принят. Записей: 1", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			string kept = Kept("orderreceive", "ЗП-000124\tСК-2031\tСФ-2031");
+			Assert.Contains("\tПР-000215\n", kept);
+			Assert.Contains("4601234000024\t40001\t\t6\t16\t", kept);
+		}
+
+		[Fact]
+		public void OrderByWaybillAsksBeforeTakingMoreThanTheWaybill()
+		{
+			AppDriver app = ReceiveByWaybill();
+			app.Do("scan 4600000000015");
+			app.Do("type ScanningEB 6");
+			app.Do("tap Ввод");
+			Assert.Equal("Количество принимаемого товара 30001 Гречка ядрица 900 г больше количества в документе поставщика (5).\n Добавить товар в журнал?", Forms.CurrentAlert.Message);
+			app.Do("tap Нет");
+			app.Do("tap Отмена");
+			Assert.DoesNotContain("4600000000015", app.Do("tap Журнал"));
+		}
+
+		[Fact]
+		public void OrderByWaybillAsksAboutAMarkNotInTheWaybill()
+		{
+			AppDriver.Marked("40001", false, () =>
+			{
+				AppDriver app = ReceiveByWaybill();
+				app.Do("scan 010460123400001721AQB8vL4mC");
+				app.Do("tap Ввод");
+				Assert.Equal("Марка 010460123400001721AQB8vL4mC отсутствует в документе поставщика. Продолжать добавление товара?", Forms.CurrentAlert.Message);
+				app.Do("tap Нет");
+				app.Do("tap Отмена");
+				app.Do("scan 010460123400001721AQB6nH2zQ");
+				app.Do("tap Ввод");
+				Assert.Null(Forms.CurrentAlert);
+				Assert.Single(app.Do("tap Журнал").Split('\n'), l => l.Contains("| 4601234000017 | 1 x 1 = 1 | 40001"));
+			});
 		}
 	}
 }

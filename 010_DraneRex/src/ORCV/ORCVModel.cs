@@ -48,14 +48,15 @@ namespace DraneRex.ORCV
 
         /// <summary>
         /// Заказы с сервера: заголовки, сроки поставки, спецификации, признаки приёма, карточки и штрихкоды их
-        /// товаров (OrderReceiveBO.GetOR). onResult получает ответ сервера или null.
+        /// товаров, накладные и УПД поставщика по заказам со строками и марками (OrderReceiveBO.GetOR). onResult получает
+        /// ответ сервера или null.
         /// </summary>
         public void GetORSRV(string[] ids, EventHandler<object[]> onResult)
         {
             RunSRV("Загрузка заказа поставщику с сервера приложений", ids, arg =>
             {
                 Type[] types = new[] { typeof(SmtDocOR[]), typeof(SmtDocORAdd1[]), typeof(SmtSpecOR[]), typeof(bool), typeof(bool),
-                    typeof(SmtCardRecord[]), typeof(SmtBarCodeRecord1[]) };
+                    typeof(SmtCardRecord[]), typeof(SmtBarCodeRecord1[]), typeof(SmtDocBase3[]), typeof(SmtDocWE[]) };
                 object[] res = TerminalNetConnector.ExecuteBO(BO, "GetOR", types, new object[] { arg });
                 if (res == null || !(res[0] is SmtDocOR[] orders) || orders.Length == 0)
                     throw new BaseException("Заказ поставщику " + string.Join(", ", arg) + " не найден на сервере");
@@ -69,7 +70,7 @@ namespace DraneRex.ORCV
             var adds = (SmtDocORAdd1[])res[1];
             return ((SmtDocOR[])res[0]).Select(o =>
             {
-                var order = Smt_OR.Fill(o, adds.FirstOrDefault(a => a.Id == o.Id), null);
+                var order = Smt_OR.Fill(o, adds.FirstOrDefault(a => a.Id == o.Id), (SmtDocBase3[])res[7]);
                 order.IsConfidentReceive = (bool)res[3];
                 order.IsNotCheckORQty = (bool)res[4];
                 return order;
@@ -78,7 +79,8 @@ namespace DraneRex.ORCV
 
         /// <summary>
         /// Новая сессия приёма по ответу GetOR: товары заказов, сессия, заказы и их спецификации, затем диалог
-        /// продолжения. Данные документа поставщика вводятся на терминале (IsChangeDoc).
+        /// продолжения. Данные документа поставщика берутся из его накладной или УПД (первой), а без них вводятся на
+        /// терминале (IsChangeDoc); строки и марки документов - в STDocBaseSpec и STMarksWE.
         /// </summary>
         public void CreateJob(object[] res)
         {
@@ -86,16 +88,25 @@ namespace DraneRex.ORCV
             var add = ((SmtDocORAdd1[])res[1]).FirstOrDefault(a => a.Id == orders[0].Id);
             MainModel.SaveCardsBD((SmtCardRecord[])res[5], false);
             MainModel.SaveBarcodesBD((SmtBarCodeRecord1[])res[6], false);
+            var wes = ((SmtDocBase3[])res[7]).Where(w => orders.Any(o => o.Id == w.DocBaseID)).ToArray();
+            var we = wes.FirstOrDefault();
 
             var job = new Smt_ORCVJob
             {
                 DocID = orders[0].Id,
                 DocState = orders[0].DocState,
                 ClientName = orders[0].ClientName ?? string.Empty,
-                DocSum = -1,
+                DocSum = we != null ? we.DocSum : -1,
+                DocSupplID = we != null ? we.DocSupplID : string.Empty,
+                SupplierInvoice = we != null ? we.SupplierInvoice : string.Empty,
+                DocCreateDate = we != null ? we.CreateDate : DateTime.MinValue,
+                DocWEUIID = we != null ? we.DocID : string.Empty,
+                DocWEUIType = we != null ? (string.IsNullOrEmpty(we.DocType) ? "WE" : we.DocType) : string.Empty,
+                IsReceiveByWE = we != null,
+                CountWEUI = wes.Length,
                 IsConfidentReceive = (bool)res[3],
                 IsNotCheckORQty = (bool)res[4],
-                IsChangeDoc = true,
+                IsChangeDoc = we == null,
                 SupplyDate = add != null ? add.SupplyDate : DateTime.MinValue,
                 SupplyTime = add != null ? add.SupplyTime.ToString() : string.Empty,
                 CountOR = orders.Length
@@ -108,10 +119,10 @@ namespace DraneRex.ORCV
                     job.JobID = conn.ExecuteScalar<int>("SELECT IFNULL(MAX(JobID),0) + 1 FROM STJobORCV");
                     conn.Execute("INSERT INTO STJobORCV (JobID, GUID, LocID, LocName, DataBase, User, StartTime, EndTime, SendTime, DocID, DocState, ClientName, " +
                         "DocSum, DocSupplID, SupplierInvoice, DocCreateDate, DocWEUIID, DocWEUIType, IsNotCheckORQty, IsReceiveByWE, IsConfidentReceive, IsChangeDoc, " +
-                        "SupplyDate, SupplyTime, CountOR, CountWEUI) VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,'','',?,'','',?,0,?,1,?,?,?,0)",
+                        "SupplyDate, SupplyTime, CountOR, CountWEUI) VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)",
                         job.JobID, job.GUID, job.LocID, job.LocName, job.DataBase, job.User, job.StartTime, job.EndTime, job.SendTime, job.DocID,
-                        job.DocState, job.ClientName, job.DocSum, job.DocCreateDate, job.IsNotCheckORQty, job.IsConfidentReceive, job.SupplyDate,
-                        job.SupplyTime, job.CountOR);
+                        job.DocState, job.ClientName, job.DocSum, job.DocSupplID, job.SupplierInvoice, job.DocCreateDate, job.DocWEUIID, job.DocWEUIType,
+                        job.IsNotCheckORQty, job.IsReceiveByWE, job.IsConfidentReceive, job.IsChangeDoc, job.SupplyDate, job.SupplyTime, job.CountOR, job.CountWEUI);
                     foreach (var order in orders)
                     {
                         conn.Execute("INSERT INTO STOrderORCV (ID, GUID) VALUES (?,?)", order.Id, job.GUID);
@@ -122,6 +133,21 @@ namespace DraneRex.ORCV
                         conn.Execute("INSERT INTO STSpecORCV (Quantity, QuantityDeviation, QuantityReceived, MaxPrice, WithDue, Article, ID, DocID, DocType, SpecItem, DisplayItem) " +
                             "VALUES (?,?,?,?,NULL,?,?,?,'OR',?,?)", spec.Quantity, spec.QuantityDeviation, spec.QuantityReceived, spec.MaxPrice ?? 0,
                             spec.Article, spec.Id, spec.Id, spec.SpecItem, spec.DisplayItem);
+                    foreach (var doc in wes)
+                    {
+                        string docType = string.IsNullOrEmpty(doc.DocType) ? "WE" : doc.DocType;
+                        conn.Execute("INSERT INTO STDocSupplyORCV (ID, DocType, GUID) VALUES (?,?,?)", doc.DocID, docType, job.GUID);
+                        conn.Execute("INSERT INTO STDocBase (ID, DocType, GUID) VALUES (?,?,?)", doc.DocID, docType, job.GUID);
+                        conn.Execute("DELETE FROM STDocBaseSpec WHERE DocID = ? AND DocType = ?", doc.DocID, docType);
+                        conn.Execute("DELETE FROM STMarksWE WHERE DocID = ? AND DocType = ?", doc.DocID, docType);
+                        var lines = ((SmtDocWE[])res[8]).FirstOrDefault(d => d.DocID == doc.DocID)?.Specification ?? new SmtSpecWE[0];
+                        foreach (var line in lines)
+                        {
+                            conn.Execute("INSERT INTO STDocBaseSpec (DocID, Article, DocType, Quantity) VALUES (?,?,?,?)", doc.DocID, line.Article, docType, line.Quantity);
+                            foreach (var mark in line.Items ?? new SmtSpecTobaccoWE[0])
+                                conn.Execute("INSERT INTO STMarksWE (DocID, DocType, Mark) VALUES (?,?,?)", doc.DocID, docType, mark.MarkCode);
+                        }
+                    }
                 });
             }
             GetJobsDB();
@@ -146,6 +172,9 @@ namespace DraneRex.ORCV
                     conn.Execute("DELETE FROM STSpecORCV WHERE ID IN (SELECT ID FROM STOrderORCV WHERE GUID = ?)", guid);
                     conn.Execute("DELETE FROM STOrderORCV WHERE GUID = ?", guid);
                     conn.Execute("DELETE FROM STDocORCV WHERE GUID = ?", guid);
+                    conn.Execute("DELETE FROM STDocBaseSpec WHERE DocID || DocType IN (SELECT ID || DocType FROM STDocSupplyORCV WHERE GUID = ?)", guid);
+                    conn.Execute("DELETE FROM STMarksWE WHERE DocID || DocType IN (SELECT ID || DocType FROM STDocSupplyORCV WHERE GUID = ?)", guid);
+                    conn.Execute("DELETE FROM STDocBase WHERE GUID = ?", guid);
                     conn.Execute("DELETE FROM STDocSupplyORCV WHERE GUID = ?", guid);
                     conn.Execute("DELETE FROM STJobORCV WHERE GUID = ?", guid);
                 });
@@ -224,7 +253,8 @@ namespace DraneRex.ORCV
         }
 
         /// <summary>
-        /// Передача принятого на сервер (OrderReceiveBO.SendOrderReceiveData): заказы, документ поставщика и журнал;
+        /// Передача принятого на сервер (OrderReceiveBO.SendOrderReceiveData): заказы, документ поставщика, журнал и
+        /// накладные/УПД поставщика, по которым принято;
         /// при успехе сессия получает время передачи. onCompleted вызывается всегда, успех - ProcData.IsSended.
         /// </summary>
         public void SendProcessDataSRV(Smt_ORCVJob procData, bool isShowMessage, EventHandler onCompleted)
@@ -236,7 +266,7 @@ namespace DraneRex.ORCV
                 string[] orders = procData.Orders != null && procData.Orders.Count > 0 ? procData.Orders.Select(o => o.ID).ToArray() : new[] { procData.DocID };
                 return TerminalNetConnector.ExecuteBO(BO, "SendOrderReceiveData", new[] { typeof(bool), typeof(string) },
                     procData.GUID, orders, procData.DocSupplID, procData.SupplierInvoice, procData.DocCreateDate, procData.DocSum,
-                    procData.StartTime, procData.EndTime, log);
+                    procData.StartTime, procData.EndTime, log, procData.DocsSupplyOut);
             }, isShowMessage, onCompleted);
         }
     }

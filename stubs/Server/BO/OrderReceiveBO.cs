@@ -48,11 +48,15 @@ namespace StubServer.BO
 		/// GetOR(ids[]): the orders SmtDocOR(id, createdAt, docState, clientID, clientName, locID, locName, sum)[],
 		/// SmtDocORAdd1(id, supplyDate, supplyTime)[], their lines SmtSpecOR(id, specItem, displayItem, article, quantity,
 		/// quantityDeviation, price, maxPrice, quantityReceived)[], isConfidentReceive (every order), isNotCheckORQty
-		/// (any order), the cards and barcodes of their goods.
+		/// (any order), the cards and barcodes of their goods, the orders' supplier waybills and UPDs SmtDocBase3(docID,
+		/// docBaseID, docSupplID, docSum, createDate, supplierInvoice, docType)[] and their lines with marks as SmtDocWE(docID,
+		/// docSupplID, docSum, createDate, supplierInvoice, status, SmtSpecWE(specItem, article, quantity,
+		/// SmtSpecTobaccoWE(specItem, markCode)[])[])[].
 		/// </summary>
 		public object[] GetOR(BoCall call)
 		{
 			List<Document> orders = call.Fields(0).Select(id => Find("OR", id)).ToList();
+			List<Document> supply = Office.Documents.Where(d => (d.DocType == "WE" || d.DocType == "UI") && orders.Any(o => o.Id == d.BaseId)).ToList();
 			int locId = call.Session.Location.Id;
 			List<Rec> lines = new List<Rec>();
 			int item = 0;
@@ -63,14 +67,17 @@ namespace StubServer.BO
 					lines.Add(new Rec(order.Id, item, item, line.Article, line.Quantity, line.Deviation, line.Price,
 						line.MaxPrice?.ToString(CultureInfo.InvariantCulture) ?? string.Empty, line.Received));
 				}
-			List<Goods> goods = GoodsOf(orders);
+			List<Goods> goods = GoodsOf(orders.Concat(supply));
 			return new object[] {
 				orders.Select(o => new Rec(o.Id, o.CreateDate, o.State, 0, o.ClientName, o.Location, o.LocToName, o.DocSum)).ToArray(),
 				orders.Select(o => new Rec(o.Id, o.SupplyDate, o.SupplyTime)).ToArray(),
 				lines.ToArray(),
 				orders.All(o => o.IsConfidentReceive), orders.Any(o => o.IsNotCheckORQty),
 				goods.Select(g => CardRecord(g, locId)).ToArray(),
-				goods.SelectMany(g => g.Barcodes.Select(b => BarcodeRecord(g, b))).ToArray() };
+				goods.SelectMany(g => g.Barcodes.Select(b => BarcodeRecord(g, b))).ToArray(),
+				supply.Select(w => new Rec(w.Id, w.BaseId, w.SupplierDoc, w.DocSum, w.CreateDate, w.SupplierInvoice, w.DocType)).ToArray(),
+				supply.Select(w => new Rec(w.Id, w.SupplierDoc, w.DocSum, w.CreateDate, w.SupplierInvoice, w.State,
+					w.Spec.Select((l, i) => new Rec(i + 1, l.Article, l.Quantity, l.Marks.Select(m => new Rec(i + 1, m)).ToArray())).ToArray())).ToArray() };
 		}
 
 		/// <summary>
@@ -91,14 +98,16 @@ namespace StubServer.BO
 
 		/// <summary>
 		/// SendOrderReceiveData(guid, orders[], docSupplID, supplierInvoice, docCreateDate, docSum, startTime, endTime,
-		/// SmtLogORCV(barcode, article, subArticle, quantityBarcode, quantityScan, dateScan, timeFitness, docPK, markCode)[]):
-		/// done, message. The received goods count on the first line of the group's orders with their article.
+		/// SmtLogORCV(barcode, article, subArticle, quantityBarcode, quantityScan, dateScan, timeFitness, docPK, markCode)[],
+		/// the supplier's documents received by SmtDocBase3(docID, docBaseID, ...)[]): done, message. The received goods count
+		/// on the first line of the group's orders with their article; the documents' ids end the kept header.
 		/// </summary>
 		public object[] SendOrderReceiveData(BoCall call)
 		{
 			List<Document> orders = call.Fields(1).Select(id => Find("OR", id)).ToList();
 			List<List<string>> rows = call.Fields(8).Select(Wire.Split).ToList();
-			Keep("orderreceive", call, rows, string.Join(",", orders.Select(o => o.Id)), call.Str(2), call.Str(3), call.Str(4), call.Str(5), call.Str(6), call.Str(7));
+			string supply = string.Join(",", call.Fields(9).Select(d => Wire.Split(d)[1]));
+			Keep("orderreceive", call, rows, string.Join(",", orders.Select(o => o.Id)), call.Str(2), call.Str(3), call.Str(4), call.Str(5), call.Str(6), call.Str(7), supply);
 			lock (Office)
 				foreach (var article in rows.GroupBy(r => r[1]))
 				{
