@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using DraneRex.Core;
-using DraneRex.Dialogs;
 using DraneRex.Objects;
 using DraneRex.Server;
 
@@ -14,7 +13,7 @@ namespace DraneRex.ALCC
     /// supplier order it counts against, the continue dialog that resumes it, the log STLogALCC and the
     /// sending of the count to the server.
     /// </summary>
-    public class ALCCModel : PROCModel
+    public class ALCCModel : PROCJobModel<Smt_ALCCJob>
     {
         private ALCCContinueDlg _continueDlg;
         private ContentPage _continueParent;
@@ -34,15 +33,9 @@ namespace DraneRex.ALCC
             get { return "Подсчёт алкоголя"; }
         }
 
-        public Smt_ALCCJob ProcData { get; set; }
-
-        public List<Smt_ALCCJob> Jobs { get; set; }
-
         public ALCCModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
-            Jobs = null;
         }
 
         /// <summary>
@@ -62,13 +55,6 @@ namespace DraneRex.ALCC
                 ContinueALCC(Jobs[0], parent);
             else
                 new ALCCModelCreate(this).NewJob();
-        }
-
-        public override List<Smt_Job> GetJobsDB()
-        {
-            using (var conn = new SQLiteConn(DB.DBPath))
-                Jobs = conn.Query<Smt_ALCCJob>("SELECT * FROM STJobALCC");
-            return Jobs.Cast<Smt_Job>().ToList();
         }
 
         void ContinueALCC(Smt_ALCCJob job, ContentPage parent)
@@ -209,7 +195,7 @@ namespace DraneRex.ALCC
             ProcData = null;
         }
 
-        public void CloseContinueDlg()
+        public override void CloseContinueJobDlg(bool isDeleted)
         {
             if (_continueDlg != null)
             {
@@ -244,45 +230,17 @@ namespace DraneRex.ALCC
         public void SendProcessDataSRV(EventHandler onCompleted)
         {
             var procData = ProcData;
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            SendJobSRV(procData, "подсчёта алкоголя", "Подсчёт алкоголя передан. " + procData.InfoStr, () =>
             {
-                if (!isConnected)
-                {
-                    onCompleted(this, EventArgs.Empty);
-                    return;
-                }
-                ModalWorker.Run<Smt_ALCCJob, string>("Передача данных подсчёта алкоголя на сервер приложений", procData, (sndr1, ev) =>
-                {
-                    List<SmtLogALCC> log;
-                    using (var conn = new SQLiteConn(DB.DBPath))
-                        log = conn.Query<SmtLogALCC>("SELECT BarCode, IFNULL(Article,'') AS Article, IFNULL(SubArticle,'') AS SubArticle, MarkCode, " +
-                            "IFNULL(AlcCode,'') AS AlcCode, IFNULL(QRCode,'') AS QRCode, IFNULL(BoxNum,'') AS BoxNum, DateScan, IFNULL(UTMResult,'') AS UTMResult " +
-                            "FROM STLogALCC WHERE GUID = ? ORDER BY ID", procData.GUID);
-                    object[] res = TerminalNetConnector.ExecuteBO(BO, "SendAlcoholCountingData", new[] { typeof(bool), typeof(string) },
-                        procData.GUID, procData.FSRARID, procData.StartTime, procData.EndTime, procData.GLIDTTN, procData.BornInTTN ?? String.Empty,
-                        procData.ORID ?? String.Empty, procData.WEID ?? String.Empty, log.ToArray());
-                    if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
-                        throw new BaseException("Сервер не принял данные подсчёта алкоголя.\n" + (res?[1] ?? String.Empty));
-                    ev.Result = Convert.ToString(res[1]);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                        return;
-                    }
-                    if (ev.Cancelled)
-                    {
-                        onCompleted(this, EventArgs.Empty);
-                        return;
-                    }
-                    procData.SendTime = DateTime.Now;
-                    using (var conn = new SQLiteConn(DB.DBPath))
-                        conn.Execute("UPDATE STJobALCC SET SendTime = ? WHERE GUID = ?", procData.SendTime, procData.GUID);
-                    MainModel.SaveToTerminalLog(3, "Подсчёт алкоголя передан. " + procData.InfoStr);
-                    MessageBox.Show(ev.Result, PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                });
-            });
+                List<SmtLogALCC> log;
+                using (var conn = new SQLiteConn(DB.DBPath))
+                    log = conn.Query<SmtLogALCC>("SELECT BarCode, IFNULL(Article,'') AS Article, IFNULL(SubArticle,'') AS SubArticle, MarkCode, " +
+                        "IFNULL(AlcCode,'') AS AlcCode, IFNULL(QRCode,'') AS QRCode, IFNULL(BoxNum,'') AS BoxNum, DateScan, IFNULL(UTMResult,'') AS UTMResult " +
+                        "FROM STLogALCC WHERE GUID = ? ORDER BY ID", procData.GUID);
+                return TerminalNetConnector.ExecuteBO(BO, "SendAlcoholCountingData", new[] { typeof(bool), typeof(string) },
+                    procData.GUID, procData.FSRARID, procData.StartTime, procData.EndTime, procData.GLIDTTN, procData.BornInTTN ?? String.Empty,
+                    procData.ORID ?? String.Empty, procData.WEID ?? String.Empty, log.ToArray());
+            }, true, onCompleted);
         }
 
         /// <summary>
@@ -291,24 +249,7 @@ namespace DraneRex.ALCC
         /// </summary>
         public void ExecuteSRV(string caption, string method, Type[] types, object[] args, EventHandler<object[]> onDone)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
-            {
-                if (!isConnected)
-                {
-                    onDone(this, null);
-                    return;
-                }
-                ModalWorker.Run<object[], object[]>(caption, args, (sndr1, ev) =>
-                {
-                    ev.Result = TerminalNetConnector.ExecuteBO(BO, method, types, ev.Argument);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onDone(this, null));
-                    else
-                        onDone(this, ev.Cancelled ? null : ev.Result);
-                });
-            });
+            RunSRV(caption, args, a => TerminalNetConnector.ExecuteBO(BO, method, types, a), onDone);
         }
 
         /// <summary>Строка STDocALCC (заголовок ТТН)</summary>
