@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using DraneRex.Core;
-using DraneRex.Dialogs;
 using DraneRex.Objects;
 using DraneRex.Server;
 
@@ -13,10 +12,8 @@ namespace DraneRex.OINV
     /// Model of the stock-control procedure: the job row of STJobOINV, the continue dialog that
     /// resumes it, the log STLogOINV and the sending of the count to the server.
     /// </summary>
-    public class OINVModel : PROCModel
+    public class OINVModel : PROCJobModel<Smt_Job>
     {
-        private OINVContinueDlg _continueDlg;
-
         public override string BO
         {
             get { return "OperInventoryBO"; }
@@ -32,18 +29,12 @@ namespace DraneRex.OINV
             get { return "Контроль остатков"; }
         }
 
-        public Smt_Job ProcData { get; set; }
-
-        public List<Smt_Job> Jobs { get; set; }
-
         /// <summary>Показывать учётный остаток рядом с подсчитанным количеством</summary>
         public bool IsShowRemain { get; set; }
 
         public OINVModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
-            Jobs = null;
             IsShowRemain = true;
         }
 
@@ -53,21 +44,7 @@ namespace DraneRex.OINV
         /// </summary>
         public void Start()
         {
-            ProcStarted = true;
-            GetJobsDB();
-            if (Jobs != null && Jobs.Count > 0)
-                ContinueOINV(Jobs[0]);
-            else
-                new OINVModelCreate(this).CreateOINV();
-        }
-
-        public override List<Smt_Job> GetJobsDB()
-        {
-            using (var conn = new SQLiteConn(DB.DBPath))
-            {
-                Jobs = conn.Query<Smt_Job>("SELECT * FROM STJobOINV");
-                return Jobs;
-            }
+            StartFirstJob(ContinueOINV, () => new OINVModelCreate(this).CreateOINV());
         }
 
         /// <summary>
@@ -75,7 +52,6 @@ namespace DraneRex.OINV
         /// </summary>
         public void ContinueOINV(Smt_Job job)
         {
-            ProcData = job;
             if (job.Classifs == null && (job.JBase == SmJobBase.ByClassifs || job.JBase == SmJobBase.ByMatrixClassifs))
                 job.Classifs = MainModel.GetProcClassifOrMatrixs(job.JBase == SmJobBase.ByClassifs);
             using (var conn = new SQLiteConn(DB.DBPath))
@@ -90,20 +66,7 @@ namespace DraneRex.OINV
                     });
                 }
             }
-            if (_continueDlg == null)
-            {
-                _continueDlg = new OINVContinueDlg(this);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueDlg()
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+            ShowContinueDlg(job, () => new OINVContinueDlg(this));
         }
 
         /// <summary>
@@ -185,44 +148,13 @@ namespace DraneRex.OINV
         /// </summary>
         public void SendProcessDataSRV(Smt_Job procData, bool isShowMessage, EventHandler onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            SendJobSRV(procData, "контроля остатков", "Контроль остатков передан. " + procData.InfoStr, () =>
             {
-                if (!isConnected)
-                {
-                    onCompleted(this, EventArgs.Empty);
-                    return;
-                }
-                ModalWorker.Run<Smt_Job, string>("Передача данных контроля остатков на сервер приложений", procData, (sndr1, ev) =>
-                {
-                    SmtLogOINV[] log = GetLog(-1, -1).Select(r => new SmtLogOINV(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
-                        r.QuantityReading, r.TimeScan, r.RemainStart, r.DocPK, r.Mark)).ToArray();
-                    object[] res = TerminalNetConnector.ExecuteBO(BO, "SendOperInventoryData", new[] { typeof(bool), typeof(string) },
-                        procData.GUID, procData.StartTime, procData.EndTime, procData.JobBase, log);
-                    if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
-                        throw new BaseException("Сервер не принял данные контроля остатков.\n" + (res?[1] ?? string.Empty));
-                    ev.Result = Convert.ToString(res[1]);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                        return;
-                    }
-                    if (ev.Cancelled)
-                    {
-                        onCompleted(this, EventArgs.Empty);
-                        return;
-                    }
-                    procData.SendTime = DateTime.Now;
-                    using (var conn = new SQLiteConn(DB.DBPath))
-                        conn.Execute("UPDATE STJobOINV SET SendTime = ? WHERE GUID = ?", procData.SendTime, procData.GUID);
-                    MainModel.SaveToTerminalLog(3, "Контроль остатков передан. " + procData.InfoStr);
-                    if (isShowMessage)
-                        MessageBox.Show(ev.Result, "Контроль остатков", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                    else
-                        onCompleted(this, EventArgs.Empty);
-                });
-            });
+                SmtLogOINV[] log = GetLog(-1, -1).Select(r => new SmtLogOINV(r.Barcode, r.Article, r.SubArticle, r.QuantityBarcode,
+                    r.QuantityReading, r.TimeScan, r.RemainStart, r.DocPK, r.Mark)).ToArray();
+                return TerminalNetConnector.ExecuteBO(BO, "SendOperInventoryData", new[] { typeof(bool), typeof(string) },
+                    procData.GUID, procData.StartTime, procData.EndTime, procData.JobBase, log);
+            }, isShowMessage, onCompleted);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace DraneRex.Objects
     /// </summary>
     public abstract class PROCJobModel<TJob> : PROCModel where TJob : Smt_Job, new()
     {
-        private ContentPage _continueDlg;
+        protected ContentPage _continueDlg;
 
         /// <summary>Диалог продолжения закрыт (true - сессия удалена)</summary>
         public event EventHandler<bool> JobClosed;
