@@ -15,7 +15,7 @@ namespace DraneRex.WIWO
     /// client, zone, destination location, order), the lists the header is chosen from, the
     /// attachments of the job and the sending of the count to the server as a document.
     /// </summary>
-    public class WIWOModel : PROCModel
+    public class WIWOModel : PROCJobModel<Smt_WIWOJob>
     {
         /// <summary>Системные операции подсчёта (коды операций Smt_WIWOJob)</summary>
         private static readonly Smt_Operation[] SysOperations =
@@ -31,8 +31,6 @@ namespace DraneRex.WIWO
             new Smt_Operation { ID = -2, Title = "Заказ клиента" }
         };
 
-        private WIWOContinueDlg _continueDlg;
-
         public override string BO
         {
             get { return "WaysInWaysOutBO"; }
@@ -47,10 +45,6 @@ namespace DraneRex.WIWO
         {
             get { return "Произвольный подсчёт"; }
         }
-
-        public Smt_WIWOJob ProcData { get; set; }
-
-        public List<Smt_WIWOJob> Jobs { get; set; }
 
         /// <summary>Цеха (зоны производства) сервера</summary>
         public SmtProductZone[] ProdZones { get; private set; }
@@ -71,8 +65,6 @@ namespace DraneRex.WIWO
         public WIWOModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
-            Jobs = null;
         }
 
         /// <summary>
@@ -81,26 +73,9 @@ namespace DraneRex.WIWO
         /// </summary>
         public void Start()
         {
-            ProcStarted = true;
-            GetJobsDB();
-            if (Jobs != null && Jobs.Count > 0)
-            {
-                ProcData = Jobs[0];
-                ContinueWIWO();
-                return;
-            }
-            MainModel.GetUserOperationsSRV(BO, (sndr1, ops) =>
+            StartFirstJob(job => ContinueWIWO(), () => MainModel.GetUserOperationsSRV(BO, (sndr1, ops) =>
                 MainModel.GetPriceTypesSRV(BO, (sndr2, types) =>
-                    MainModel.GetLocationsSRV(BO, (sndr3, ev3) => NewJob())));
-        }
-
-        public override List<Smt_Job> GetJobsDB()
-        {
-            using (var conn = new SQLiteConn(DB.DBPath))
-            {
-                Jobs = conn.Query<Smt_WIWOJob>("SELECT * FROM STJobWIWO");
-                return Jobs.ToList<Smt_Job>();
-            }
+                    MainModel.GetLocationsSRV(BO, (sndr3, ev3) => NewJob()))));
         }
 
         /// <summary>A new count starts with the first operation of the list.</summary>
@@ -125,20 +100,7 @@ namespace DraneRex.WIWO
 
         private void ContinueWIWO()
         {
-            if (_continueDlg == null)
-            {
-                _continueDlg = new WIWOContinueDlg(this);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueDlg()
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+            ShowContinueDlg(ProcData, () => new WIWOContinueDlg(this));
         }
 
         /// <summary>Начало подсчёта: время начала записывается при первом входе в сессию</summary>
