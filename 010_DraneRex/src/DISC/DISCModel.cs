@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using DraneRex.Core;
-using DraneRex.Dialogs;
 using DraneRex.Objects;
 using DraneRex.Server;
 
@@ -14,10 +13,8 @@ namespace DraneRex.DISC
     /// markdown data, the log STLogDISC with the discount articles of its goods (STArticlesDISC) and the sending of the
     /// log to the server's DiscountBO.
     /// </summary>
-    public class DISCModel : PROCModel
+    public class DISCModel : PROCJobModel<Smt_DISCJob>
     {
-        private DISCContinueDlg _continueDlg;
-
         /// <summary>Строки журнала задания с товаром и уценочным артикулом</summary>
         private const string LOGSQL = "SELECT L.ID AS NumRow, L.BarCode AS Barcode, L.Article AS Article, IFNULL(L.SubArticle,'') AS SubArticle, " +
             "IFNULL(C.ShortName,'') AS ShortName, IFNULL(L.QuantityBarCode,1) AS QuantityBarcode, L.QuantityScan AS QuantityReading, " +
@@ -42,15 +39,9 @@ namespace DraneRex.DISC
             get { return "Уценка"; }
         }
 
-        public Smt_DISCJob ProcData { get; set; }
-
-        public List<Smt_DISCJob> Jobs { get; set; }
-
         public DISCModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
-            Jobs = null;
         }
 
         /// <summary>The last job is continued; without one the settings of a new job open.</summary>
@@ -95,29 +86,15 @@ namespace DraneRex.DISC
         /// </summary>
         public void ContinueDISC(Smt_DISCJob job)
         {
-            ProcData = job;
-            if (_continueDlg == null)
+            ShowContinueDlg(job, () => new DISCContinueDlg(this, (sndr, isDelete) =>
             {
-                _continueDlg = new DISCContinueDlg(this, (sndr, isDelete) =>
+                CloseContinueDlg();
+                if (isDelete)
                 {
-                    CloseContinueDlg();
-                    if (isDelete)
-                    {
-                        DeleteOldDISCData();
-                        NewJob();
-                    }
-                });
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueDlg()
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+                    DeleteOldDISCData();
+                    NewJob();
+                }
+            }));
         }
 
         /// <summary>
@@ -167,44 +144,13 @@ namespace DraneRex.DISC
         /// </summary>
         public void SendProcessDataSRV(Smt_Job procData, bool isShowMessage, EventHandler onCompleted)
         {
-            MainModel.TryConnectServer(true, (sndr, isConnected) =>
+            SendJobSRV(procData, "уценки", "Уценка передана. " + procData.InfoStr, () =>
             {
-                if (!isConnected)
-                {
-                    onCompleted(this, EventArgs.Empty);
-                    return;
-                }
-                ModalWorker.Run<Smt_Job, string>("Передача данных уценки на сервер приложений", procData, (sndr1, ev) =>
-                {
-                    SmtLogDISC[] log = GetLog(procData.JobID, false).Select(r => new SmtLogDISC(r.Article, r.QuantityBarcode, r.QuantityReading,
-                        r.TimeScan, r.Price, r.DiscArticle, r.DiscPrice, r.PrintedQuantity, r.Reason, r.DiscBarcode)).ToArray();
-                    object[] res = TerminalNetConnector.ExecuteBO(BO, "SendDiscountData", new[] { typeof(bool), typeof(string) },
-                        procData.GUID, procData.StartTime, procData.EndTime, log);
-                    if (res == null || res[0] == null || !Convert.ToBoolean(res[0]))
-                        throw new BaseException("Сервер не принял данные уценки.\n" + (res?[1] ?? string.Empty));
-                    ev.Result = Convert.ToString(res[1]);
-                }, (sndr1, ev) =>
-                {
-                    if (ev.Error != null)
-                    {
-                        ErrorHandler.Report(ev.Error, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                        return;
-                    }
-                    if (ev.Cancelled)
-                    {
-                        onCompleted(this, EventArgs.Empty);
-                        return;
-                    }
-                    procData.SendTime = DateTime.Now;
-                    using (var conn = new SQLiteConn(DB.DBPath))
-                        conn.Execute("UPDATE STJobDISC SET SendTime = ? WHERE JobID = ?", procData.SendTime, procData.JobID);
-                    MainModel.SaveToTerminalLog(3, "Уценка передана. " + procData.InfoStr);
-                    if (isShowMessage)
-                        MessageBox.Show(ev.Result, PROCNAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, (sndr2, ev2) => onCompleted(this, EventArgs.Empty));
-                    else
-                        onCompleted(this, EventArgs.Empty);
-                });
-            });
+                SmtLogDISC[] log = GetLog(procData.JobID, false).Select(r => new SmtLogDISC(r.Article, r.QuantityBarcode, r.QuantityReading,
+                    r.TimeScan, r.Price, r.DiscArticle, r.DiscPrice, r.PrintedQuantity, r.Reason, r.DiscBarcode)).ToArray();
+                return TerminalNetConnector.ExecuteBO(BO, "SendDiscountData", new[] { typeof(bool), typeof(string) },
+                    procData.GUID, procData.StartTime, procData.EndTime, log);
+            }, isShowMessage, onCompleted);
         }
     }
 }
