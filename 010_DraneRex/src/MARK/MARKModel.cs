@@ -13,10 +13,8 @@ namespace DraneRex.MARK
     /// Контроль КИЗ: сессия подсчёта кодов маркировки (STJobMARK), свободная или по документу (накладная поставщика,
     /// накладная на перемещение, УПД на приход), её журнал (STLogMARK) и передача подсчёта на сервер (MarkBO).
     /// </summary>
-    public class MARKModel : PROCModel
+    public class MARKModel : PROCJobModel<Smt_MARKJob>
     {
-        private MARKContinueDlg _continueDlg;
-
         public override string BO
         {
             get { return "MarkBO"; }
@@ -32,12 +30,9 @@ namespace DraneRex.MARK
             get { return "Контроль КИЗ"; }
         }
 
-        public Smt_MARKJob ProcData { get; set; }
-
         public MARKModel(MainModel model, ContentPage parent)
             : base(model, parent)
         {
-            ProcData = null;
         }
 
         /// <summary>
@@ -45,12 +40,7 @@ namespace DraneRex.MARK
         /// </summary>
         public void Start()
         {
-            ProcStarted = true;
-            ProcData = GetJobsDB().Cast<Smt_MARKJob>().FirstOrDefault();
-            if (ProcData != null)
-                ContinueMARK();
-            else
-                new MARKModelCreate(this).CreateMARK(false);
+            StartFirstJob(job => ContinueMARK(), () => new MARKModelCreate(this).CreateMARK(false));
         }
 
         /// <summary>
@@ -66,20 +56,7 @@ namespace DraneRex.MARK
         public void ContinueMARK()
         {
             MainModel.GetWeightBCPrefsBD();
-            if (_continueDlg == null)
-            {
-                _continueDlg = new MARKContinueDlg(this);
-                ParentDlg.Navigation.PushModalAsync(_continueDlg);
-            }
-        }
-
-        public void CloseContinueDlg()
-        {
-            if (_continueDlg != null)
-            {
-                ParentDlg.Navigation.PopModalAsync();
-                _continueDlg = null;
-            }
+            ShowContinueDlg(ProcData, () => new MARKContinueDlg(this));
         }
 
         public override List<Smt_Job> GetJobsDB()
