@@ -204,16 +204,6 @@ namespace DraneRex.ALCC
             }
         }
 
-        /// <summary>Начало подсчёта: время начала записывается при первом входе в задание</summary>
-        public void StartJob()
-        {
-            if (ProcData.IsStarted)
-                return;
-            ProcData.StartTime = DateTime.Now;
-            using (var conn = new SQLiteConn(DB.DBPath))
-                conn.Execute("UPDATE STJobALCC SET StartTime = ? WHERE GUID = ?", ProcData.StartTime, ProcData.GUID);
-        }
-
         /// <summary>Завершение подсчёта: время окончания</summary>
         public DateTime EndJob()
         {

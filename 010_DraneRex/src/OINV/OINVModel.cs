@@ -78,16 +78,6 @@ namespace DraneRex.OINV
             new OINVModelCreate(this).CreateOINV(null, true);
         }
 
-        /// <summary>Начало подсчёта: время начала записывается при первом входе в сессию</summary>
-        public void StartJob()
-        {
-            if (ProcData.IsStarted)
-                return;
-            ProcData.StartTime = DateTime.Now;
-            using (var conn = new SQLiteConn(DB.DBPath))
-                conn.Execute("UPDATE STJobOINV SET StartTime = ? WHERE GUID = ?", ProcData.StartTime, ProcData.GUID);
-        }
-
         /// <summary>
         /// Log rows newest first; startRow -1 reads the whole log, otherwise maxLoadCount rows from
         /// startRow.

@@ -99,6 +99,16 @@ namespace DraneRex.Objects
             }
         }
 
+        /// <summary>Начало подсчёта: время начала записывается при первом входе в задание</summary>
+        public void StartJob()
+        {
+            if (ProcData.IsStarted)
+                return;
+            ProcData.StartTime = DateTime.Now;
+            using (var conn = new SQLiteConn(DB.DBPath))
+                conn.Execute("UPDATE STJob" + SHORT_PROCNAME + " SET StartTime = ? WHERE GUID = ?", ProcData.StartTime, ProcData.GUID);
+        }
+
         /// <summary>The process dialog has closed: the continue dialog goes with it when the job is deleted.</summary>
         public void CloseCurActiveDlg(bool isDeleted)
         {

@@ -103,16 +103,6 @@ namespace DraneRex.WIWO
             ShowContinueDlg(ProcData, () => new WIWOContinueDlg(this));
         }
 
-        /// <summary>Начало подсчёта: время начала записывается при первом входе в сессию</summary>
-        public void StartJob()
-        {
-            if (ProcData.IsStarted)
-                return;
-            ProcData.StartTime = DateTime.Now;
-            using (var conn = new SQLiteConn(DB.DBPath))
-                conn.Execute("UPDATE STJobWIWO SET StartTime = ? WHERE GUID = ?", ProcData.StartTime, ProcData.GUID);
-        }
-
         /// <summary>The system operations, each followed by the user operations of the server made on it.</summary>
         public List<Smt_Operation> GetOperations()
         {
