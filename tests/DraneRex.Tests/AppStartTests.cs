@@ -65,6 +65,31 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void ANewerVersionOnTheServerIsOfferedAtLoginDownloadedAndOfferedForInstalling()
+		{
+			string apk = Path.Combine(AppContext.BaseDirectory, "data", "apk", "DraneRex_99.0.0.0.apk");
+			Directory.CreateDirectory(Path.GetDirectoryName(apk));
+			File.WriteAllBytes(apk, Enumerable.Range(0, 150000).Select(i => (byte)i).ToArray());
+			try
+			{
+				AppDriver app = AppDriver.Start();
+				app.Do("type Пользователь ADMIN");
+				app.Do("type Пароль admin");
+				app.Do("tap btOK");
+				Assert.Contains("На сервере обнаружена версия 99_0_0_0", app.WaitFor("Загрузить версию для обновления?"));
+				app.Do("tap Да");
+				app.WaitFor("Установить версию 99_0_0_0 обновления?");
+				Assert.Equal(File.ReadAllBytes(apk), File.ReadAllBytes(Path.Combine(License.GetTempPath(), "DraneRex_99.0.0.0.apk")));
+				app.Do("tap Нет");
+				app.WaitUntil(() => AppDriver.Modals == 0 && Mode.MainModel.IsConnected);
+			}
+			finally
+			{
+				File.Delete(apk);
+			}
+		}
+
+		[Fact]
 		public void WeightBarcodePrefixesOfTheServerAreAppliedToAWeightBarcode()
 		{
 			AppDriver.LoggedIn();

@@ -24,7 +24,8 @@ namespace StubServer.BO
 			if (apks.Count == 0)
 				return new object[] { null, null };
 			string file = apks[0].File;
-			return new object[] { new Rec("apk/" + Path.GetFileName(file), new FileInfo(file).Length, Crc32(File.ReadAllBytes(file)), 0, 0),
+			// The name as the back office's (Windows) file system gives it: the terminal keeps what follows the last backslash.
+			return new object[] { new Rec("apk\\" + Path.GetFileName(file), new FileInfo(file).Length, Crc32(File.ReadAllBytes(file)), 0, 0),
 				apks[0].Version.ToString() };
 		}
 
