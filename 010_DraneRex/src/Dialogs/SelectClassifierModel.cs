@@ -21,12 +21,16 @@ namespace DraneRex.Dialogs
             _isMatrix = isMatrix;
         }
 
+        /// <summary>The groups in the classifier's order.</summary>
+        public List<Smt_Classif> GetClassifs()
+        {
+            using (var conn = new SQLiteConn(_model.DB.DBPath))
+                return conn.Query<Smt_Classif>("SELECT ID, Tree, Name FROM " + (_isMatrix ? "STCardMatrixClass" : "STCardClass") + " ORDER BY NormTree");
+        }
+
         public void FillTree(ClassifTreeView tree)
         {
-            List<Smt_Classif> items;
-            using (var conn = new SQLiteConn(_model.DB.DBPath))
-                items = conn.Query<Smt_Classif>("SELECT ID, Tree, Name FROM " + (_isMatrix ? "STCardMatrixClass" : "STCardClass") + " ORDER BY NormTree");
-
+            List<Smt_Classif> items = GetClassifs();
             List<ClassifTreeNode> nodes = new List<ClassifTreeNode>();
             List<ClassifTreeNode> roots = new List<ClassifTreeNode>();
             foreach (Smt_Classif item in items)

@@ -64,9 +64,8 @@ namespace DraneRex.OINV
                         ErrorHandler.Report(MainModel.LastException);
                     return;
                 }
-                using (var conn = new SQLiteConn(MainModel.DB.DBPath))
-                    _classifs = conn.Query<Smt_Classif>("SELECT ID, Tree, Name FROM STCardClass ORDER BY NormTree")
-                        .Select(c => new ListItem(c.ID, c.Tree + " " + c.Name)).ToList();
+                _classifs = new SelectClassifierModel(MainModel, false).GetClassifs()
+                    .Select(c => new ListItem(c.ID, c.Tree + " " + c.Name)).ToList();
                 ClassifView.ItemsSource = _classifs;
             });
         }

@@ -146,10 +146,7 @@ namespace DraneRex.Objects
                     bool isByClassif = _jobBase == SmJobBase.ByClassifs;
                     EventHandler onRead = (sndr, ev) =>
                     {
-                        List<Smt_Classif> classifs;
-                        using (var conn = new SQLiteConn(MainModel.DB.DBPath))
-                            classifs = conn.Query<Smt_Classif>("SELECT ID, Tree, Name FROM " + (isByClassif ? "STCardClass" : "STCardMatrixClass") + " ORDER BY NormTree");
-                        SelectItems(isByClassif ? "Группы товаров" : "Номенклатуры", classifs.Select(c => new ListItem(c.ID, c.Tree + " " + c.Name)),
+                        SelectItems(isByClassif ? "Группы товаров" : "Номенклатуры", new SelectClassifierModel(MainModel, !isByClassif).GetClassifs().Select(c => new ListItem(c.ID, c.Tree + " " + c.Name)),
                             ids => MainModel.InsertProcClassifOrMatrixs(ids.Select(id => new ClassifierTreeNode { ID = id }).ToList()), done);
                     };
                     if (isByClassif)
