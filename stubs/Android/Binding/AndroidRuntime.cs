@@ -1,6 +1,7 @@
 // Stand-in for the Android host's API (Java.Interop / Mono.Android), written from its callers:
 // the Android.Runtime types that the binding libraries 001–009 call. There is no Java VM here, so
-// every JNI call does nothing and returns the default value (null, 0, false, IntPtr.Zero).
+// every JNI call does nothing and returns the default value (null, 0, false, IntPtr.Zero), but for
+// the callable wrappers' objects and the strings of the Java classes that the host has (Stubs.JavaVM).
 using System;
 using System.Collections.Generic;
 using Java.Interop;
@@ -119,14 +120,15 @@ namespace Android.Runtime {
 		public static IntPtr StartCreateInstance (IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters) => IntPtr.Zero;
 		public static IntPtr StartCreateInstance (Type type, string jniCtorSignature, JValue* constructorParameters) => IntPtr.Zero;
 		public static IntPtr StartCreateInstance (Type type, string jniCtorSignature, params JValue[] constructorParameters) => IntPtr.Zero;
-		public static IntPtr StartCreateInstance (string jniClassName, string jniCtorSignature, params JValue[] constructorParameters) => IntPtr.Zero;
+		// A callable wrapper's Java object: its methods are its managed peer's (Stubs.JavaVM.Call).
+		public static IntPtr StartCreateInstance (string jniClassName, string jniCtorSignature, params JValue[] constructorParameters) => new Stubs.JavaObject ().Handle;
 		public static void FinishCreateInstance (IntPtr instance, IntPtr jclass, IntPtr constructorId, JValue* constructorParameters) { }
 		public static void FinishCreateInstance (IntPtr instance, IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters) { }
 		public static void FinishCreateInstance (IntPtr instance, string jniCtorSignature, JValue* constructorParameters) { }
 		public static void FinishCreateInstance (IntPtr instance, string jniCtorSignature, params JValue[] constructorParameters) { }
 
 		public static IntPtr NewString (string text) => IntPtr.Zero;
-		public static string GetString (IntPtr value, JniHandleOwnership transfer) => null;
+		public static string GetString (IntPtr value, JniHandleOwnership transfer) => Stubs.JavaVM.GetString (value);
 		public static void DeleteLocalRef (IntPtr jobject) { }
 		public static void DeleteGlobalRef (IntPtr jobject) { }
 		public static IntPtr NewGlobalRef (IntPtr jobject) => IntPtr.Zero;

@@ -1,6 +1,7 @@
 // Stand-in for the Android host's API (Java.Interop / Mono.Android), written from its callers:
 // the Java.Interop types that the binding libraries 001–009 call. There is no Java VM here, so a
-// JNI call on a binding peer does nothing and returns the default value.
+// JNI call on a binding peer does nothing and returns the default value, unless its class or
+// object is one that the host has (Stubs.JavaVM).
 using System;
 
 namespace Java.Interop {
@@ -28,6 +29,9 @@ namespace Java.Interop {
 		public JniArgumentValue (long value) { this.value = value; }
 		public JniArgumentValue (float value) { this.value = BitConverter.SingleToInt32Bits (value); }
 		public JniArgumentValue (sbyte value) { this.value = value; }
+
+		// An object argument's handle, for the Java classes that the host has (Stubs.JavaVM).
+		internal IntPtr Handle => (IntPtr) value;
 	}
 
 	public sealed partial class JniType {
@@ -50,7 +54,7 @@ namespace Java.Interop {
 			ManagedPeerType = managedPeerType;
 			JniPeerType = new JniType ();
 			InstanceMethods = new JniInstanceMethods ();
-			StaticMethods = new JniStaticMethods ();
+			StaticMethods = new JniStaticMethods { className = jniPeerTypeName };
 			StaticFields = new JniStaticFields ();
 			InstanceFields = new JniInstanceFields ();
 		}
@@ -69,10 +73,10 @@ namespace Java.Interop {
 			public void FinishCreateInstance (string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters) { }
 			public void FinishCreateInstance (string constructorSignature, IJavaPeerable self, void* parameters) { }
 
-			public void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
+			public void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Stubs.JavaVM.Invoke (self, encodedMember, parameters);
 			public void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, void* parameters) { }
 			public JniObjectReference InvokeVirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
-			public bool InvokeVirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
+			public bool InvokeVirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Stubs.JavaVM.Invoke (self, encodedMember, parameters) is true;
 			public int InvokeVirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
 			public long InvokeVirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
 			public float InvokeVirtualSingleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
@@ -89,8 +93,11 @@ namespace Java.Interop {
 
 		// The void* and IntPtr overloads take the JValue* (003) and IntPtr.Zero (004) that the callers pass.
 		public sealed unsafe partial class JniStaticMethods {
+			internal string className;
+
 			public void InvokeVoidMethod (string encodedMember, JniArgumentValue* parameters) { }
-			public JniObjectReference InvokeObjectMethod (string encodedMember, JniArgumentValue* parameters) => default;
+			public JniObjectReference InvokeObjectMethod (string encodedMember, JniArgumentValue* parameters)
+				=> new JniObjectReference (Stubs.JavaVM.InvokeStatic (className, encodedMember, parameters) is IntPtr handle ? handle : IntPtr.Zero);
 			public JniObjectReference InvokeObjectMethod (string encodedMember, void* parameters) => default;
 			public JniObjectReference InvokeObjectMethod (string encodedMember, IntPtr parameters) => default;
 			public bool InvokeBooleanMethod (string encodedMember, JniArgumentValue* parameters) => default;
@@ -106,7 +113,8 @@ namespace Java.Interop {
 		}
 
 		public sealed partial class JniInstanceFields {
-			public JniObjectReference GetObjectValue (string encodedMember, IJavaPeerable self) => default;
+			public JniObjectReference GetObjectValue (string encodedMember, IJavaPeerable self)
+				=> new JniObjectReference (Stubs.JavaVM.GetField (self, encodedMember) is IntPtr handle ? handle : IntPtr.Zero);
 			public void SetValue (string encodedMember, IJavaPeerable self, JniObjectReference value) { }
 			public sbyte GetSByteValue (string encodedMember, IJavaPeerable self) => default;
 			public void SetValue (string encodedMember, IJavaPeerable self, sbyte value) { }
@@ -114,7 +122,7 @@ namespace Java.Interop {
 			public void SetValue (string encodedMember, IJavaPeerable self, int value) { }
 			public long GetInt64Value (string encodedMember, IJavaPeerable self) => default;
 			public void SetValue (string encodedMember, IJavaPeerable self, long value) { }
-			public bool GetBooleanValue (string encodedMember, IJavaPeerable self) => default;
+			public bool GetBooleanValue (string encodedMember, IJavaPeerable self) => Stubs.JavaVM.GetField (self, encodedMember) is true;
 			public void SetValue (string encodedMember, IJavaPeerable self, bool value) { }
 		}
 	}

@@ -1,6 +1,7 @@
 // Stand-in for the Android host's API (Java.Interop / Mono.Android), written from its callers:
 // the Java.Lang peer base classes of the binding libraries 001–009. A peer keeps the JNI handle
-// it is given; with no Java VM, GetObject finds no Java instance and returns null.
+// it is given; with no Java VM, GetObject finds a Java instance only among the objects that the
+// host has (Stubs.JavaVM), and returns null for any other handle.
 using System;
 using Android.Runtime;
 using Java.Interop;
@@ -14,6 +15,7 @@ namespace Java.Lang {
 		public Object (IntPtr handle, JniHandleOwnership transfer)
 		{
 			Handle = handle;
+			Stubs.JavaVM.SetPeer (handle, this);
 		}
 
 		public IntPtr Handle { get; private set; }
@@ -31,7 +33,7 @@ namespace Java.Lang {
 
 		public virtual bool Equals (Object obj) => ReferenceEquals (this, obj);
 
-		public static T GetObject<T> (IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
+		public static T GetObject<T> (IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => (T) Stubs.JavaVM.GetObject (handle, typeof (T));
 
 		public static T GetObject<T> (IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
 
@@ -43,6 +45,7 @@ namespace Java.Lang {
 
 		protected virtual void Dispose (bool disposing)
 		{
+			Stubs.JavaVM.Release (Handle);
 			Handle = IntPtr.Zero;
 		}
 	}
