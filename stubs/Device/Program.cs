@@ -39,8 +39,9 @@ public static class Program
         ["SEUIC/AUTOID Q9"] = new[] { "com.android.server.scannerservice.broadcast", "scannerdata" },
     };
 
-    // Scanners read through their SDK (its listener gets the decoded barcode).
-    static readonly string[] Sdks = { "JB/HT380K", "Mobydata/m71" };
+    // Scanners read through their SDK (its listener gets the decoded barcode); a name without "/" is
+    // the manufacturer or the model.
+    static readonly string[] Sdks = { "JB/HT380K", "Mobydata/m71", "F20", "i9", "IWRIST i9", "alps/k62v1_64_bsp" };
 
     static MainActivity activity;
     static InputView typedEntry;
@@ -140,7 +141,7 @@ public static class Program
             activity.AnswerActivityResult(Result.Ok, new Intent().PutExtra("SCAN_RESULT", code));
         else if (Broadcasts.TryGetValue(profile, out string[] intent) || Broadcasts.TryGetValue(Build.MANUFACTURER + "/", out intent))
             Android.App.Application.Context.SendBroadcast(new Intent(intent[0]).PutExtra(intent[1], code));
-        else if (Sdks.Contains(profile))
+        else if (Sdks.Contains(profile) || Sdks.Contains(Build.MANUFACTURER) || Sdks.Contains(Build.MODEL))
             Stubs.DeviceScanner.Scan(code);
         else
             TypeScan(code);
