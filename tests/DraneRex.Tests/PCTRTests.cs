@@ -14,7 +14,7 @@ namespace DraneRex.Tests
 	public class PCTRTests
 	{
 		/// <summary>Logged in, Контроль → Контроль цен, the new check started: its scan tab is shown.</summary>
-		static AppDriver Open(Action settings = null)
+		internal static AppDriver Open(Action settings = null)
 		{
 			AppDriver app = AppDriver.LoggedIn();
 			settings?.Invoke();

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Android.Content;
 using DraneRex.Scanner;
@@ -46,6 +47,26 @@ namespace DraneRex.Tests
 			Stubs.DeviceScanner.Scan("2900000099999");
 
 			Assert.Equal(new[] { "2900000012345" }, codes);
+		}
+
+		[Fact]
+		public void OnAJasonI9TheScanReachesTheScanPageThroughTheDecoderListenerOf006()
+		{
+			Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", "Jason");
+			Environment.SetEnvironmentVariable("ANDROID_MODEL", "i9");
+			try
+			{
+				AppDriver app = PCTRTests.Open();
+				app.Do("scan 4607001234562");
+				app.WaitFor("10001 Молоко 3,2% 1 л");
+				// leaving the page closes the scanner: the decoder keeps no listener of it
+				app.Do("back");
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", null);
+				Environment.SetEnvironmentVariable("ANDROID_MODEL", null);
+			}
 		}
 	}
 }
