@@ -201,7 +201,7 @@ namespace StubServer
 					RegisterUser(session, fields);
 					return session.User.Login;
 				case ExecuteBO:
-					return Wire.Record(Run(session, fields));
+					return Wire.Reply(Run(session, fields));
 				case ExecuteBOBegin:
 				{
 					// The call runs apart; the terminal polls ExecuteBOEnd with the id until it is finished.
@@ -222,7 +222,7 @@ namespace StubServer
 					session.Jobs.Remove(fields[2]);
 					if (job.IsFaulted)
 						throw job.Exception.InnerException;
-					return Wire.Record(new object[] { true }.Concat(job.Result));
+					return Wire.Reply(new object[] { true }.Concat(job.Result));
 				}
 				default:
 					throw new ServerError(string.Format("Команда [{0}] не поддерживается данной версией Супермага", command));

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace StubServer
@@ -82,6 +83,12 @@ namespace StubServer
 				builder.Append(Field(value));
 			}
 			return builder.ToString();
+		}
+
+		/// <summary>A BO's outputs: the nulls at the end are left out, as the client reads a missing field as null (an empty one as an empty record).</summary>
+		public static string Reply(IEnumerable<object> values)
+		{
+			return Record(values.Reverse().SkipWhile(v => v == null).Reverse());
 		}
 
 		/// <summary>One value as the client's ParameterSerializer reads it (byte[] goes as a Base64 string).</summary>

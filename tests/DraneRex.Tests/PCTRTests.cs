@@ -29,9 +29,12 @@ namespace DraneRex.Tests
 		static PCTRProcModel Model => (PCTRProcModel)((PCTRProcDlg)Application.Current.MainPage.Navigation.ModalStack.Last()).ScanPage.BindingContext;
 
 		[Fact]
-		public void ScannedGoodsShowTheirPriceAndTheSentLogIsKeptOnTheServer()
+		public void ScannedGoodsShowTheirPriceAndTheSentLogIsKeptOnTheServer_AnUnknownCodeIsShownUnknownAndNotSent()
 		{
 			AppDriver app = Open();
+			app.Do("scan 4699999999999");
+			app.WaitFor("Неизвестный штрихкод");
+			app.Do("tap Отмена");
 			string screen = app.Do("scan 4607001234562");
 			Assert.Contains("10001 Молоко 3,2% 1 л", screen);
 			Assert.Contains("Цена: 79.90\n", screen.Replace("\r", ""));
