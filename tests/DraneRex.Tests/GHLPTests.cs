@@ -55,13 +55,12 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
-		public void AScannedBarcodeShowsItsGoodsPriceRemainAndCountry_AnUnknownOneIsNotFound()
+		public void AScannedBarcodeShowsItsGoodsPriceRemainAndCountry_AnUnknownOneShowsNothing()
 		{
 			AppDriver app = Open();
 			app.Do("scan 4609999999999");
-			app.WaitUntil(() => Forms.CurrentAlert != null);
-			Assert.Contains("Товар с штрихкодом 4609999999999 не найден!", app.Screen);
-			app.Do("tap OK");
+			app.WaitFor("вкладки: <Классиф.>");
+			Assert.Null(Forms.CurrentAlert);
 			string screen = app.Do("scan 4607001234562").Replace("\r", "");
 			Assert.Contains("вкладки: Классиф. | Товары | <Инф.>", screen);
 			Assert.Contains("10001 Молоко 3,2% 1 л", screen);

@@ -162,8 +162,7 @@ namespace DraneRex.GHLP
               return;
             }
             bcData = this.MainModel.GetBCDataDB(barcode, true);
-            // An unknown barcode comes back as an empty card, nothing is saved: "не найден".
-            if (bcData == null) FindInGoodsList(barcode); else ShowBarcodeData(bcData);
+            ShowBarcodeData(bcData);
           }
         });
       }
