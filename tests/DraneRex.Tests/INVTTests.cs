@@ -72,7 +72,7 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
-		public void ByInventoryZones_OnlyTheGoodsOfTheZonesCheckedAreLoaded()
+		public void ByInventoryZones_OnlyTheGoodsOfTheZonesCheckedAreCounted()
 		{
 			AppDriver app = _app = AppDriver.LoggedIn();
 			app.Do("tap ciInventory");
@@ -91,7 +91,16 @@ namespace DraneRex.Tests
 			app.WaitFor("Приступить к инвентаризации?");
 			app.Do("tap Продолжить");
 			Assert.Contains("10001 Молоко", app.Do("scan 4607001234562"));
-			Assert.Contains("Неизвестный штрихкод", app.Do("scan 4600000000015"));
+			Assert.Contains("Товар не входит в список: Неизвестный штрихкод", app.Do("scan 4600000000015"));
+			app.Do("tap Ввод");
+			Assert.Equal("Товар не входит в список и не будет добавлен!", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+			app.Do("tap Отмена");
+			app.Do("tap Заверш.");
+			app.Do("tap Завершить");
+			app.Do("tap Передать");
+			app.WaitFor("Данные переданы на сервер");
+			Assert.Equal(new[] { "4607001234562\t10001" }, LastKept().Skip(1).Select(l => string.Join("\t", l.Split('\t').Take(2))));
 		}
 
 		[Fact]

@@ -44,6 +44,7 @@ namespace DraneRex.INVT
             PrevData = Current.Copy();
             CurData.Empty();
             InitMainData(bCode, barcode, isWeight, qty, isMark);
+            CurData.IsPersist = false;
 
             SmtBarCodeData artInfo = MainModel.GetBCDataDB(barcode);
             SmUnknownArticle unknown = _model.INVTModel.Unknowns.Find(barcode);
