@@ -20,16 +20,23 @@ namespace DraneRex.Tests
 			app.Do("tap Открыть");
 			app.WaitFor("Приступить");
 			app.Do("tap Приступить");
+			app.Do("scan 4600000000015");
+			app.Do("type ScanningEB 4");
+			app.Do("tap btInput");
 			app.Do("scan 4607001234562");
 			app.Do("type ScanningEB 6");
 			app.Do("tap btInput");
-			Assert.Contains("- 10001 | Молоко 3,2% 1 л | затребовано: | отобрано: | не отобрано: | 6 | 6 | 0", app.Do("tap Спецификация"));
+			string spec = app.Do("tap Спецификация");
+			Assert.Contains("- 10001 | Молоко 3,2% 1 л | затребовано: | отобрано: | не отобрано: | 6 | 6 | 0", spec);
+			Assert.Contains("- 30001 | Гречка ядрица 900 г | затребовано: | отобрано: | не отобрано: | 10 | 4 | 6", spec);
 			app.Do("tap Завершение");
 			app.Do("tap Завершить");
 			app.Do("tap Передать");
+			app.WaitFor("Данные переданы на сервер");
 
 			string kept = Directory.GetFiles(Path.Combine(AppDriver.Server.Server.Office.KeepDir, "requisitionpicking")).Select(File.ReadAllText).Single(t => t.Contains("\tSW\tТО-000011\t"));
-			Assert.Contains("4607001234562\t10001\t\t1\t6\t", kept);
+			Assert.Equal(new[] { "4600000000015\t30001\t\t1\t4", "4607001234562\t10001\t\t1\t6" },
+				kept.Split('\n', StringSplitOptions.RemoveEmptyEntries).Skip(1).Select(l => string.Join("\t", l.Split('\t').Take(5))));
 			app.Do("tap Нет");
 		}
 

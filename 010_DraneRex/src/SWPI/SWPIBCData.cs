@@ -59,13 +59,13 @@ namespace DraneRex.SWPI
       var barcode = MainModel.GetArticleByBarcode(bCode, out masurementId, out fitnessDate);
       // A repeat of the same barcode is merged into the previous row, except for marked goods
       // while marking is on and for weight barcodes, which must each get their own row.
-      if (PrevData.Barcode == barcode && !(PrevData.IsMarked && Droid.MainActivity.Instance.IsMark) && !this.SWPIModel.MainModel.IsWeight(PrevData.Barcode, true))
+      if (_model.IsFillScanPage && PrevData.Barcode == barcode && !(PrevData.IsMarked && Droid.MainActivity.Instance.IsMark) && !this.SWPIModel.MainModel.IsWeight(PrevData.Barcode, true))
         AddEqualPrevBC(bCode, barcode, IsWeight, masurementId, fitnessDate, IsPackMark, IsAlco, OnGetBcData);      // из предыдущих данных
       else
       {
         // The previous row is written to the log only when the barcode changes and it is
         // persistent, so repeated scans accumulate in one row first.
-        if (!(string.IsNullOrEmpty(PrevData.Barcode)) && PrevData.IsPersist) { _model.AddLogRow(Previose); }
+        if (!(string.IsNullOrEmpty(PrevData.Barcode)) && PrevData.IsPersist && _model.IsFillScanPage) { _model.AddLogRow(Previose); }
         // Barcodes matched by IsBarcodePK are resolved on the server and the method returns here;
         // local lookup is skipped.
         if (MainModel.IsBarcodePK(bCode)) { GetAndCheckPKSRV1(_model.ParentDlg, SWPIModel.BO, bCode, SWPIModel.ProcData.GUID, "SWPI", OnGetBcData); return; }

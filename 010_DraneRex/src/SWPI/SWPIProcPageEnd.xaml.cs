@@ -98,6 +98,7 @@ namespace DraneRex.SWPI
 		public void EnableDisable()
 		{
 			ciProcTime.CommentText = ProcData.ProcTime;
+			InfoLayout.IsSendedProc = ProcData.IsSended;
 			// Once the data is sent, the Finish and Send row is swapped for the Yes and No row.
 			// Yes deletes the job and exits; No only exits.
 			BottomStackYesNo.IsVisible = ProcData.IsSended;
