@@ -99,6 +99,12 @@ namespace DraneRex.Tests
 			// The goods' EAN stays for their next mark.
 			Assert.Contains($"Товар с таким кодом марки\"{VodkaMark}\" уже присутствует в журнале!", Enter(app, VodkaMark));
 			app.Do("tap OK");
+			// Cleared, the goods are not taken for those of the next goods' mark.
+			Assert.Contains("Очистить данные?", Enter(app, Vodka));
+			app.Do("tap Да");
+			Enter(app, "4602222000026");
+			Assert.Contains("60002   Вино красное сухое 12% 0,75 л\n  Алкокод: 0200000000007654321", Enter(app, "CFPH0T31IPA2ZLPKZ3LKJKLFF2XI9GKM7F5V3JFHPX9IW3MO0DM5KLNRWJF7C58RZBZ8").Replace("\r", ""));
+			Assert.Null(Forms.CurrentAlert);
 		}
 
 		[Fact]

@@ -34,6 +34,7 @@ namespace DraneRex.Tests
 			Assert.Contains("Данные переданы на сервер", app.Do("tap Отправить"));
 			string dir = Path.Combine(AppDriver.Server.Server.Office.KeepDir, "waysinwaysout");
 			Assert.Contains(Directory.GetFiles(dir).Select(File.ReadAllText), t => t.Contains("4607001234562\t10001\t\t1\t4\t"));
+			Assert.Contains("=== ModePage", app.Do("tap Да"));
 		}
 
 		[Fact]

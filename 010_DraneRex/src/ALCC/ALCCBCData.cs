@@ -326,7 +326,7 @@ namespace DraneRex.ALCC
                         {
                             if (ev1 == Dialogs.DialogResult.Yes)
                             {
-                                _curData.Empty();
+                                Empty();
                             }
 
                             OnTryAddData(null, false);

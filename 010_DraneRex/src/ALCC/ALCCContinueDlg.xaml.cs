@@ -20,7 +20,6 @@ namespace DraneRex.ALCC
             _alccModel = model;
             InitDlg(new ALCCContinueModel(model), null, model.CloseContinueDlg);
             FocusView = btYes;
-            IsRefreshOnClose = true;
         }
 
         protected override Page CreateProcDlg()

@@ -132,7 +132,7 @@ namespace DraneRex.MARK
 
         public void OnKeyDown(object sender, Android.Views.Keycode keyCode)
         {
-            if (keyCode == Android.Views.Keycode.Enter && Droid.MainActivity.Instance.IsHardwareKeys)
+            if (keyCode == Android.Views.Keycode.Enter && Droid.MainActivity.IsInputKeybDev)
                 TryInput();
         }
     }

@@ -21,7 +21,6 @@ namespace DraneRex.OINV
             InitDlg(new OINVContinueModel(model), "Приступить к контролю остатков?", model.CloseContinueDlg);
             ciBase.AddListValue(model.ProcData.GetBasesList());
             FocusView = btYes;
-            IsRefreshOnClose = true;
         }
 
         protected override Page CreateProcDlg()

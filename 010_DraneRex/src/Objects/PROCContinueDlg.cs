@@ -21,9 +21,6 @@ namespace DraneRex.Objects
         /// <summary>Takes the focus on a device with hardware keys (null - none)</summary>
         protected View FocusView { get; set; }
 
-        /// <summary>The dialog is refreshed once the process dialog closes</summary>
-        protected bool IsRefreshOnClose { get; set; }
-
         /// <summary>Binds the dialog to its model, greys its body and asks question (null - the dialog asks it itself)</summary>
         protected void InitDlg(object model, string question, Action close)
         {
@@ -66,8 +63,6 @@ namespace DraneRex.Objects
             {
                 Navigation.PopModalAsync();
                 _procDlg = null;
-                if (IsRefreshOnClose)
-                    Refresh();
             }
         }
 

@@ -28,7 +28,6 @@ namespace DraneRex.WIWO
             _model = new WIWOContinueModel(model);
             InitDlg(_model, "Приступить к подсчёту?", model.CloseContinueDlg);
             FocusView = btYes;
-            IsRefreshOnClose = true;
             ShowSaleExt();
         }
 
