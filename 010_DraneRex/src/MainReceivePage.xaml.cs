@@ -35,6 +35,7 @@ namespace DraneRex
             }
             // Manual receiving is enabled only for users with the ORCV right.
             btReceiveOR.IsEnabled = _parent.MainModel.IsRight(SmtRights.ORCV, "ORCV");
+            btIWFrom.IsEnabled = _parent.MainModel.IsRight(SmtRights.IWFR, "IWFR");
             // Shipping by an order and of a transfer start the same shipping front end.
             btORSH.IsEnabled = _parent.MainModel.IsRight(SmtRights.ORSH, "ORSH");
             btIWTo.IsEnabled = _parent.MainModel.IsRight(SmtRights.IWTO, "IWTO");
@@ -100,6 +101,12 @@ namespace DraneRex
             // Disabled so a second tap cannot open the process twice.
             btReceiveOR.IsEnabled = false;
             OnSelectProcess(ProcessTypes.ORCV);
+        }
+
+        private void OnReceiveIWFR(object sender, EventArgs e)
+        {
+            btIWFrom.IsEnabled = false;
+            OnSelectProcess(ProcessTypes.IWFR);
         }
 
         private void OnShipping(object sender, EventArgs e)

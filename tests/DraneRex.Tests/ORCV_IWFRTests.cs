@@ -12,11 +12,11 @@ namespace DraneRex.Tests
 	{
 		const string Shop = "Магазин №1 (ул. Ленина)";
 
-		/// <summary>Receiving → the front end → the documents of the last 30 days loaded → the document chosen.</summary>
-		static void Choose(AppDriver app, string docId)
+		/// <summary>Receiving → the front end (by its button) → the documents of the last 30 days loaded → the document chosen.</summary>
+		static void Choose(AppDriver app, string docId, string button = "btReceiveOR")
 		{
 			app.Do("tap Приёмка");
-			app.Do("tap btReceiveOR");
+			app.Do("tap " + button);
 			app.Do("tap Загрузить");
 			app.Do("type ebDays 30");
 			app.Do("tap btLoadDoc");
@@ -137,7 +137,7 @@ namespace DraneRex.Tests
 		public void TransferReceivedAndSent()
 		{
 			AppDriver app = AtShop();
-			Choose(app, "ПН-000045");
+			Choose(app, "ПН-000045", "Приём перемещения");
 			Assert.Contains("Приступить к приёму перемещения?", app.Screen);
 			app.Do("tap Продолжить");
 			// Goods not in the transfer are refused (the transfer is received once: its rule is checked on the way).
