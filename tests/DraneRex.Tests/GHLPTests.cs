@@ -68,6 +68,7 @@ namespace DraneRex.Tests
 			Assert.Contains("Цена: \n  79.90", screen);
 			Assert.Contains("Остаток: \n  120", screen);
 			Assert.Contains("Страна: \n  Россия", screen);
+			Assert.Contains("- Состав: молоко нормализованное", app.Do("tap Свойства"));
 		}
 
 		[Fact]

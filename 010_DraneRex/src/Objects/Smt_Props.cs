@@ -1,3 +1,5 @@
+using Xamarin.Forms;
+
 namespace DraneRex.Objects
 {
     /// <summary>
@@ -9,5 +11,6 @@ namespace DraneRex.Objects
         public string PropId { get; set; }
         public string PropVal { get; set; }
         public string PropName { get; set; }
+        public FormattedString PropText => new FormattedString { Spans = { new Span { Text = PropName + ": ", FontAttributes = FontAttributes.Bold }, new Span { Text = PropVal } } };
     }
 }
