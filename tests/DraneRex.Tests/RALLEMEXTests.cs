@@ -31,7 +31,8 @@ namespace DraneRex.Tests
 			Assert.Contains("10001 Молоко 3,2% 1 л", screen);
 			Assert.Contains("Выкладка: 24, мин.: 12, макс.: 48", screen);
 			Assert.Contains("Продажи в день: 15.5, вчера: 17", screen);
-			Assert.Contains("у поставщика: 600", screen);
+			Assert.Contains("Остаток: 120, в матрице", screen);
+			Assert.Contains("предложение: 0, у поставщика: 600", screen);
 			app.Do("tap Заказ");
 			app.Do("type QuantityEB 24");
 			Assert.Contains("В заказе: 24", app.Do("tap OK"));
@@ -74,7 +75,7 @@ namespace DraneRex.Tests
 			app.Do("tap Контроль цен");
 			string screen = app.Do("tap OK");
 			Assert.Contains(" заказ \n", screen.Replace("\r", ""));
-			Assert.Contains("Заказать: | 24 | 15.12.2026 | 600 | 12", screen);
+			Assert.Contains("Потребн.: | 120 | 15.5 |   | 0 | Посл. зак: | Пост.: | Ост. пост.: | Заказать: | 24 | 15.12.2026 | 600 | 12", screen);
 			Assert.DoesNotContain("4607001234562", screen);
 
 			app.Do("tap btSetFilter");

@@ -137,7 +137,7 @@ namespace DraneRex.RALLEMEX
                             Current.MaxLevel = stocksRALLEMEX.MaxLevel;
                             Current.MinLevel = stocksRALLEMEX.MinLevel;
                             Current.SaleRate = stocksRALLEMEX.SaleRate;
-                            Current.RemainStart = stocksRALLEMEX.Reminder;
+                            Current.RemainStart = Current.RemainCurrent = stocksRALLEMEX.Reminder;
                             Current.PackSize = stocksRALLEMEX.PackSize;
                             Current.IsInMatrix = stocksRALLEMEX.IsInMatrix;
                             Current.MinQuantity = stocksRALLEMEX.MinQuantity;
@@ -238,7 +238,7 @@ namespace DraneRex.RALLEMEX
             CurData.Price = bdata.Price;
             CurData.IsMarketingPrice = bdata.IsMarketingPrice;
             CurData.Country = bdata.Country;
-            CurData.RemainStart = bdata.RemainStart;
+            CurData.RemainStart = CurData.RemainCurrent = bdata.RemainStart;
             CheckPrice();
 
             CurData.MasurementId = Convert.ToInt32(bdata.MasurementId);
@@ -250,7 +250,7 @@ namespace DraneRex.RALLEMEX
                 Current.SupplyDate = bcdRALLEMEX.SupplyDate;
                 Current.OrderOffer = bcdRALLEMEX.OrderOffer;
 
-                CurData.RemainStart = bcdRALLEMEX.Remain;
+                CurData.RemainStart = CurData.RemainCurrent = bcdRALLEMEX.Remain;
 
                 Current.PackSize = bcdRALLEMEX.PackSize;
                 Current.MinQuantity = bcdRALLEMEX.MinQuantity;

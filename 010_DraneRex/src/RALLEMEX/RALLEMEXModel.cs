@@ -22,7 +22,7 @@ namespace DraneRex.RALLEMEX
             "IFNULL(C.Measurement,'') AS Measurement, IFNULL(C.Price,0) AS Price, IFNULL(C.IsMarketingPrice,0) AS IsMarketingPrice, IFNULL(C.IsAlcohol,0) AS IsAlcohol, " +
             "IFNULL(C.IsPricersForTenth,0) AS IsPricersForTenth, IFNULL(C.SaleYesterday,0) AS SaleYesterday, IFNULL(A.ShowLevel,0) AS ShowLevel, " +
             "IFNULL(A.MaxLevel,0) AS MaxLevel, IFNULL(A.MinLevel,0) AS MinLevel, IFNULL(A.SaleRate,0) AS SaleRate, A.SupplyDate AS SupplyDate, " +
-            "IFNULL(A.OrderOffer,0) AS OrderOffer, IFNULL(A.Remain, IFNULL(C.RemainStart,0)) AS RemainStart, IFNULL(A.PackSize,0) AS PackSize, " +
+            "IFNULL(A.OrderOffer,0) AS OrderOffer, IFNULL(A.Remain, IFNULL(C.RemainStart,0)) AS RemainCurrent, IFNULL(A.PackSize,0) AS PackSize, " +
             "IFNULL(A.IsInMatrix,0) AS IsInMatrix, IFNULL(A.MinQuantity,0) AS MinQuantity, IFNULL(A.SupplRemain,0) AS SupplRemain, ? AS IsShowCheck, 1 AS IsPersist " +
             "FROM STLogRALLEMEX L LEFT JOIN STStoreUnits U ON U.BarCode = L.BarCode LEFT JOIN STCard C ON C.Article = L.Article AND C.SubArticle = '' " +
             "LEFT JOIN STArticlesRALLEMEX A ON A.Article = L.Article LEFT JOIN STPriceListCategory P ON P.ID = L.CategoryID " +

@@ -32,7 +32,7 @@ namespace DraneRex.RALLEMEX
             }
             set
             {
-                BCData.Current.RemainStart = value;
+                BCData.Current.RemainStart = BCData.Current.RemainCurrent = value;
             }
         }
         public decimal ShowLevel
