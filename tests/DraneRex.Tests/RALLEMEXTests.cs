@@ -41,6 +41,7 @@ namespace DraneRex.Tests
 			app.Do("tap Завершить");
 			app.Do("tap Передать данные");
 			app.WaitUntil(() => Model.RALLEMEXModel.ProcData.IsSended);
+			Assert.Contains("Количество штрихкодов\n  1 поз.\n  <Печать>\n  Данные переданы на сервер\n  <Удалить данные>\n  <Выйти>", app.Screen.Replace("\r", ""));
 
 			string guid = Model.RALLEMEXModel.ProcData.GUID;
 			string[] lines = File.ReadAllLines(Path.Combine(AppDriver.Server.Server.Office.KeepDir, "hallcontrol", guid + ".txt"));

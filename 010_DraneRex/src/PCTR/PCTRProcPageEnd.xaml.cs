@@ -125,6 +125,7 @@ namespace DraneRex.PCTR
         {
             var sended = ProcData.IsSended || !ProcData.IsEnded;
             InfoLayout.IsVisible = sended;
+            InfoLayout.IsSendedProc = ProcData.IsSended;
             BottomStack.IsVisible = !ProcData.IsSended;
             BottomStackYesNo.IsVisible = ProcData.IsSended;
 

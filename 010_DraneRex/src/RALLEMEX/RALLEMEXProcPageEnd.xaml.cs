@@ -118,6 +118,7 @@ namespace DraneRex.RALLEMEX
         {
             bool b = ProcData.IsSended || !ProcData.IsEnded;
             InfoLayout.IsVisible = b;
+            InfoLayout.IsSendedProc = ProcData.IsSended;
             BottomStack.IsVisible = !ProcData.IsSended;
             BottomStackYesNo.IsVisible = ProcData.IsSended;
 
