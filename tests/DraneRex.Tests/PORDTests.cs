@@ -70,7 +70,7 @@ namespace DraneRex.Tests
 		{
 			AppDriver app = Open();
 			app.Do("scan Вод");
-			Assert.Contains("Вода питьевая 1,5 л", app.WaitFor("Водка"));
+			Assert.Contains("39.90 | Ост:  | 300 | (шт) | Вода питьевая 1,5 л", app.WaitFor("Водка"));
 			app.Do("tap Водка");
 			Assert.Contains("60001 Водка \"Столичная\" 40% 0,5 л", app.Do("tap OK"));
 			app.Do("type QuantityEB 2");
