@@ -119,12 +119,9 @@ namespace DraneRex.OCPI
             _model = model;
         }
 
-        /// <summary>
-        /// EndTimeStr is not defined on this model, so that notice updates nothing here.
-        /// </summary>
         public void Refresh()
         {
-            OnPropertyChanged("EndTimeStr");
+            OnPropertyChanged("ProcTime");
             OnPropertyChanged("SendTimeStr");
             OnPropertyChanged("IsEnded");
             OnPropertyChanged("IsSended");
