@@ -112,6 +112,7 @@ namespace DraneRex.Tests
 
 			string dir = Path.Combine(AppDriver.Server.Server.Office.KeepDir, "inventory");
 			string[] kept = File.ReadAllLines(Directory.GetFiles(dir).OrderBy(File.GetLastWriteTimeUtc).Last());
+			Assert.EndsWith("\t4", kept[0]);
 			Assert.Equal(new[] { "4607001234562\t10001\t\t1\t1", "2200021\t20001\t\t1.234\t1" },
 				kept.Skip(1).Select(l => string.Join("\t", l.Split('\t').Take(5))));
 		}

@@ -107,6 +107,7 @@ namespace DraneRex.INVTF
         {
             Smt_INVTFJob job = new Smt_INVTFJob();
             PROCModelCreate.InitJob(job, MainModel);
+            job.JobBase = (int)SmJobBase.All;
             using (var conn = new SQLiteConn(DB.DBPath))
             {
                 job.JobID = INVTModel.NewJobID(conn);
