@@ -73,7 +73,7 @@ namespace DraneRex.DataBase
             "CREATE TABLE STJobDISC (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT)",
             "CREATE TABLE STJobGHLP (LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, IsLoadImage INTEGER, IsByPG INTEGER, JobID INTEGER, GUID TEXT, StartTime TEXT, EndTime TEXT)",
             "CREATE TABLE STJobINVT (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, JobBase INTEGER, PlanogrammaID TEXT)",
-            "CREATE TABLE STJobINVTF (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT)",
+            "CREATE TABLE STJobINVTF (EndTime TEXT, JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, JobBase INTEGER)",
             "CREATE TABLE STJobIWFR (EndTime TEXT, GUID TEXT, JobID INTEGER, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, SendTime TEXT, DocID TEXT, DocState INTEGER)",
             "CREATE TABLE STJobIWTO (JobID INTEGER, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, EndTime TEXT, SendTime TEXT, DocID TEXT, DocState INTEGER, LocIDTo INTEGER, LocNameTo TEXT)",
             "CREATE TABLE STJobMARK (JobID INTEGER, EndTime TEXT, GUID TEXT, LocID INTEGER, LocName TEXT, DataBase TEXT, User TEXT, StartTime TEXT, DocID TEXT, SupplID TEXT, DocState INTEGER, DocCreatedAt TEXT, DocType TEXT, LocToID INTEGER, LocToName TEXT, ClientID INTEGER, ClientName TEXT, IsCreateBeforeUI INTEGER)",

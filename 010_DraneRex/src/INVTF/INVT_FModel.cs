@@ -111,8 +111,8 @@ namespace DraneRex.INVTF
             using (var conn = new SQLiteConn(DB.DBPath))
             {
                 job.JobID = INVTModel.NewJobID(conn);
-                conn.Execute("INSERT INTO STJobINVTF (JobID, GUID, LocID, LocName, DataBase, User, StartTime, EndTime, SendTime) VALUES (?,?,?,?,?,?,?,?,?)",
-                    job.JobID, job.GUID, job.LocID, job.LocName, job.DataBase, job.User, job.StartTime, job.EndTime, job.SendTime);
+                conn.Execute("INSERT INTO STJobINVTF (JobID, GUID, LocID, LocName, DataBase, User, StartTime, EndTime, SendTime, JobBase) VALUES (?,?,?,?,?,?,?,?,?,?)",
+                    job.JobID, job.GUID, job.LocID, job.LocName, job.DataBase, job.User, job.StartTime, job.EndTime, job.SendTime, job.JobBase);
             }
             ProcData = job;
             ContinueINVTF(true);
