@@ -29,6 +29,7 @@ namespace DraneRex.Tests
 			AppDriver app = Open();
 			string screen = app.Do("scan 4607001234562");
 			Assert.Contains("10001 Молоко 3,2% 1 л", screen);
+			Assert.Contains("(маркетинговая Акция до: 31.12.2026 00:00:00)", screen);
 			Assert.Contains("Выкладка: 24, мин.: 12, макс.: 48", screen);
 			Assert.Contains("Продажи в день: 15.5, вчера: 17", screen);
 			Assert.Contains("Остаток: 120, в матрице", screen);

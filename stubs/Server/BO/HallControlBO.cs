@@ -12,7 +12,10 @@ namespace StubServer.BO
 	/// </summary>
 	public class HallControlBO : PriceLabelBO
 	{
-		public HallControlBO(BackOffice office) : base(office) { }
+		/// <summary>The end of a marketing price's promotion (data/preorder.json).</summary>
+		readonly PreOrderBO _preOrder;
+
+		public HallControlBO(BackOffice office) : base(office) { _preOrder = new PreOrderBO(office); }
 
 		/// <summary>
 		/// GetCardByBarCode(SmtCardFilter(locId, jobBase, isOnlyNullRemain, barcode)): SmtCardRecordRALLEMEX, SmtBarCodeRecord1, int[],
@@ -30,7 +33,7 @@ namespace StubServer.BO
 			string unit = Office.Measures.FirstOrDefault(m => m.Id == g.MeasureId)?.Abbrev ?? string.Empty;
 			Rec card = new Rec(g.ClassId, g.Article, g.Name, g.Country ?? string.Empty, unit, Price(g), g.Remain(locId), g.MeasureId,
 				s.MarketingPrice.HasValue, g.IsMarked, false, g.CodeTNVED ?? string.Empty, false, s.SaleYesterday, false, g.IsWeight, g.IsAlcohol,
-				s.MarketingPrice.HasValue && s.LastPriceChange.HasValue ? s.LastPriceChange.Value : DateTime.MinValue);
+				s.MarketingPrice.HasValue ? _preOrder.PromotionEnd(g.Article) : DateTime.MinValue);
 			object[] extras = CardExtras(g);
 			return new object[] { card, barcode == null ? null : BarcodeRecord(g, barcode), new int[0], extras[0], extras[1], extras[2],
 				new[] { extras[0] }, g.Barcodes.Select(b => BarcodeRecord(g, b)).ToArray(), Stocks(g, locId), Order(s) };

@@ -46,7 +46,13 @@ namespace StubServer.BO
 				page.Select(g => Card(g, locId, find)).ToArray(),
 				page.Select(g => Stocks(g, locId)).ToArray(),
 				page.Select(g => CardExtras(g)[0]).ToArray(),
-				page.Select(g => _data.Promotions.FirstOrDefault(p => p.Article == g.Article)?.DateTo ?? DateTime.MinValue).ToArray() };
+				page.Select(g => PromotionEnd(g.Article)).ToArray() };
+		}
+
+		/// <summary>The end of the article's promotion, MinValue without one.</summary>
+		internal DateTime PromotionEnd(string article)
+		{
+			return _data.Promotions.FirstOrDefault(p => p.Article == article)?.DateTo ?? DateTime.MinValue;
 		}
 
 		Rec Card(Goods g, int locId, string find)
