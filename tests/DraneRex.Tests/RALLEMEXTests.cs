@@ -29,9 +29,11 @@ namespace DraneRex.Tests
 			AppDriver app = Open();
 			string screen = app.Do("scan 4607001234562");
 			Assert.Contains("10001 Молоко 3,2% 1 л", screen);
+			Assert.Contains("(маркетинговая Акция до: 31.12.2026 00:00:00)", screen);
 			Assert.Contains("Выкладка: 24, мин.: 12, макс.: 48", screen);
 			Assert.Contains("Продажи в день: 15.5, вчера: 17", screen);
-			Assert.Contains("у поставщика: 600", screen);
+			Assert.Contains("Остаток: 120, в матрице", screen);
+			Assert.Contains("предложение: 0, у поставщика: 600", screen);
 			app.Do("tap Заказ");
 			app.Do("type QuantityEB 24");
 			Assert.Contains("В заказе: 24", app.Do("tap OK"));
@@ -40,6 +42,7 @@ namespace DraneRex.Tests
 			app.Do("tap Завершить");
 			app.Do("tap Передать данные");
 			app.WaitUntil(() => Model.RALLEMEXModel.ProcData.IsSended);
+			Assert.Contains("Количество штрихкодов\n  1 поз.\n  <Печать>\n  Данные переданы на сервер\n  <Удалить данные>\n  <Выйти>", app.Screen.Replace("\r", ""));
 
 			string guid = Model.RALLEMEXModel.ProcData.GUID;
 			string[] lines = File.ReadAllLines(Path.Combine(AppDriver.Server.Server.Office.KeepDir, "hallcontrol", guid + ".txt"));
@@ -74,7 +77,7 @@ namespace DraneRex.Tests
 			app.Do("tap Контроль цен");
 			string screen = app.Do("tap OK");
 			Assert.Contains(" заказ \n", screen.Replace("\r", ""));
-			Assert.Contains("Заказать: | 24 | 15.12.2026 | 600 | 12", screen);
+			Assert.Contains("Потребн.: | 120 | 15.5 |   | 0 | Посл. зак: | Пост.: | Ост. пост.: | Заказать: | 24 | 15.12.2026 | 600 | 12", screen);
 			Assert.DoesNotContain("4607001234562", screen);
 
 			app.Do("tap btSetFilter");

@@ -107,11 +107,12 @@ namespace DraneRex.INVTF
         {
             Smt_INVTFJob job = new Smt_INVTFJob();
             PROCModelCreate.InitJob(job, MainModel);
+            job.JobBase = (int)SmJobBase.All;
             using (var conn = new SQLiteConn(DB.DBPath))
             {
                 job.JobID = INVTModel.NewJobID(conn);
-                conn.Execute("INSERT INTO STJobINVTF (JobID, GUID, LocID, LocName, DataBase, User, StartTime, EndTime, SendTime) VALUES (?,?,?,?,?,?,?,?,?)",
-                    job.JobID, job.GUID, job.LocID, job.LocName, job.DataBase, job.User, job.StartTime, job.EndTime, job.SendTime);
+                conn.Execute("INSERT INTO STJobINVTF (JobID, GUID, LocID, LocName, DataBase, User, StartTime, EndTime, SendTime, JobBase) VALUES (?,?,?,?,?,?,?,?,?,?)",
+                    job.JobID, job.GUID, job.LocID, job.LocName, job.DataBase, job.User, job.StartTime, job.EndTime, job.SendTime, job.JobBase);
             }
             ProcData = job;
             ContinueINVTF(true);
