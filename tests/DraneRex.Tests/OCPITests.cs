@@ -52,6 +52,18 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void FullyPickedOrderIsFinishedWithoutAgreement()
+		{
+			AppDriver app = Open("СТ-000079");
+			for (int i = 0; i < 4; i++)
+				app.Do("scan 4601234000024");
+			string end = app.Do("tap Завершение");
+			Assert.Contains("<Завершить>", end);
+			Assert.DoesNotContain("<Согласовать>", end);
+			Assert.Contains("<Отправить>", app.Do("tap Завершить"));
+		}
+
+		[Fact]
 		public void CancelledOrderIsSentAndCancelledOnTheServer()
 		{
 			AppDriver app = Open("СТ-000077");

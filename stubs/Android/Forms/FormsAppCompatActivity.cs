@@ -2,7 +2,8 @@
 // LoadApplication makes it the application's platform: it shows MainPage and the modal pages pushed
 // over it (a shown page and the pages in it are platform-enabled; the page on top gets Appearing and
 // Disappearing as on a device), passes the back key to the page on top and the life cycle to the
-// Application. Nothing is drawn.
+// Application. What the renderers do for the app's code is done too: a tabbed page's tab chosen
+// appears and the one left disappears. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -46,11 +47,40 @@ namespace Xamarin.Forms.Platform.Android {
 				platform.SetRoot (application.MainPage);
 		}
 
-		// A page put into a shown one (a tab) has its renderer too.
-		static void OnDescendantAdded (object sender, ElementEventArgs e)
+		// A page or view put into a shown one (a tab) has its renderer too.
+		static void OnDescendantAdded (object sender, ElementEventArgs e) => Render (e.Element);
+
+		static void Render (Element element)
 		{
-			if (e.Element is Page page)
+			if (element is Page page)
 				page.IsPlatformEnabled = true;
+			if (element is VisualElement visual) {
+				visual.PropertyChanging -= OnPropertyChanging;
+				visual.PropertyChanging += OnPropertyChanging;
+				visual.PropertyChanged -= OnPropertyChanged;
+				visual.PropertyChanged += OnPropertyChanged;
+			}
+		}
+
+		// In the window: in the main page or in a modal page over it (a page popped is out).
+		static bool InWindow (Element element)
+		{
+			while (element.Parent != null)
+				element = element.Parent;
+			return element is Application;
+		}
+
+		// The tab left disappears before the tabbed page shows the one chosen, which appears.
+		static void OnPropertyChanging (object sender, PropertyChangingEventArgs e)
+		{
+			if (e.PropertyName == nameof (TabbedPage.CurrentPage) && sender is TabbedPage tabs && InWindow (tabs))
+				tabs.CurrentPage?.SendDisappearing ();
+		}
+
+		static void OnPropertyChanged (object sender, PropertyChangedEventArgs e)
+		{
+			if (e.PropertyName == nameof (TabbedPage.CurrentPage) && sender is TabbedPage tabs && InWindow (tabs))
+				tabs.CurrentPage?.SendAppearing ();
 		}
 
 		protected override void OnStart ()
@@ -124,9 +154,9 @@ namespace Xamarin.Forms.Platform.Android {
 			{
 				if (page == null)
 					return;
-				page.IsPlatformEnabled = true;
-				foreach (Page child in page.Descendants ().OfType<Page> ())
-					child.IsPlatformEnabled = true;
+				Render (page);
+				foreach (Element element in page.Descendants ())
+					Render (element);
 				page.SendAppearing ();
 			}
 
