@@ -1,7 +1,7 @@
 // Stand-in for the Android device: the host's part and no more. It starts DraneRex.Droid.MainActivity
 // as Android does, runs the UI thread's queue, prints the screen (the top page's title and, in order,
-// its visible labels, entries, buttons, switches and list rows, then any open alert) and takes one
-// command a line from standard input:
+// its visible labels, fields with their values, buttons, switches and list rows, then any open alert)
+// and takes one command a line from standard input:
 //   tap <text or x:Name>   type <x:Name or placeholder> <text>   key <Keycode>   scan <code>
 //   back   show   quit
 // The device profile is Build.MANUFACTURER/MODEL (ANDROID_MANUFACTURER, ANDROID_MODEL); `scan`
@@ -43,7 +43,6 @@ public static class Program
     static readonly string[] Sdks = { "JB/HT380K", "Mobydata/m71" };
 
     static MainActivity activity;
-    static InputView typedEntry;
     static bool quit;
     static readonly AutoResetEvent executed = new AutoResetEvent(false);
 
@@ -92,8 +91,7 @@ public static class Program
                 case "tap": Tap(arg); break;
                 case "type":
                     string[] nameText = arg.Split(' ', 2);
-                    typedEntry = Find<InputView>(nameText[0], e => e.Placeholder) ?? throw new ArgumentException($"Нет поля \"{nameText[0]}\"");
-                    typedEntry.Text = nameText.Length > 1 ? nameText[1] : "";
+                    Type(nameText[0], nameText.Length > 1 ? nameText[1] : "");
                     break;
                 case "key": Key((Keycode)Enum.Parse(typeof(Keycode), arg, true), InputDevice.Keypad); break;
                 case "scan": Scan(arg); break;
@@ -119,15 +117,36 @@ public static class Program
     {
         activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, code, device));
         activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, code, device));
-        // The field typed into gets the keypad's Enter: an entry completes, an editor takes a new line.
-        if (code == Keycode.Enter && device == InputDevice.Keypad && typedEntry != null && IsShown(typedEntry))
+        // The field in focus gets the keypad's Enter: an entry completes, an editor takes a new line.
+        if (code == Keycode.Enter && device == InputDevice.Keypad && Focused() is InputView field)
         {
-            if (typedEntry is Entry entry)
+            if (field is Entry entry)
                 entry.SendCompleted();
             else
-                typedEntry.Text += "\n";
+                field.Text += "\n";
         }
     }
+
+    // A finger on the field gives it the focus (a disabled one takes none); then the keyboard types the text, the
+    // picker's list is answered, or the date or time is set in its dialog, whose closing takes the focus away.
+    static void Type(string name, string text)
+    {
+        View field = Find<View>(name, FieldHint);
+        if (field == null || FieldText(field) == null)
+            throw new ArgumentException($"Нет поля \"{name}\"");
+        if (!field.Focus())
+            throw new ArgumentException($"Поле \"{name}\" недоступно");
+        switch (field)
+        {
+            case InputView input: input.Text = text; break;
+            case Picker: Forms.CurrentAlert.Answer(text); break;
+            case DatePicker date: date.Date = DateTime.ParseExact(text, date.Format, null); date.Unfocus(); break;
+            case TimePicker time: time.Time = DateTime.ParseExact(text, time.Format, null).TimeOfDay; time.Unfocus(); break;
+        }
+    }
+
+    // The enabled field in focus on the page shown: where a keyboard writes.
+    static InputView Focused() => Elements(TopPage()).OfType<InputView>().FirstOrDefault(e => e.IsFocused && e.IsEnabled);
 
     static void Scan(string code)
     {
@@ -146,13 +165,14 @@ public static class Program
             TypeScan(code);
     }
 
-    // A keyboard-wedge scanner types the code into the field in focus and presses Enter.
+    // A keyboard-wedge scanner types the code into the field in focus and presses Enter. With no field in focus, its
+    // keys take the device out of touch mode and Android gives the focus to the first field that takes it.
     static void TypeScan(string code)
     {
-        typedEntry = (typedEntry != null && IsShown(typedEntry) ? typedEntry : null)
-            ?? Elements(TopPage()).OfType<InputView>().FirstOrDefault(e => e.IsEnabled);
-        if (typedEntry != null)
-            typedEntry.Text = code;
+        if (Focused() == null)
+            Elements(TopPage()).OfType<InputView>().FirstOrDefault(e => e.IsEnabled)?.Focus();
+        if (Focused() is InputView field)
+            field.Text = code;
         Key(Keycode.Enter, InputDevice.Keyboard);
     }
 
@@ -170,12 +190,14 @@ public static class Program
             tabs.CurrentPage = tab;
             return;
         }
-        VisualElement element = (VisualElement)Find<Button>(target, b => b.Text) ?? Find<VisualElement>(target, e => e is Label l ? LabelText(l) : null);
+        VisualElement element = (VisualElement)Find<Button>(target, b => b.Text) ?? Find<VisualElement>(target, e => e is Label l ? LabelText(l) : FieldHint(e as View));
         switch (element)
         {
             case Button button: ((IButtonController)button).SendClicked(); return;
             case Switch sw: sw.IsToggled = !sw.IsToggled; return;
             case CheckBox box: box.IsChecked = !box.IsChecked; return;
+            // A field tapped takes the focus (a picker opens its list).
+            case View field when FieldText(field) != null: field.Focus(); return;
         }
         foreach (ListView list in Elements(page).OfType<ListView>())
         {
@@ -213,8 +235,6 @@ public static class Program
             page = container.CurrentPage;
         return page;
     }
-
-    static bool IsShown(VisualElement element) => Elements(TopPage()).Contains(element);
 
     // The page's visible elements, in order.
     static IEnumerable<Element> Elements(Element element)
@@ -256,6 +276,18 @@ public static class Program
         _ => cell.BindingContext?.ToString() ?? "",
     };
 
+    // A field's value as shown: an entry's text, a picker's item, a date or a time in the picker's format; null for other views.
+    static string FieldText(View view) => view switch
+    {
+        InputView input => input.Text ?? "",
+        Picker picker => picker.SelectedIndex < 0 ? "" : picker.Items[picker.SelectedIndex],
+        DatePicker date => date.Date.ToString(date.Format),
+        TimePicker time => DateTime.Today.Add(time.Time).ToString(time.Format),
+        _ => null,
+    };
+
+    static string FieldHint(View view) => view is InputView input ? input.Placeholder : (view as Picker)?.Title;
+
     static string LabelText(Label label) => label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
 
     public static void Show()
@@ -270,8 +302,8 @@ public static class Program
             switch (e)
             {
                 case Label label when !string.IsNullOrEmpty(LabelText(label)): Console.WriteLine($"  {LabelText(label)}"); break;
-                case InputView input:
-                    Console.WriteLine($"  [{input.Text}] ({(string.IsNullOrEmpty(input.Placeholder) ? names.GetValueOrDefault(input) : input.Placeholder)}){(input.IsEnabled ? "" : " недоступно")}");
+                case View field when FieldText(field) != null:
+                    Console.WriteLine($"  [{FieldText(field)}] ({(string.IsNullOrEmpty(FieldHint(field)) ? names.GetValueOrDefault(field) : FieldHint(field))}){(field.IsEnabled ? "" : " недоступно")}");
                     break;
                 case Button button:
                     Console.WriteLine($"  <{(string.IsNullOrEmpty(button.Text) ? names.GetValueOrDefault(button) : button.Text)}>{(button.IsEnabled ? "" : " недоступно")}");

@@ -47,9 +47,9 @@ namespace DraneRex.Tests
 		public void Markdown_ForAReason_IsSentAndKeptOnServer()
 		{
 			AppDriver app = Open();
-			var scanPage = (ContentPage)((TabbedPage)Xamarin.Forms.Application.Current.MainPage.Navigation.ModalStack.Last()).CurrentPage;
-			scanPage.FindByName<Picker>("ReasonsCB").SelectedItem = scanPage.FindByName<Picker>("ReasonsCB").ItemsSource.Cast<object>().Single(r => r.ToString() == "Повреждена упаковка");
 			Assert.Contains("У10001 Молоко 3,2% 1 л (уценка)", app.Do("scan " + Milk));
+			app.Do("tap ReasonsCB");
+			app.Do("tap Повреждена упаковка");
 			app.Do("tap В журнал");
 			Assert.Contains("Повреждена упаковка | 0 / 1 | 10001   Молоко 3,2% 1 л", app.Do("tap Журнал"));
 			app.Do("tap Заверш.");

@@ -56,12 +56,15 @@ namespace DraneRex.Tests
 			app.Do("tap Недостающий товар перенаправить поставщику");
 			app.Do("tap OK");
 			app.Do("tap btOrderTime");
+			app.Do("type dpDate 20.12.2026");
+			app.Do("type dpTime 15:30");
 			app.Do("tap OK");
 			app.Do("tap Завершить");
 			app.Do("tap Передать");
 			app.WaitFor("Данные переданы на сервер");
 
 			string kept = new DirectoryInfo(Path.Combine(AppDriver.Server.Server.Office.KeepDir, "preorder")).GetFiles().OrderBy(f => f.LastWriteTimeUtc).Select(f => File.ReadAllText(f.FullName)).Last();
+			Assert.Contains("\t20.12.2026-15:30:00\t", kept);
 			Assert.Contains("\tTrue\tTrue\n10001\t3\t120\t79.9\t", kept);
 		}
 

@@ -64,7 +64,7 @@ namespace Xamarin.Forms {
 				alerts.Clear ();
 		}
 
-		static void Open (Alert alert)
+		internal static void Open (Alert alert)
 		{
 			lock (alerts)
 				alerts.Add (alert);

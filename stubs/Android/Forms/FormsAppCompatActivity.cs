@@ -3,7 +3,8 @@
 // over it (a shown page and the pages in it are platform-enabled; the page on top gets Appearing and
 // Disappearing as on a device), passes the back key to the page on top and the life cycle to the
 // Application. What the renderers do for the app's code is done too: a tabbed page's tab chosen
-// appears and the one left disappears. Nothing is drawn.
+// appears and the one left disappears, a view takes the focus asked for (one at a time, an enabled
+// one only; disabled, it loses it) and a picker in focus opens its list (an alert). Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -50,11 +51,15 @@ namespace Xamarin.Forms.Platform.Android {
 		// A page or view put into a shown one (a tab) has its renderer too.
 		static void OnDescendantAdded (object sender, ElementEventArgs e) => Render (e.Element);
 
+		static VisualElement focused;
+
 		static void Render (Element element)
 		{
 			if (element is Page page)
 				page.IsPlatformEnabled = true;
 			if (element is VisualElement visual) {
+				visual.FocusChangeRequested -= OnFocusChangeRequested;
+				visual.FocusChangeRequested += OnFocusChangeRequested;
 				visual.PropertyChanging -= OnPropertyChanging;
 				visual.PropertyChanging += OnPropertyChanging;
 				visual.PropertyChanged -= OnPropertyChanged;
@@ -70,6 +75,30 @@ namespace Xamarin.Forms.Platform.Android {
 			return element is Application;
 		}
 
+		static void OnFocusChangeRequested (object sender, VisualElement.FocusRequestArgs e)
+		{
+			var element = (VisualElement) sender;
+			e.Result = !e.Focus || element.IsEnabled && InWindow (element);
+			if (!e.Result)
+				return;
+			SetFocus (e.Focus ? element : null);
+			// Android's picker shows its items in a dialog: an item tapped is chosen, and the dialog closed takes the focus away.
+			if (e.Focus && element is Picker picker)
+				Forms.Open (new Forms.Alert (picker.Title, null, picker.Items.Append ("Отмена"), item => {
+					if (picker.Items.Contains (item))
+						picker.SelectedIndex = picker.Items.IndexOf (item);
+					SetFocus (null);
+				}));
+		}
+
+		static void SetFocus (VisualElement element)
+		{
+			VisualElement left = focused;
+			focused = element;
+			((IElementController) left)?.SetValueFromRenderer (VisualElement.IsFocusedPropertyKey, false);
+			((IElementController) element)?.SetValueFromRenderer (VisualElement.IsFocusedPropertyKey, true);
+		}
+
 		// The tab left disappears before the tabbed page shows the one chosen, which appears.
 		static void OnPropertyChanging (object sender, PropertyChangingEventArgs e)
 		{
@@ -81,6 +110,8 @@ namespace Xamarin.Forms.Platform.Android {
 		{
 			if (e.PropertyName == nameof (TabbedPage.CurrentPage) && sender is TabbedPage tabs && InWindow (tabs))
 				tabs.CurrentPage?.SendAppearing ();
+			else if (e.PropertyName == nameof (VisualElement.IsEnabled) && sender == focused && !focused.IsEnabled)
+				SetFocus (null);
 		}
 
 		protected override void OnStart ()
