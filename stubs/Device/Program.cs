@@ -208,9 +208,9 @@ public static class Program
                     // A touch on a row lands on its view's tap recognizer first; the row is the list's tapped row
                     // unless that handler has already selected it itself.
                     bool selected = false;
-                    if (cells[i] is ViewCell row && Elements(row.View).OfType<View>().FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) is View tapped)
+                    if (cells[i] is ViewCell row && Elements(row.View).FirstOrDefault(HasTap) is View tapped)
                     {
-                        tapped.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(tapped);
+                        SendTap(tapped);
                         selected = list.SelectedItem != null && list.SelectedItem == cells[i].BindingContext;
                     }
                     if (!selected)
@@ -218,15 +218,19 @@ public static class Program
                     return;
                 }
         }
-        // A label or view inside a tile: the tile's tap.
-        for (Element e = element; e != null; e = e.Parent)
-            if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
-            {
-                tap.SendTapped(view);
-                return;
-            }
-        throw new ArgumentException($"Нет кнопки \"{target}\"");
+        // A finger lands on the first view of the element with a tap recognizer (an expander's header), or else on the
+        // nearest one around it (the tile of a label).
+        Element touched = element == null ? null : Elements(element).FirstOrDefault(HasTap);
+        for (Element e = element; touched == null && e != null; e = e.Parent)
+            touched = HasTap(e) ? e : null;
+        if (touched == null)
+            throw new ArgumentException($"Нет кнопки \"{target}\"");
+        SendTap((View)touched);
     }
+
+    static bool HasTap(Element element) => element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
+
+    static void SendTap(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view);
 
     static Page TopPage()
     {
@@ -249,12 +253,12 @@ public static class Program
                 yield return e;
     }
 
-    // An element of the top page by its x:Name or by its text.
+    // An element of the top page by its x:Name or by its text (any line of a wrapped one).
     static T Find<T>(string name, Func<T, string> text) where T : Element
     {
         List<Element> elements = Elements(TopPage()).ToList();
         return Names(elements).FirstOrDefault(n => n.Value == name && n.Key is T).Key as T
-            ?? elements.OfType<T>().FirstOrDefault(e => text(e) == name);
+            ?? elements.OfType<T>().FirstOrDefault(e => text(e)?.Split('\n').Any(line => line.Trim() == name) == true);
     }
 
     // The x:Names of the elements: the fields of the page and of the views that hold them.

@@ -124,7 +124,7 @@ namespace DraneRex.Tests
 			app.Do("tap В журнал");
 			Assert.Equal("Выберите уценочный артикул!", Forms.CurrentAlert.Message);
 			app.Do("tap OK");
-			app.Do("tap ArticleText");
+			app.Do("tap У30001-2 Гречка ядрица 900 г (рваная упаковка)");
 			app.Do("tap В журнал");
 
 			app.Do("scan 1234567890128");
@@ -134,7 +134,7 @@ namespace DraneRex.Tests
 			app.Do("tap OK");
 
 			string log = app.Do("tap Журнал");
-			Assert.Contains("30001   Гречка ядрица 900 г  | У30001-1", log);
+			Assert.Contains("30001   Гречка ядрица 900 г  | У30001-2", log);
 			Assert.DoesNotContain("Молоко", log);
 		}
 
