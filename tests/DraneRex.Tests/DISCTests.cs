@@ -47,9 +47,9 @@ namespace DraneRex.Tests
 		public void Markdown_ForAReason_IsSentAndKeptOnServer()
 		{
 			AppDriver app = Open();
-			var scanPage = (ContentPage)((TabbedPage)Xamarin.Forms.Application.Current.MainPage.Navigation.ModalStack.Last()).CurrentPage;
-			scanPage.FindByName<Picker>("ReasonsCB").SelectedItem = scanPage.FindByName<Picker>("ReasonsCB").ItemsSource.Cast<object>().Single(r => r.ToString() == "Повреждена упаковка");
 			Assert.Contains("У10001 Молоко 3,2% 1 л (уценка)", app.Do("scan " + Milk));
+			app.Do("tap ReasonsCB");
+			app.Do("tap Повреждена упаковка");
 			app.Do("tap В журнал");
 			Assert.Contains("Повреждена упаковка | 0 / 1 | 10001   Молоко 3,2% 1 л", app.Do("tap Журнал"));
 			app.Do("tap Заверш.");
@@ -124,7 +124,7 @@ namespace DraneRex.Tests
 			app.Do("tap В журнал");
 			Assert.Equal("Выберите уценочный артикул!", Forms.CurrentAlert.Message);
 			app.Do("tap OK");
-			app.Do("tap ArticleText");
+			app.Do("tap У30001-2 Гречка ядрица 900 г (рваная упаковка)");
 			app.Do("tap В журнал");
 
 			app.Do("scan 1234567890128");
@@ -134,7 +134,7 @@ namespace DraneRex.Tests
 			app.Do("tap OK");
 
 			string log = app.Do("tap Журнал");
-			Assert.Contains("30001   Гречка ядрица 900 г  | У30001-1", log);
+			Assert.Contains("30001   Гречка ядрица 900 г  | У30001-2", log);
 			Assert.DoesNotContain("Молоко", log);
 		}
 
