@@ -26,7 +26,7 @@ namespace Java.Interop  {
 				return null;
 			}
 
-			return System.Type.GetType (t);
+			return System.Type.GetType (t.Replace ('/', '+'));
 		}
 
 		static System.Type? lookup_com_galvorio_torrelio_ml_camera_package (string klass)
