@@ -184,6 +184,7 @@ namespace DraneRex.ALCC
                         {
                             onGetBcData(null, false);
                         });
+                    return;
                 }
 
                 Dialogs.MessageBox.Show("Перед вводом DataMatrix кода товара необходимо ввести его код алкогольной марки.", "Внимание!",
@@ -304,7 +305,9 @@ namespace DraneRex.ALCC
                                 {
                                     OnTryAddData(null, false);
                                     isAdd = false;
+                                    return;
                                 }
+                                TryAddToLog(barcode, markCode, qr, OnTryAddData);
                             });
                         }
                         else
@@ -313,6 +316,7 @@ namespace DraneRex.ALCC
                             isAdd = false;
                         }
                     });
+                    return;
                 }
 
                 // Не заполнено поле Код марки или QR-код
@@ -537,7 +541,7 @@ namespace DraneRex.ALCC
                 return;
             }
 
-            if (string.IsNullOrEmpty(markCode)) return;
+            if (string.IsNullOrEmpty(markCode)) { OnTryCheck(null, false); return; }
 
             // Without an alcohol code the message names the mark instead.
             string msg = string.Format("Алкокод \"{0}\" отсутствует в ТТН ЕГАИС", _curData.AlcCode);
@@ -766,12 +770,17 @@ namespace DraneRex.ALCC
                                     {
                                         UnknownBCData();
                                         OnGetBcData(this, false);
+                                        return;
                                     }
                                 }
-                                finally
+                                catch (Exception ex)
                                 {
-                                    OnGetBcData(this, true);
+                                    ErrorHandler.Report(ex);
+                                    OnGetBcData(this, false);
+                                    return;
                                 }
+
+                                OnGetBcData(this, true);
                             });
 
                             return;
@@ -889,6 +898,7 @@ namespace DraneRex.ALCC
                 _curData.IsPack = true;
 
                 SetAnalysePDF417True(sBarcode, alcocode, OnAnalyseData);
+                return;
             }
 
             // Проверка дублируемости кода марки
