@@ -94,10 +94,10 @@ namespace DraneRex.ALCC
             int startInd = 0;
             if (_currentItem != null)
             {
-                // Starts one past the current row, capped at the last index. With 10 rows and the
-                // current row at index 3, the search runs from 4 to 9, then wraps to 0..4. If the
-                // current row is last, both passes cover it.
-                startInd = Math.Min(Convert.ToInt32(LogRows.IndexOf(_currentItem) + 1), LogRows.Count - 1);
+                // Starts one past the current row, wrapping to 0 after the last index. With 10
+                // rows and the current row at index 3, the search runs from 4 to 9, then wraps to
+                // 0..4. If the current row is last, the first pass runs over all rows from 0.
+                startInd = (LogRows.IndexOf(_currentItem) + 1) % LogRows.Count;
             }
             for (int i = startInd; i < LogRows.Count; i++)
             {
@@ -140,12 +140,13 @@ namespace DraneRex.ALCC
 
         void FindInLogEAN(string findText)
         {
-            // Unlike FindInLog(string), there is no null or empty check on LogRows here. With no
-            // rows, Count - 1 is -1, and LogRows[0] in the second loop throws.
+            // Like FindInLog(string), returns at once when LogRows is null or empty.
+            if (LogRows == null || LogRows.Count == 0)
+                return;
             int startInd = 0;
             if (_currentItem != null)
             {
-                startInd = Math.Min(Convert.ToInt32(LogRows.IndexOf(_currentItem) + 1), LogRows.Count - 1);
+                startInd = (LogRows.IndexOf(_currentItem) + 1) % LogRows.Count;
             }
             for (int i = startInd; i < LogRows.Count; i++)
             {
