@@ -39,7 +39,7 @@ namespace DraneRex.ALCC
 
         public void OnPropertyChanged(string prop = "")
         {
-            PropertyChanged(this, new PropertyChangedEventArgs(prop));
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(prop));
         }
 
         public Color BackColor
