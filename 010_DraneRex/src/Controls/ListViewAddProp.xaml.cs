@@ -1,5 +1,6 @@
 using DraneRex.Objects;
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -15,11 +16,14 @@ namespace DraneRex.Controls
             set 
             { 
                 PropView.ItemsSource = value;
+                _rowHeights.Clear();
                 // Resets the height to a single row; each row's SizeChanged handler then adds its
                 // own height.
                 HeightRequest = RowHeight;
             }
         }
+
+        private readonly Dictionary<StackLayout, double> _rowHeights = new Dictionary<StackLayout, double>();
 
         private int RowHeight => Convert.ToInt32(Droid.MainActivity.BaseControl.TextHeight * 1.6);
 
@@ -33,9 +37,11 @@ namespace DraneRex.Controls
         private void StackLayout_SizeChanged(object sender, EventArgs e)
         {
             StackLayout llSender = (StackLayout)sender;
-            // Adds to the height on every size change, so a row that resizes more than once is
-            // counted again.
-            HeightRequest += llSender.Height;
+            // Adds only the change from the row's last recorded height, so a row that resizes
+            // more than once is counted once.
+            _rowHeights.TryGetValue(llSender, out double previous);
+            HeightRequest += llSender.Height - previous;
+            _rowHeights[llSender] = llSender.Height;
         }
     }
 }
