@@ -36,8 +36,8 @@ namespace DraneRex.Controls
         private string ErrMess { get; set; }
 
         /// <summary>
-        /// Returns only the first line plus "..." and only when the message has a non-blank second
-        /// line. A single-line message gives an empty string, so the strip shows no text.
+        /// Returns the first line, followed by "..." when the message has a non-blank second
+        /// line. An empty message gives an empty string.
         /// </summary>
         private string ErrMessShort
         {
@@ -52,6 +52,8 @@ namespace DraneRex.Controls
                         if (!string.IsNullOrWhiteSpace(tm[1]))
                             return tm[0] + "...";
                     }
+
+                    return tm[0];
                 }
 
                 return string.Empty;
