@@ -72,7 +72,8 @@ namespace DraneRex.Controls
                 frmOut.Padding = new Thickness(1);
                 this.Children.Add(frmOut, new Rectangle(0, 0, Convert.ToInt32(PgData.DimX * KoefDraw), Convert.ToInt32(PgData.DimY * KoefDraw) ));
 
-                // Units may be null when the units table is empty, and this loop would then throw.
+                // Units may be null when the units table is empty, and the loop is then skipped.
+                if (PgData.Units != null)
                 foreach (SmtPlanogrammaUnit1 unit in PgData.Units)
                 {
                     DrawPgUnit(unit);
@@ -158,9 +159,7 @@ namespace DraneRex.Controls
                 }
             }
 
-            // The arguments go in as (backgr, border), while the constructor's parameters are
-            // (border, background).
-            PGElementFrame frmUnit = new PGElementFrame(unit, backgr, border, KoefDraw);
+            PGElementFrame frmUnit = new PGElementFrame(unit, border, backgr, KoefDraw);
             
             frmUnit.Clicked += OnClickAll;
 
