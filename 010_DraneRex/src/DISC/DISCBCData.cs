@@ -162,7 +162,7 @@ namespace DraneRex.DISC
 								decimal q = 1;
 
 								if (brec != null && !string.IsNullOrEmpty(brec.Article))
-									q = brec.Quantity == null ? 0 : Convert.ToDecimal(brec.Quantity);
+									q = brec.Quantity == null ? 1 : Convert.ToDecimal(brec.Quantity);
 
 								CheckInputArticleWeight();
 								TryAddQty(bCode, q, false, false, OnGetBcData);
