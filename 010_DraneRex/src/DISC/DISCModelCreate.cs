@@ -95,10 +95,10 @@ namespace DraneRex.DISC
             _model.ParentDlg.Navigation.PopModalAsync();
             if (!byOld)
             {
-                // Old markdown data is deleted first. CreateDISC(true) then starts a fresh job
-                // with the ByOldData base on the emptied tables.
+                // Old markdown data is deleted first. CreateDISC(false) then opens the settings
+                // dialog for a fresh job.
                 _model.DeleteOldDISCData();
-                CreateDISC(true);
+                CreateDISC(false);
             }
             else
             {
