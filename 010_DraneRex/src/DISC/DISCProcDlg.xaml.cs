@@ -166,8 +166,8 @@ namespace DraneRex.DISC
         }
         void OnGetBCData(object sender, bool e)
         {
-            // On a successful lookup the app switches to the scan tab and fills it. On failure the
-            // scan page hides its item fields.
+            // On a successful lookup the app switches to the scan tab, when shown, and fills it. On
+            // failure the scan page hides its item fields.
             if (e)
             {
                 FillScanned();
@@ -191,7 +191,10 @@ namespace DraneRex.DISC
         }
         private void FillScanned()
         {
-            this.SelectedItem = this.PageScan;
+            if (this.Children.Contains(this.PageScan))
+            {
+                this.SelectedItem = this.PageScan;
+            }
             this.PageScan.FIllData();
         }
         public bool IsWeight(string barcode)
