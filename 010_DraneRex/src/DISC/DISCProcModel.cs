@@ -216,23 +216,22 @@ namespace DraneRex.DISC
         }
 
         /// <summary>
-        /// The whole job log is searched each call, and indexes count from startRow, so the result
-        /// is startRow plus the row's position.
+        /// Rows from startRow up to maxLoadCount of them are searched, and the result is the row's
+        /// position in the whole job log.
         /// </summary>
         private int FindInLogDISC(int startRow, string findStr, int maxLoadCount)
         {
             List<DISCLogRow> rows = DISCModel.GetLog(DISCModel.ProcData.JobID, false);
 
-            int i = startRow;
-            foreach (var row in rows)
+            int end = Math.Min(startRow + maxLoadCount, rows.Count);
+            for (int i = startRow; i < end; i++)
             {
+                var row = rows[i];
                 if (ServiceFunc.FindSubStrInStr(row.Barcode, findStr, true)) return i;
                 if (ServiceFunc.FindSubStrInStr(row.Article, findStr, true)) return i;
                 if (ServiceFunc.FindSubStrInStr(row.ShortName, findStr, true)) return i;
                 if (ServiceFunc.FindSubStrInStr(row.DiscArticle, findStr, true)) return i;
                 if (ServiceFunc.FindSubStrInStr(row.DiscName, findStr, true)) return i;
-
-                i++;
             }
 
             startRow += maxLoadCount;
