@@ -281,8 +281,13 @@ namespace DraneRex.DISC
         {
             if (row.FindRow(findText))
             {
-                // _currentItem is set here without ChangeCurrent, so the found row does not get
-                // IsCurrent. FindInLogBC reports "not found" unless the row was already current.
+                // The previous current row is cleared and the found row gets IsCurrent, which
+                // FindInLogBC relies on.
+                ResetCurrent();
+                if (!row.IsCurrent)
+                {
+                    row.ChangeCurrent();
+                }
                 _currentItem = row;
                 LogRowsView.ScrollTo(_currentItem, ScrollToPosition.Start, false);
                 return true;
