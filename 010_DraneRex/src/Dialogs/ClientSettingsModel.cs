@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace DraneRex.Dialogs
 {
-    public class ClientSettingsModel : INotifyPropertyChanged
+    public partial class ClientSettingsModel : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
         public void NotifyPropertyChanged(string propertyName)
