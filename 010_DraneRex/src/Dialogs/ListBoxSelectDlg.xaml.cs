@@ -16,6 +16,7 @@ namespace DraneRex.Dialogs
         /// OK, cancel, item taps or back presses do nothing.
         /// </summary>
         private EventHandler<ListItem> _onSelectHandler;
+        private bool _isOnSelect = true;
 
         public double RowHeight { get { return ListBoxItems.RowHeight; } set { ListBoxItems.RowHeight = (int)value; } }
 
@@ -35,6 +36,7 @@ namespace DraneRex.Dialogs
 
         public ListBoxSelectDlg(string header, string header1, List<ListItem> items, bool isAllowSelect, bool isOnSelect, EventHandler<ListItem> onSelectHandler)
         {
+            _isOnSelect = isOnSelect;
             _onSelectHandler = onSelectHandler;
             InitializeComponent();
             Header.Text = header;
@@ -81,9 +83,9 @@ namespace DraneRex.Dialogs
 
         private void OnItemSelect(object sender, EventArgs e)
         {
-            if (_onSelectHandler != null)
+            if (_isOnSelect && _onSelectHandler != null)
             {
-                // Selecting an entry closes the choice immediately, without waiting for OK.
+                // When enabled, selecting an entry closes the choice immediately, without waiting for OK.
                 _onSelectHandler(null, ListBoxItems.SelectedItem);
                 _onSelectHandler = null;
             }
