@@ -59,6 +59,7 @@ namespace DraneRex.Dialogs
             // A new collection replaces the source each time, so the old row highlight and
             // _oldCell no longer match visible rows.
             PKRows = new ObservableCollection<Smt_DocPK>(listPK);
+            _selectedItem = null;
         }
         //---------------------------------------------------------------------------------
         private void OnCellClicked(object sender, EventArgs e)
@@ -115,7 +116,7 @@ namespace DraneRex.Dialogs
         private void OnSelectItem(object sender, SelectedItemChangedEventArgs e)
         {
             // A null selection is ignored, so _selectedItem keeps the last chosen row even after
-            // the list clears its selection or is reloaded.
+            // the list clears its selection; ReloadData resets it.
             if (e.SelectedItem != null)
             {
                 _selectedItem = e.SelectedItem as Smt_DocPK;
