@@ -107,7 +107,6 @@ namespace DraneRex.Dialogs
 
             // получение данных от интерфейса
             string ip = SafeString.AvoidNull(IPAdress.Text).Trim();
-            _userData = new RegisterUserData();
             if (string.IsNullOrEmpty(ip))
             {
                 MessageBox.Show("Не задан IP адрес сервера", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
