@@ -269,10 +269,9 @@ namespace DraneRex.GHLP
                 var resBarcodes = conn.Query<GHLPBarcodeRow>(sql2);
                 foreach (GHLPBarcodeRow row in resBarcodes)
                 {
-                    // SingleOrDefault throws if the page holds two rows with the same article, for
-                    // example the same article with different subarticles.
-                    var gd = results.SingleOrDefault(x => x.Article == row.Article);
-                    if (gd != null)
+                    // Every loaded row with the same article gets the barcode, for example the same
+                    // article with different subarticles.
+                    foreach (var gd in results.Where(x => x.Article == row.Article))
                         gd.Barcodes.Add(row.Barcode);
                 }
                 return results;
