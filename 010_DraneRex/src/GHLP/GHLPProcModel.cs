@@ -139,10 +139,10 @@ namespace DraneRex.GHLP
                                               }
                                               finally
                                               {
-                                                // Runs on success, error and exception alike, so the
-                                                // caller is always notified. On an error it receives
-                                                // the default result value.
-                                                getRemainHandler(sndr, ev.Result);
+                                                // Notifies the caller only when the request succeeded;
+                                                // on an error the retry prompt decides what follows.
+                                                if (ev.Error == null)
+                                                    getRemainHandler(sndr, remain);
                                               }
                                           });
                         }
