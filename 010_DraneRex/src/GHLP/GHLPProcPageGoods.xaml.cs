@@ -297,16 +297,16 @@ namespace DraneRex.GHLP
               }
           }
         else  if (!isToDown && (appearRowNum <= currentStart))
-          if (((currentStart > 1)))
+          if (((currentStart > 0)))
             {
             try
               {
               EnableDisableLoading(false);
-              // Reads back up to MaxRowShow rows before the appearing row, clamped to row 1. For
+              // Reads back up to MaxRowShow rows before the appearing row, clamped to row 0. For
               // example, with MaxRowShow 1000 and appearRowNum 1500, start is 499 and 1001 rows
-              // are read. With appearRowNum 300, start becomes 1 and 299 rows are read.
+              // are read. With appearRowNum 300, start becomes 0 and 300 rows are read.
               int start = appearRowNum - MaxRowShow - 1;
-              if (start <= 0) start = 1;
+              if (start < 0) start = 0;
               int countToReadStart = appearRowNum - start;
               List<GHLPGoodRow> goods = GetRows(start, countToReadStart);
               // Inserting at index 0 from the end of the block keeps ascending order.
@@ -418,7 +418,7 @@ namespace DraneRex.GHLP
       string article = _model.GHLPModel.MainModel.GetBCArticleKey(b);
 
       bool isfull = true;
-      FindInGoodsList(article, 0, isfull);      
+      FindInGoodsList(article, -1, isfull);      
       if (this.CurrentItem == null)
         {
         MessageBox.Show(string.Format("Товар с штрихкодом {0} не найден!", article), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);        
