@@ -115,13 +115,15 @@ namespace DraneRex.GHLP
         private void OnReload(object sender, EventArgs e)
         {
             // The callback may run after the user has moved to another item; it writes into
-            // whatever CurrentItem is then.
-            _model.GetRemainSRV(CurrentItem.Article, CurrentItem.SubArticle, (sb1, ev) =>
+            // the item that was current when the request was made.
+            var item = CurrentItem;
+            _model.GetRemainSRV(item.Article, item.SubArticle, (sb1, ev) =>
             {
-                // RemainCurrent changes only when sb1 is non-null, but the label is refreshed
-                // either way.
-                if (sb1 != null) CurrentItem.RemainCurrent = ev;
-                    RemainLB.Text = CurrentItem.RemainCurrentStr;
+                // RemainCurrent changes only when sb1 is non-null; the label is refreshed
+                // either way while that item is still current.
+                if (sb1 != null) item.RemainCurrent = ev;
+                if (CurrentItem == item)
+                    RemainLB.Text = item.RemainCurrentStr;
             });
         }
 
