@@ -208,6 +208,7 @@ namespace DraneRex.GHLP
 
             if (CurrentItem != null)
             {
+                CurrentZone = null;
                 PropRows = new System.Collections.ObjectModel.ObservableCollection<Smt_PGZone>(GHLPProcModel.MainModel.GetZones(CurrentItem.Article));
             }
         }
