@@ -163,7 +163,7 @@ namespace DraneRex.INVT
                         {
                             FindInSpec(barcode);
                         }
-                        else
+                        else if (Children.Contains(PageScan))
                         {
                             PageScan.OnScan(barcode, OnGetBCData);
                         }
@@ -179,13 +179,13 @@ namespace DraneRex.INVT
                         {
                             FindInLog(barcode);
                         }
-                        else
+                        else if (Children.Contains(PageScan))
                         {
                             PageScan.OnScan(barcode, OnGetBCData);
                         }
                     });
                 }
-                else
+                else if (Children.Contains(PageScan))
                 {
                     PageScan.OnScan(barcode, OnGetBCData);
                 }
