@@ -112,10 +112,11 @@ namespace DraneRex.INVT
             using (var conn = new SQLiteConn(DB.DBPath))
             {
                 string sql = SqlText.Format(
-                  "INSERT INTO STLogINVT (JobID, BarCode, Article, SubArticle, QuantityBarCode, QuantityScan, DateScan, Comment, DocPK, IdPK) values ({0:U},{1:S},{2:S},{3:S},{4:N},{5:N},{6:T},{7:S},{8:S},{9:U});",
+                  "INSERT INTO STLogINVT (JobID, BarCode, Article, SubArticle, QuantityBarCode, QuantityScan, DateScan, Comment, DocPK, IdPK, MarkCode) values ({0:U},{1:S},{2:S},{3:S},{4:N},{5:N},{6:T},{7:S},{8:S},{9:U},{10:S});",
                     INVTModel.ProcData.JobID, data.Barcode,
                   data.Article, data.SubArticle, data.QuantityBarcode, data.QuantityReading,
-                  data.TimeScan, data.Comment, data.DocPK, data.IdPK);
+                  data.TimeScan, data.Comment, data.DocPK, data.IdPK,
+                  string.IsNullOrEmpty(data.Mark) ? null : data.Mark);
                 conn.Execute(sql);
             }
             // The parent dialog and this model are flagged only after the insert succeeds, so a
