@@ -30,9 +30,15 @@ namespace DraneRex.INVT
             ParentDlg.CurrentPage = this;
 
             // An empty or blank quantity field, or one holding only dots, commas and spaces,
-            // counts as one unit. Any other text goes to Convert.ToInt32, which throws if it is
-            // not a whole number.
-            var cnt = string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim('.', ',', ' ')) ? 1 : Convert.ToInt32(ScanControl.ScaningQtyTxt);
+            // counts as one unit. Any other text must be a whole number, otherwise the scan is
+            // rejected with a message.
+            int cnt = 1;
+            if (!string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim('.', ',', ' ')) && !int.TryParse(ScanControl.ScaningQtyTxt, out cnt))
+            {
+                MessageBox.Show("Количество упаковок/единиц должно быть целым числом!", "Внимание!",
+                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
 
             _model.OnScan(bCode, CommentEB.Text.Trim(), cnt, onGetBcData);
         }
