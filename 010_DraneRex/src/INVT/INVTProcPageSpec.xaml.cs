@@ -113,8 +113,8 @@ namespace DraneRex.INVT
 
         void OnFind(object sender, EventArgs e)
         {
-            // Trim throws if Text is null; an empty or blank text only shows the prompt.
-            if (string.IsNullOrEmpty(ctrlFind.Text.Trim()))
+            // A null, empty or blank text only shows the prompt.
+            if (string.IsNullOrWhiteSpace(ctrlFind.Text))
             {
                 MessageBox.Show("Введите строку поиска", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
