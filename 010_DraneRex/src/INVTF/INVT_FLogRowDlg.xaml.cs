@@ -98,8 +98,11 @@ namespace DraneRex.INVTF
           }
         }
       }
-      catch (Exception)
-      { }
+      catch (Exception ex)
+      {
+        DisplayAlert("Ошибка", ex.Message, "OK");
+        return;
+      }
 
       _parent.CloseLogRowDlg();
     }
