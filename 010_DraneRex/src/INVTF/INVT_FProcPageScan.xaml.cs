@@ -39,8 +39,14 @@ namespace DraneRex.INVTF
             ParentDlg.CurrentPage = this;
             // The emptiness check trims dots, commas and spaces but the conversion uses the
             // untrimmed text, so an empty or separator-only field counts as 1 while any other
-            // non-integer text throws.
-            int qty = string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim('.', ',', ' ')) ? 1 : Convert.ToInt32(ScanControl.ScaningQtyTxt);
+            // non-integer text is rejected.
+            int qty = 1;
+            if (!string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim('.', ',', ' ')) && !int.TryParse(ScanControl.ScaningQtyTxt, out qty))
+            {
+                MessageBox.Show(" Ошибка добавления товара в журнал!\n\rКоличество упаковок/единиц должно быть целым положительным числом!", "Внимание!",
+                    MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             _model.OnScan(bCode, CommentEB.Text.Trim(), qty, onGetBcData);
         }
 
