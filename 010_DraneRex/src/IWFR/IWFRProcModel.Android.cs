@@ -85,8 +85,8 @@ namespace DraneRex.IWFR
         public void AddLogRow(int countScan, EventHandler<bool> resAdd)
         {
           // _barData is null when the scanned item has no waybill quantity, and such a scan is
-          // never logged.
-          if (_barData != null)
+          // never logged; an unknown item still goes to AddLogRow, which says why it is refused.
+          if (_barData != null || IsArticleEmpty)
             {
                 BCData.Current.QuantityReading = countScan;
                 BCData.Current.TimeScan = DateTime.Now;
@@ -149,7 +149,6 @@ namespace DraneRex.IWFR
                 MessageBox.Show("Ошибка добавления записи в журнал процесса:\r\n" + ex.Message, "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 resAdd(null, false);
             }
-            resAdd(null, false);
         }
 
         private void AddLogRowDB(IWFRLogRow data)
@@ -404,8 +403,8 @@ namespace DraneRex.IWFR
                 // A failed barcode lookup, or a barcode not tied to a waybill quantity, falls back
                 // to a lookup by article code. The case-insensitive form of that lookup is used
                 // only when isNotRegistry is true.
-                if ((list[0].Article == null || list[0].QuantityDoc == 0) & isNotRegistry)
-                    return GetBCDataDB(conn, barcodeOrArticle, docIW, true);
+                if (list[0].Article == null || list[0].QuantityDoc == 0)
+                    return GetBCDataDB(conn, barcodeOrArticle, docIW, isNotRegistry);
                 return list[0];
             }
         }
