@@ -42,9 +42,10 @@ namespace DraneRex.IWFR
     public void OnScan(string bCode, EventHandler<Tuple<bool, string>> onGetBcData)
     {
       ParentDlg.CurrentPage = this;
-      // An empty quantity, or one holding only dots, commas and spaces, counts as 1. Any other
-      // text goes to Convert.ToInt32 untrimmed, so "2.5" or " 3" throws FormatException.
-      int sq = string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim(new char[] { '.', ',', ' ' })) ? 1 : Convert.ToInt32(ScanControl.ScaningQtyTxt);
+      // An empty quantity, or one holding only dots, commas and spaces, counts as 1. Other
+      // text is parsed after the same trim, and text that is not a whole number also counts as 1.
+      string qtyTxt = ScanControl.ScaningQtyTxt.Trim(new char[] { '.', ',', ' ' });
+      int sq = string.IsNullOrEmpty(qtyTxt) || !int.TryParse(qtyTxt, out int parsedQty) ? 1 : parsedQty;
       _model.OnScan(bCode, sq, onGetBcData);
     }
 
