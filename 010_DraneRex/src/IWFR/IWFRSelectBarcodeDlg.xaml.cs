@@ -77,7 +77,7 @@ namespace DraneRex.IWFR
                     }
                     else
                     {
-                        if (list.SingleOrDefault(x => x.Quantity == bc.Quantity) == null)
+                        if (list.SingleOrDefault(x => !x.IsWeight && x.Quantity == bc.Quantity) == null)
                             list.Add(bc);
                     }
                 }
