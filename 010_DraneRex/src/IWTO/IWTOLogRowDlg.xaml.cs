@@ -100,6 +100,7 @@ namespace DraneRex.IWTO
                 }
 
                 newQty = val;
+                IsCanChange = (newQty != _current.QuantityReading);
 
 
                 if (IsCanChange)
