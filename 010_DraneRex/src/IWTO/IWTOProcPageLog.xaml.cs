@@ -317,7 +317,7 @@ namespace DraneRex.IWTO
 
             int startIndex = 0;
             if (_currentItem != null)
-                startIndex = Math.Min(LogRows.IndexOf(_currentItem)+1, LogRows.Count-1);
+                startIndex = (LogRows.IndexOf(_currentItem)+1) % LogRows.Count;
 
             for (int i = startIndex; i < LogRows.Count; i++)
                 if (IsFindInRow(findText, LogRows[i]))
