@@ -51,9 +51,14 @@ namespace DraneRex.IWTO
         {
             ParentDlg.CurrentPage = this;
             // An empty quantity field, or one holding only dots, commas or spaces, counts as one
-            // unit. Other text goes to Convert.ToInt32 untrimmed, so a value like "2.5" throws
-            // rather than rounding.
-            int qty = string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim('.', ',', ' ')) ? 1 : Convert.ToInt32(ScanControl.ScaningQtyTxt);
+            // unit. Other text is parsed untrimmed as a whole number, so a value like "2.5" is
+            // rejected rather than rounded.
+            int qty = 1;
+            if (!string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim('.', ',', ' ')) && !int.TryParse(ScanControl.ScaningQtyTxt, out qty))
+            {
+                MessageBox.Show("Количество упаковок/единиц должно быть целым числом!", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             _model.OnScan(bCode, qty, onGetBcData);
         }
 
