@@ -102,7 +102,7 @@ namespace DraneRex.IWTO
                     {
                         // Weight rows already in the list are compared by quantity too, so a
                         // non-weight barcode whose quantity matches a weight row is dropped.
-                        var isThereQty = barcodes1.SingleOrDefault(x => x.Quantity == bc.Quantity);
+                        var isThereQty = barcodes1.FirstOrDefault(x => x.Quantity == bc.Quantity);
                         if (isThereQty == null)
                         {
                             barcodes1.Add(bc);
