@@ -581,7 +581,8 @@ namespace DraneRex
                                        }
                                        else if (typeBO == "HallControlBO")
                                        {
-                                           article = (_res[0] as SmtCardRecordRALLEMEX).Article;
+                                           SmtCardRecordRALLEMEX recArt = _res[0] as SmtCardRecordRALLEMEX;
+                                           article = recArt != null ? recArt.Article : (_res[0] as SmtCardRecord1).Article;
                                        }
                                        else
                                        {
