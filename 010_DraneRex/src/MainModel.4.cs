@@ -310,7 +310,7 @@ namespace DraneRex
 				}
 				else
 				{
-					onSelect(this, new Tuple<bool, bool, string, string>(ev.Item1, ev.Item2, ev.Item3, String.Empty));
+					onSelect(this, new Tuple<bool, bool, string, string>(false, false, String.Empty, String.Empty));
 				}
 			});
 		}
