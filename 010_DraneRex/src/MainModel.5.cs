@@ -535,7 +535,7 @@ namespace DraneRex
                             ev.Interrogate();
                             SmtClient[] clientsRecords = fld_values[1] as SmtClient[];
                             InsertClientsBD(clientsRecords, true);
-                            mp.CurValue = Math.Min(mp.MaxValue, clientsRecords.Length);
+                            mp.CurValue = Math.Min(mp.MaxValue, clientsRecords == null ? 0 : clientsRecords.Length);
                             ev.ReportProgress(mp);
                         }
 
