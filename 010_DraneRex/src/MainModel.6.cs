@@ -198,12 +198,6 @@ namespace DraneRex
 							errorMessage = "Ошибка идентификации базы данных";
 							ev.ReportProgress(progress);
 
-							// On servers older than 1.32.1 the handler is called here with a
-							// failure, but the method goes on and still requests the database
-							// GUID; the completion callback later calls the handler a second time.
-							if (!ServiceFunc.IsValidVersion("1.32.1", 0, UserData.SmVersion, UserData.ServPack))
-								connectCompletedHandler(null, new Tuple<string, bool>(string.Empty, false));
-
 							var outputTypes_3 = new[] { typeof(string) };
 							resultArr_7 = TerminalNetConnector.ExecuteBO("TerminalBO", "GetDataBaseGuid", outputTypes_3);
 							_userData.BdGUID = resultArr_7[0].ToString();
@@ -538,6 +532,7 @@ namespace DraneRex
 						if (result != null && result.Count() > 0 && result[0] != null)
 						{
 							ev.Result = result;
+							IsDataReaded = true;
 						}
 						else
 						{
@@ -622,6 +617,7 @@ namespace DraneRex
 								gs = null;
 
 							ev.Result = result;
+							IsDataReaded = true;
 						}
 					},
 					(sndr, ev) =>
