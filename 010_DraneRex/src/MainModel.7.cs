@@ -168,10 +168,10 @@ namespace DraneRex
             get
             {
                 // The database is read only on the first access while no list is set. That read's
-                // result is returned but not stored, so if it comes back null, every later access
+                // result is stored, so if it comes back null, every later access
                 // returns null until the server load assigns the list.
                 if (_measurements == null && !isMeasReaded)
-                { isMeasReaded = true; return SelectMeasurementBD(); }
+                { isMeasReaded = true; _measurements = SelectMeasurementBD(); }
                 return _measurements;
             }
             private set
@@ -632,7 +632,7 @@ namespace DraneRex
                     string sdoc = "INSERT INTO STDocPK(ID, CreatedAt, DocState, Location, LocationName, Length, Width, Height, IdMeasDim, Weight, IdMeasWeight, GrossWeight, GrossForFilter, LocationFirstDestTo, LocationFirstDestToName, LoadDate) ";
                     // LoadDate is taken from the device clock at save time, not from the server.
                     sdoc += SqlText.Format("values({0:S},{1:D},{2:U},{3:U},{4:S},{5:N},{6:N},{7:N},{8:U},{9:N},{10:U},{11:N},{12:U},{13:N},{14:S},{15:T})",
-                                    doc.ID, doc.CreateDat, doc.DocState, doc.Location, doc.LocationName, doc.Length, doc.Weight, doc.Height, doc.IdMeasDim, doc.Weight,
+                                    doc.ID, doc.CreateDat, doc.DocState, doc.Location, doc.LocationName, doc.Length, doc.Width, doc.Height, doc.IdMeasDim, doc.Weight,
                                     doc.IdMeasWeight, doc.GrossWeight, doc.GrossForFilter, doc.LocationFirstDestTo, doc.LocationFirstDestToName, DateTime.Now);
 
                     db.Execute(sdoc);
