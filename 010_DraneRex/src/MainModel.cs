@@ -816,12 +816,10 @@ namespace DraneRex
                                                 }
                                                 finally
                                                 {
-                                                    // Called even when the request failed and
-                                                    // userOperations is null, which makes
-                                                    // InsertUserOperationsBD clear STUserOp and then
-                                                    // throw on the null array; that exception escapes
-                                                    // the finally and the handler below is not reached.
-                                                    InsertUserOperationsBD(userOperations);
+                                                    // Runs even when the request failed; with null
+                                                    // userOperations the cached STUserOp rows are kept.
+                                                    if (userOperations != null)
+                                                        InsertUserOperationsBD(userOperations);
                                                     getUserOpsHandler(sndr, userOperations);
                                                 }
                                             });
