@@ -804,6 +804,8 @@ namespace DraneRex
                                 progress.CurValue = Math.Min(progress.MaxValue, progress.CurValue + pricers.Length);
                                 ev.ReportProgress(progress);
                             }
+                            else
+                                throw new BaseException(errorMessage);
                         }
                         // The control value is saved only after the last batch is read. A run that
                         // stops early records no new value, so the next comparison in
