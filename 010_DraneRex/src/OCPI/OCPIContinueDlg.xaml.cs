@@ -193,7 +193,7 @@ namespace DraneRex.OCPI
         protected override bool OnBackButtonPressed()
         {
             if (IsBusy)
-                return false;
+                return true;
             _model.OCPIModel.CloseContinueJobDlg(false);
             return true;
         }
