@@ -101,8 +101,9 @@ namespace DraneRex.OCPI
         protected override bool OnBackButtonPressed()
         {
             // The date and client handlers write into _filter as soon as they fire. Name and goods
-            // text reach _filter only through InvalidateFilter, so this comparison sees date and
-            // client edits.
+            // text reach _filter only through InvalidateFilter, so it runs first and this comparison
+            // sees all edits.
+            InvalidateFilter();
             if (!_filter.IsEqual(_prevFilter))
             {
                 MessageBox.Show("Настройки Фильтра были изменены. Применить фильтр?", "Внимание!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, (sndr, ev) =>
