@@ -81,8 +81,8 @@ namespace DraneRex.OINV
                 #region пишем в базу
                 using (SQLiteConn dblog = new SQLiteConn(DB.DBPath))
                 {
-                    string sqlExec = SqlText.Format("INSERT INTO STLogOINV (BarCode, Article, SubArticle, QuantityBarCode, QuantityScan, DateScan, RemainStart, DocPK, IdPK) values ({0:S},{1:S},{2:S},{3:N},{4:N},{5:T},{6:N},{7:S},{8:U});"
-                        , data.Barcode, data.Article, data.SubArticle, data.QuantityBarcode, data.QuantityReading, data.TimeScan, data.RemainStart, data.DocPK, data.IdPK);
+                    string sqlExec = SqlText.Format("INSERT INTO STLogOINV (BarCode, Article, SubArticle, QuantityBarCode, QuantityScan, DateScan, RemainStart, DocPK, IdPK, MarkCode) values ({0:S},{1:S},{2:S},{3:N},{4:N},{5:T},{6:N},{7:S},{8:U},{9:S});"
+                        , data.Barcode, data.Article, data.SubArticle, data.QuantityBarcode, data.QuantityReading, data.TimeScan, data.RemainStart, data.DocPK, data.IdPK, data.Mark);
                     dblog.Execute(sqlExec);
                 }
                 #endregion
