@@ -32,10 +32,16 @@ namespace DraneRex.OINV
         {
             ParentDlg.CurrentPage = this;
             //Количество в поле ввода
-            int QtyAll = String.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim('.',',',' ')) ? 1 : Convert.ToInt32(ScanControl.ScaningQtyTxt);
+            int QtyAll = 1;
+            if (!String.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim('.',',',' ')) && !int.TryParse(ScanControl.ScaningQtyTxt, out QtyAll))
+            {
+                MessageBox.Show("Количество упаковок/единиц должно быть целым числом!", "Внимание!"
+                        , MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
 
             // An empty quantity field (after trimming dots, commas and spaces) counts as 1, so a
-            // bare scan adds one unit; non-numeric text makes Convert.ToInt32 throw.
+            // bare scan adds one unit; non-numeric text is rejected with a message.
             _model.OnScan(bCode, QtyAll, onGetBcData);
         }
 
