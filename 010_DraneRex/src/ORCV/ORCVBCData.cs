@@ -174,6 +174,7 @@ namespace DraneRex.ORCV
                             MainModel.GetArticleByBarcodeSRV(barcode, ORCVModel.BO,
                                 false, (sndr, res) =>
                                 {
+                                    bool handled = false;
                                     try
                                     {
                                         if (res != null && res.Length > 1 && res[0] != null && res[1] != null)
@@ -196,6 +197,7 @@ namespace DraneRex.ORCV
                                         else
                                         {
                                             // если на сервере не нашли, то проверяем ШК в БД
+                                            handled = true;
                                             var bd = _model.GetBCDataDB(barcode, true);
                                             if (bd == null)
                                             {
@@ -211,17 +213,18 @@ namespace DraneRex.ORCV
                                     {
                                         var bQty = _model.GetBCDataDB(barcode, true);
                                         decimal bHQty = (bQty == null) ? 1 : bQty.Quantity;
-                                        TryAddQty(bCode, bHQty, isMark, isAlco, (sndr2, result) =>
-                                        {
-                                            // Mark fields are set after TryAddQty returns, so they
-                                            // stay on the row passed back to the caller.
-                                            if (isMark)
+                                        if (!handled)
+                                            TryAddQty(bCode, bHQty, isMark, isAlco, (sndr2, result) =>
                                             {
-                                                CurData.IsMarked = true;
-                                                CurData.Mark = bCode;
-                                            }
-                                            OnGetBcData(this, new Tuple<bool, string>(result, string.Empty));
-                                        });
+                                                // Mark fields are set after TryAddQty returns, so they
+                                                // stay on the row passed back to the caller.
+                                                if (isMark)
+                                                {
+                                                    CurData.IsMarked = true;
+                                                    CurData.Mark = bCode;
+                                                }
+                                                OnGetBcData(this, new Tuple<bool, string>(result, string.Empty));
+                                            });
                                     }
                                 });
                         }
