@@ -8,7 +8,7 @@ namespace DraneRex.ORCV
     /// View model for the continue-receipt screen; every property reads live from the owning
     /// model's ProcData, so a Refresh re-reads current values.
     /// </summary>
-    public class ORCVContinueModel : PROCModelContinue
+    public partial class ORCVContinueModel : PROCModelContinue
     {
         public ORCVModel ORCVModel { get; }
 
