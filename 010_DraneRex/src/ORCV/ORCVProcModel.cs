@@ -729,7 +729,7 @@ namespace DraneRex.ORCV
                     sql += SqlText.Format(" UNION SELECT SU.BarCode, SU.Article, SU.SubArticle, SU.Quantity, C.ShortName, 0 as QuantityOR,0 as QuantityDeviation, " +
                         " 0 as QuantityReceived,0 as MaxPrice, 0 as WithDue, C.DataType,  " +
                         " (SELECT IFNULL(MAX(P.Price), 0) FROM STDocBaseSpec P, STDocBase DB, STDocSupplyORCV D WHERE P.Article = C.Article AND D.ID || D.DocType = P.DocID || P.DocType AND D.GUID = {0:S}) Price, " +
-                        " IFNULL((SELECT Sum(P.Quantity) FROM STDocBaseSpec P, STDocBase DB, STDocSupplyORCV D WHERE P.Article = C.Article AND D.ID || D.DocType = P.DocID || P.DocType AND D.GUID = {0:S}), 0) QuantityWE, " +
+                        " IFNULL((SELECT Sum(P.Quantity) FROM STDocBaseSpec P, STDocSupplyORCV D WHERE P.Article = C.Article AND D.ID || D.DocType = P.DocID || P.DocType AND D.GUID = {0:S}), 0) QuantityWE, " +
                         " C.MasurementId, C.IsMarked, C.IsNonMarkRemain, C.CodeTNVED, C.IsOSU " +
                         " FROM STStoreUnits SU, STCard C, STDocBaseSpec S WHERE " +
                         " C.Article = SU.Article AND S.article not in (select article from STSpecORCV S where S.ID = {1:S} OR S.ID IN (Select ID from STOrderORCV where guid = {0:S})) and  " + 
@@ -774,7 +774,7 @@ namespace DraneRex.ORCV
             string sql = SqlText.Format("SELECT '' AS BarCode, C.Article AS Article, '' AS SubArticle, 1 AS Quantity, " +
                 " C.ShortName, S.Quantity as QuantityOR,S.QuantityDeviation, S.QuantityReceived, S.MaxPrice, S.WithDue, C.DataType, " +
                 " (SELECT IFNULL(MAX(P.Price), 0) FROM STDocBaseSpec P, STDocBase DB, STDocSupplyORCV D WHERE P.Article = C.Article AND D.ID || D.DocType = P.DocID || P.DocType AND D.GUID = {1:S}) Price, " +
-                " IFNULL((SELECT Sum(P.Quantity) FROM STDocBaseSpec P, STDocBase DB, STDocSupplyORCV D WHERE P.Article = C.Article AND D.ID || D.DocType = P.DocID || P.DocType AND D.GUID = {1:S}), 0) QuantityWE, " +
+                " IFNULL((SELECT Sum(P.Quantity) FROM STDocBaseSpec P, STDocSupplyORCV D WHERE P.Article = C.Article AND D.ID || D.DocType = P.DocID || P.DocType AND D.GUID = {1:S}), 0) QuantityWE, " +
                 " C.MasurementId, C.IsMarked, C.IsNonMarkRemain, C.CodeTNVED, C.IsOSU " +
                 " FROM STCard C, STSpecORCV S WHERE S.Article = C.Article and (S.ID = {0:S} OR S.ID IN " +
                    " (SELECT ID FROM STOrderORCV WHERE GUID = {1:S})) and " 
@@ -789,7 +789,7 @@ namespace DraneRex.ORCV
                 sql += SqlText.Format(" UNION SELECT '' AS BarCode, C.Article AS Article, '' AS SubArticle, 1 AS Quantity, C.ShortName, 0 as QuantityOR,0 as QuantityDeviation, " +
                     " 0 as QuantityReceived,0 as MaxPrice, 0 as WithDue, C.DataType,  " +
                     " (SELECT IFNULL(MAX(P.Price), 0) FROM STDocBaseSpec P, STDocBase DB, STDocSupplyORCV D WHERE P.Article = C.Article AND D.ID || D.DocType = P.DocID || P.DocType AND D.GUID = {0:S}) Price, " +
-                    " IFNULL((SELECT Sum(P.Quantity) FROM STDocBaseSpec P, STDocBase DB, STDocSupplyORCV D WHERE P.Article = C.Article AND D.ID || D.DocType = P.DocID || P.DocType AND D.GUID = {0:S}), 0) QuantityWE, " +
+                    " IFNULL((SELECT Sum(P.Quantity) FROM STDocBaseSpec P, STDocSupplyORCV D WHERE P.Article = C.Article AND D.ID || D.DocType = P.DocID || P.DocType AND D.GUID = {0:S}), 0) QuantityWE, " +
                     " C.MasurementId, C.IsMarked, C.IsNonMarkRemain, C.CodeTNVED, C.IsOSU " +
                     " FROM STCard C, STDocBaseSpec S WHERE S.article not in (select article from STSpecORCV S where S.ID = {1:S}  OR S.ID IN(Select ID from STOrderORCV where guid = {0:S})) and  " + 
                     "S.DociD || S.DocType in (Select ID || DocType from STDocSupplyORCV where GUID = {0:S}) AND C.Article = S.Article and " +
