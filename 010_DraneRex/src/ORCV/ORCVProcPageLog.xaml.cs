@@ -282,10 +282,10 @@ namespace DraneRex.ORCV
             int i = 0;
             if (CurrentItem != null)
             {
-                // The search starts just after the current row, clamped to the last index. With 5
-                // rows and row 4 current, i stays 4. If the current row is not in the list,
+                // The search starts just after the current row, wrapping to the first index. With 5
+                // rows and row 4 current, i becomes 0. If the current row is not in the list,
                 // IndexOf gives -1 and the search starts at 0.
-                i = Math.Min(LogRows.IndexOf(CurrentItem) + 1, LogRows.Count - 1);
+                i = (LogRows.IndexOf(CurrentItem) + 1) % LogRows.Count;
             }
 
             for (int j = i; j < LogRows.Count; j++)
