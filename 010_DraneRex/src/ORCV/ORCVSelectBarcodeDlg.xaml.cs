@@ -114,7 +114,7 @@ namespace DraneRex.ORCV
                         // Non-weight barcodes are kept one per pack size: for quantities 1, 6, 6
                         // and 12 the list shows 1, 6 and 12, and the first barcode seen for each
                         // size wins.
-                        if (listBarcodes.SingleOrDefault(x => x.Quantity == bc.Quantity) == null)
+                        if (listBarcodes.SingleOrDefault(x => !x.IsWeight && x.Quantity == bc.Quantity) == null)
                         {
                             listBarcodes.Add(bc);
                         }
