@@ -119,9 +119,8 @@ namespace DraneRex.ORCV_IWFR
     }
     protected override bool OnBackButtonPressed()
     {
-      // Choosing No passes null so the caller keeps its own state; Yes passes _filter without
-      // re-reading the edit boxes, so unsaved text in NameEB or TextGood is not applied on that
-      // path.
+      // Choosing No passes null so the caller keeps its own state; Yes copies the edit boxes into
+      // _filter before passing it on.
       if (!_filter.IsEqual(_prevFilter))
         MessageBox.Show("Настройки Фильтра были изменены. Применить фильтр?", "Внимание!", MessageBoxButtons.YesNo,
           MessageBoxIcon.Question, (sndr1, ev1) =>
@@ -132,6 +131,7 @@ namespace DraneRex.ORCV_IWFR
               return;
             }
 
+            InvalidateFilter();
             _onSelectHandler(null, _filter);
           });
       else
