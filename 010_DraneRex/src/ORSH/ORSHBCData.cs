@@ -113,6 +113,7 @@ namespace DraneRex.ORSH
 				if (ev1 == DialogResult.Yes)
 					MainModel.GetArticleByBarcodeSRV(barcode, ORSHModel.BO, false, (sndr, res) =>
 					{
+						bool handled = false;
 						try
 						{
 							if (res != null && res.Length > 1 && res[0] != null && res[1] != null)
@@ -128,6 +129,7 @@ namespace DraneRex.ORSH
 							}
 							else
 							{
+								handled = true;
 								var bData = _model.GetBCDataDB(barcode, true);
 								if (bData == null)
 									AddUnknownArticle(bCode, OnGetBcData);
@@ -141,15 +143,16 @@ namespace DraneRex.ORSH
 							// used when the barcode is still not in the local database.
 							var bData = _model.GetBCDataDB(barcode, true);
 							var bQty = bData == null ? 1 : bData.Quantity;
-							TryAddQty(bCode, bQty, isMark, isAlco, (sndr2, result) => 
-							{ 
-								if (isMark)
-								{
-									CurData.IsMarked = true;
-									CurData.Mark = bCode;
-								}
-								OnGetBcData(this, new Tuple<bool, string>(result, string.Empty));
-							});
+							if (!handled)
+								TryAddQty(bCode, bQty, isMark, isAlco, (sndr2, result) => 
+								{ 
+									if (isMark)
+									{
+										CurData.IsMarked = true;
+										CurData.Mark = bCode;
+									}
+									OnGetBcData(this, new Tuple<bool, string>(result, string.Empty));
+								});
 						}
 					});
 				else
