@@ -92,7 +92,7 @@ namespace DraneRex.ORSH
         {
             try
             {
-                bool ok = false;
+                bool ok = true;
                 decimal qtyScanned = _current.QuantityReading;
                 int qty = -1;
                 // An unreadable quantity leaves the dialog open for correction.
