@@ -74,7 +74,7 @@ namespace DraneRex.ORSH
                         if (rows.SingleOrDefault(x => x.IsWeight == bc.IsWeight) == null)
                             rows.Add(bc);
                     }
-                    else if (rows.SingleOrDefault(x => x.Quantity == bc.Quantity) == null)
+                    else if (rows.FirstOrDefault(x => !x.IsWeight && x.Quantity == bc.Quantity) == null)
                     {
                         rows.Add(bc);
                     }
