@@ -148,8 +148,8 @@ namespace DraneRex.ORSH_IWTO
         protected override bool OnBackButtonPressed()
         {
             // This compares against the snapshot without calling InvalidateFilter first. Edits
-            // that were typed but not committed are therefore neither detected here nor applied on
-            // Yes.
+            // that were typed but not committed are therefore not detected here; they are copied
+            // into the filter on Yes.
             if (!_filter.IsEqual(_prevFilter))
             {
                 MessageBox.Show("Настройки Фильтра были изменены. Применить фильтр?", "Внимание!",
@@ -163,6 +163,7 @@ namespace DraneRex.ORSH_IWTO
                             return;
                         }
 
+                        InvalidateFilter();
                         _onSelectHandler.Invoke(null, _filter);
                         return;
                     }
