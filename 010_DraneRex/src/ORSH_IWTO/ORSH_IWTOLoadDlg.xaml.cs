@@ -47,6 +47,11 @@ namespace DraneRex.ORSH_IWTO
             }
 
             IsByOR.IsVisible = ORSH_IWTOModel.MainModel.IsValidZentemexVersion("1.45");
+            if (!IsByOR.IsVisible)
+            {
+                IsByOR.IsToggled = false;
+                IsByOR.IsEnabled = false;
+            }
 
             // Without the ORSH right, both client orders and own-supplier orders are switched off.
             // Without the IWTO right, requisitions are switched off. The saved choices below apply
@@ -142,7 +147,10 @@ namespace DraneRex.ORSH_IWTO
             {
                 if (!IsBySO.IsToggled && !IsByOR.IsToggled)
                 {
-                    IsByOC.IsToggled = true;
+                    if (IsByOC.IsEnabled)
+                        IsByOC.IsToggled = true;
+                    else
+                        IsBySO.IsToggled = true;
                 }
             }
             else
