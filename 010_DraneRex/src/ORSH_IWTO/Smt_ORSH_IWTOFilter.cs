@@ -256,8 +256,8 @@ namespace DraneRex.ORSH_IWTO
         /// <returns></returns>
         public Smt_ORSH_IWTOFilter Copy()
         {
-            // StateOC, IsByOR and ScannedFullDoc are not copied; the copy takes their default
-            // values from GetDefaultFilter.
+            // ScannedFullDoc is not copied; the copy takes its default
+            // value from GetDefaultFilter.
             Smt_ORSH_IWTOFilter filter = GetDefaultFilter();
             filter.DocName = DocName;
             filter.ClientName = ClientName;
@@ -269,6 +269,8 @@ namespace DraneRex.ORSH_IWTO
             filter.DateDoc = DateDoc;
             filter.DateDocFrom = DateDocFrom;
             filter.DateDocTo = DateDocTo;
+            filter.StateOC = StateOC;
+            filter.IsByOR = IsByOR;
             return filter;
         }
     }
