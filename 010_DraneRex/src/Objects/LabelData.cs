@@ -1045,15 +1045,19 @@ namespace DraneRex.Objects
                 {
                     index = index + 1;
                     int? idec = FindIntHexValue(sourceStr, ref index);
-                    // An empty or zero code yields nothing and steps index back so the caller's
-                    // increment reprocesses the following character; other codes are emitted as
-                    // their decimal digits, not as a byte.
+                    // An empty or zero code yields nothing; other codes are emitted as the
+                    // character with that code. Index steps back so the caller's increment
+                    // reprocesses the following character.
                     if (idec == 0)
                     {
                         index = index - 1;
                         return string.Empty;
                     }
-                    else return idec.ToString();
+                    else
+                    {
+                        index = index - 1;
+                        return idec.HasValue ? ((char)idec.Value).ToString() : string.Empty;
+                    }
                 }
                 else if (sourceStr[index] >= '0' && sourceStr[index] <= '7')
                 {
@@ -1063,7 +1067,11 @@ namespace DraneRex.Objects
                         index = index - 1;
                         return string.Empty;
                     }
-                    else return idec.ToString();
+                    else
+                    {
+                        index = index - 1;
+                        return idec.HasValue ? ((char)idec.Value).ToString() : string.Empty;
+                    }
                 }
             }
             return res;
