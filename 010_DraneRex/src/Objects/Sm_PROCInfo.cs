@@ -8,7 +8,7 @@ namespace DraneRex.Objects
     /// Row model for a timed processing record; only IsShowCheck, IsSelect and BackColor raise
     /// change notifications, the plain auto-properties do not.
     /// </summary>
-    public class Sm_PROCInfo : INotifyPropertyChanged
+    public partial class Sm_PROCInfo : INotifyPropertyChanged
     {
         private bool _isCurrent;
         private bool _isSelect;
