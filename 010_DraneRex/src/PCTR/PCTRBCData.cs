@@ -110,7 +110,7 @@ namespace DraneRex.PCTR
                         var card = res[0] as SmtCardRecord1;
                         SmtBarCodeRecord1 bData = null;
                         // A barcode record with an empty article is treated as missing, and the
-                        // article then comes from the card with quantity 1.
+                        // article then comes from the card, with quantity 1 for non-weight items.
                         if (res[1] != null)
                         {
                             bData = res[1] as SmtBarCodeRecord1;
@@ -131,7 +131,7 @@ namespace DraneRex.PCTR
                         if (bData == null)
                         {
                             CurData.Article = card.Article;
-                            CurData.QuantityBarcode = 1;
+                            if (!isWeight) CurData.QuantityBarcode = 1;
                         }
 
                         // For non-weight items this sets the pack quantity again from the barcode
