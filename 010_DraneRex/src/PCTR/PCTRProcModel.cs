@@ -194,10 +194,9 @@ namespace DraneRex.PCTR
         {
             var rows = GetLog();
             // The full log is read on every call, so maxLoadCount has no effect here. The returned
-            // index is startRow plus the position of the first match, counted from the start of
-            // the log.
+            // index is the position in the log of the first match at or after startRow.
             int i = startRow;
-            foreach (var row in rows)
+            foreach (var row in rows.Skip(startRow))
             {
                 string str = row.ShortName;
                 if (typeFind == @"Штрихкод")
