@@ -302,8 +302,11 @@ namespace DraneRex.PCTR
         {
             if (row.FindRow(findText))
             {
-                // A found row becomes _currentItem without ChangeCurrent being called, so its
-                // IsCurrent flag is left as it was.
+                // The previous highlight is cleared and the found row is flagged current before it
+                // becomes _currentItem.
+                ResetCurrent();
+                if (!row.IsCurrent)
+                    row.ChangeCurrent();
                 _currentItem = row;
                 LogRowsView.ScrollTo(_currentItem, ScrollToPosition.MakeVisible, false);
                 return true;
