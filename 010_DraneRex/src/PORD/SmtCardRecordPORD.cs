@@ -416,7 +416,7 @@ namespace DraneRex.PORD
             // index the lower-cased copy and the original alike, so spans keep the original letter
             // case.
             int ind = 0;
-            int last = strLower.IndexOf(FindStrLower);
+            int last = FindStrLower.Length > 0 ? strLower.IndexOf(FindStrLower) : -1;
             while (last >= 0)
             {
                 string str = valueInStr.Substring(ind, last - ind);
