@@ -83,7 +83,7 @@ namespace DraneRex.RALLEMEX
                     {
                         bcCard = res[1] as SmtBarCodeRecord1;
                         // A barcode record with an empty article is treated as absent, so the
-                        // card's article is used with quantity 1.
+                        // card's article is used, with quantity 1 for non-weight items.
                         if (!string.IsNullOrEmpty(bcCard.Article))
                         {
                             CurData.Article = bcCard.Article;
@@ -103,7 +103,8 @@ namespace DraneRex.RALLEMEX
                     if (bcCard == null) //костыль если не заполнен 1с
                     {
                         CurData.Article = card.Article;
-                        CurData.QuantityBarcode = 1;
+                        if (!isWeight)
+                            CurData.QuantityBarcode = 1;
                     }
 
                     // For non-weight items this overrides any earlier quantity with the barcode
