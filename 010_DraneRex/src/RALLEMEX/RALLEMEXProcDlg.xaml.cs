@@ -50,11 +50,17 @@ namespace DraneRex.RALLEMEX
 
 
             EnableDisable();
-            // An ended job cannot be scanned further; the log is loaded at once because the Log
-            // tab may now be the first visible page.
+            // An ended job cannot be scanned further, so the scanner is closed again; the log is
+            // loaded at once because the Log tab may now be the first visible page.
             if (model.ProcData.IsEnded)
             {
                 Children.Remove(ScanPage);
+                if (_scanner != null)
+                {
+                    _scanner.Close();
+                    Scan -= OnScan;
+                    _scanner = null;
+                }
                 LogPage.ReloadLog();
             }
             Dialogs.PROCPrinterModel.GetLabelData(this.MainModel, _model.RALLEMEXModel.BO);
