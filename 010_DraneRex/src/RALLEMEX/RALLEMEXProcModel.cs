@@ -321,7 +321,7 @@ namespace DraneRex.RALLEMEX
                 }
                 if (!isAllPrices)
                 {
-                    where = " WHERE IsOrder = 1";
+                    where = string.IsNullOrEmpty(where) ? " WHERE IsOrder = 1" : where + " AND IsOrder = 1";
                 }
                 sdb.Execute("DELETE FROM STLogRALLEMEX" + where);
             }
@@ -368,7 +368,7 @@ namespace DraneRex.RALLEMEX
             // positions match the list the user sees.
             List < RALLEMEXLogRow> log = GetLog(isByOrder, isByPromoControl);
             int position = startRow;
-            foreach (RALLEMEXLogRow row in log)
+            foreach (RALLEMEXLogRow row in log.Skip(startRow).Take(maxLoadCount))
             {
                 // The name is the default field when typeFind matches none of the known labels.
                 string src = row.ShortName;
