@@ -45,8 +45,8 @@ namespace DraneRex.SWPI
       // data and its reading count.
       if (CurData.IsFilled)
       {
-        PrevData.QuantityReading = qtyScan;
         PrevData = Current.Copy();                      // Сообщение (завершение) о новом сканировании
+        PrevData.QuantityReading = qtyScan;
       }
 
       bool IsPackMark; bool IsAlco;
@@ -150,14 +150,15 @@ namespace DraneRex.SWPI
                 if (bdata == null) { AddUnknownArticle(bCode, OnGetBcData); }
                 else AddIdentifiedArticle(bCode, barcode, isWeight, quantity, bdata, isMark, isAlco, OnGetBcData);
               }
-              finally
+              catch
               {
-                // Runs even if handling the server reply throws, so OnGetBcData is always called
+                // Runs only if handling the server reply throws, so OnGetBcData is still called
                 // and the scan flow is not left waiting.
                 var bdata = _model.GetBCDataDB(barcode, true); 
                 var qty = bdata == null ? 1 : bdata.Quantity;
                 TryAddQty(bCode, qty, isMark, isAlco,
                   (sndr2, result) => { OnGetBcData(this, new Tuple<bool, string>(result, string.Empty)); });
+                throw;
               }
             });
         }
