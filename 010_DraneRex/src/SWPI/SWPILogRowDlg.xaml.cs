@@ -81,6 +81,7 @@ namespace DraneRex.SWPI
                     return;
                 }
                 quantity = Convert.ToDecimal(qtyScanned);
+                isModify = quantity != _current.QuantityReading;
 
                 if (isModify)
                 {
