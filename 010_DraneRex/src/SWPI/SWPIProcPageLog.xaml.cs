@@ -300,10 +300,10 @@ namespace DraneRex.SWPI
 
             // Search starts after the current row and wraps around. With 5 rows and the current
             // row at index 2, rows 3 and 4 are checked, then 0 through 2. If the current row is
-            // last, the start is clamped to index 4.
+            // last, the search starts again at index 0.
             int nStart = 0;
             if (_currentItem != null)
-                nStart = Math.Min(LogRows.IndexOf(_currentItem) + 1, LogRows.Count - 1);
+                nStart = (LogRows.IndexOf(_currentItem) + 1) % LogRows.Count;
 
             for (int i = nStart; i < LogRows.Count; i++)
             {
