@@ -37,10 +37,14 @@ namespace DraneRex.SWPI {
         public void OnScan(string bCode, EventHandler<Tuple<bool, string>> onGetBcData)
         {
             ParentDlg.CurrentPage = this;
-            // The trim test only decides emptiness: a blank or punctuation-only field such as " .
-            // " counts as 1, but Convert.ToInt32 still parses the untrimmed text and throws on
-            // values like "2," or "1.5".
-            var scanQty = string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim(new char[] { '.', ',', ' ' })) ? 1 : Convert.ToInt32(ScanControl.ScaningQtyTxt);
+            // A blank or punctuation-only field such as " . " counts as 1; other text must be a
+            // whole number such as "2", otherwise values like "2," or "1.5" are rejected.
+            var scanQty = 1;
+            if (!string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim(new char[] { '.', ',', ' ' })) && !int.TryParse(ScanControl.ScaningQtyTxt, out scanQty))
+            {
+                MessageBox.Show("Количество упаковок/единиц должно быть целым числом!", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             _model.OnScan(bCode, scanQty, onGetBcData);
         }
 
