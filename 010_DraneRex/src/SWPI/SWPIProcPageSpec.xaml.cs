@@ -292,9 +292,8 @@ namespace DraneRex.SWPI
                     return row;
             }
 
-            // SpecRows must not be empty here, because this loop reads index 0 even when the list
-            // has no rows.
-            for (int i = 0; i <= index; i++)
+            // The bound on Count keeps this loop from reading index 0 when the list has no rows.
+            for (int i = 0; i <= index && i < SpecRows.Count; i++)
             {
                 var row = SpecRows[i];
 
