@@ -35,6 +35,9 @@ namespace DraneRex.Server
 			if (type.IsPrimitive || type == typeof(Decimal))
 				return Convert.ToString(value, CultureInfo.InvariantCulture);
 
+			if (type.IsEnum)
+				return Convert.ToString(Convert.ChangeType(value, Enum.GetUnderlyingType(type), CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+
 			// DateTime is written without offset or kind, and Deserialize parses it back with the
 			// same pattern; the two patterns must stay identical.
 			if (type == typeof(DateTime))
@@ -151,6 +154,13 @@ namespace DraneRex.Server
 				if (String.IsNullOrEmpty(value))
 					return null;
 				return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+			}
+
+			if (type.IsEnum)
+			{
+				if (String.IsNullOrEmpty(value))
+					return null;
+				return Enum.Parse(type, value);
 			}
 
 			if (type == typeof(string))
