@@ -240,7 +240,7 @@ namespace DraneRex.Server
 						else
 							System.Threading.Thread.Sleep(1000);
 
-						package = new QueryPackage(TeminalCommand.RequestBaseLocationEnd, _deviceIDHex + '\t' + dataBase + locId.ToString());
+						package = new QueryPackage(TeminalCommand.RequestBaseLocationEnd, _deviceIDHex + '\t' + dataBase + '\t' + locId.ToString());
 						_adapter.WritePakage(_stream, package);
 
 						response = _adapter.ReadPackage(_stream);
@@ -421,6 +421,7 @@ namespace DraneRex.Server
 				}
 				catch (Exception)
 				{
+					throw;
 				}
 
 				_adapter.ReadPackage(_stream);
@@ -703,6 +704,8 @@ namespace DraneRex.Server
 								break;
 							dataBytes = AppendData(dataBytes, buf, size);
 						}
+						else
+							throw new IOException("Соединение с сервером приложений закрыто");
 					}
 					string data = ConvertData(dataBytes, buf, stopIndex);
 					if (errorCode != ResponsePackage.NoError)
@@ -819,7 +822,7 @@ namespace DraneRex.Server
 					b = stream.ReadByte();
 					if (b >= 0)
 						break;
-					Thread.Sleep(10);
+					throw new IOException("Соединение с сервером приложений закрыто");
 				}
 				ClearBusy();
 				return (byte)b;
