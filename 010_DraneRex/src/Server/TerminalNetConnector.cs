@@ -272,6 +272,7 @@ namespace DraneRex.Server
                         // end with null instead of a reconnect. The text of an error thrown by
                         // OutBOError also carries the first error's message, so it is tested here
                         // too.
+                        if (countCall > 0) throw;
                         if (ex.Message.ToLower().Contains("таблица или представление пользователя не существует") || ex.Message.Contains("SUPERMAG"))
                         {
                             return null;
@@ -379,6 +380,7 @@ namespace DraneRex.Server
                         // Unlike ExecuteBO, the long form does not treat "SUPERMAG" in the error
                         // text as a reason to return null, so such errors lead to a reconnect
                         // here.
+                        if (countCall > 0) throw;
                         if (ex.Message.ToLower().Contains("таблица или представление пользователя не существует"))
                         {
                             return null;
