@@ -178,7 +178,8 @@ namespace DraneRex.WIWO
                             }
                             else
                             {
-                                PageScan.OnScan(barcode, OnGetBCData);
+                                if (!_model.WIWOModel.ProcData.IsEnded)
+                                    PageScan.OnScan(barcode, OnGetBCData);
                             }
                         });
 
@@ -196,11 +197,12 @@ namespace DraneRex.WIWO
                             }
                             else
                             {
-                                PageScan.OnScan(barcode, OnGetBCData);
+                                if (!_model.WIWOModel.ProcData.IsEnded)
+                                    PageScan.OnScan(barcode, OnGetBCData);
                             }
                         });
                 }
-                else PageScan.OnScan(barcode, OnGetBCData);
+                else if (!_model.WIWOModel.ProcData.IsEnded) PageScan.OnScan(barcode, OnGetBCData);
             }
             if (_scanner != null)
                 _scanner.Activate(true);
