@@ -267,9 +267,14 @@ namespace DraneRex.WIWO
             else
             {
                 Smt_Operation oper = SelectedOperation;
+                if (oper == null)
+                {
+                    MessageBox.Show("Выберите операцию",
+                        "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
                 // All three type checks take the operation found by its displayed title; the order
-                // check below reads oper.ID directly, so it relies on ciOper's text matching an
-                // entry of OperItems.
+                // check below reads oper.ID directly, which the null check above allows.
                 bool isOperMove = Smt_WIWOJob.IsMoveOper(oper);
                 bool isOperProd = Smt_WIWOJob.IsProductOper(oper);
                 bool isOperPack = Smt_WIWOJob.IsPackingOper(oper);
@@ -442,16 +447,16 @@ namespace DraneRex.WIWO
                 if(inSale && WIWOModel.IsSaleExt)
                 {
                     ciPriceType.IsVisible = ProcData.PriceType != null && ProcData.PriceType.ID >= 0;
-                    ciPriceType.CommentText = ProcData.PriceType.Name;
+                    ciPriceType.CommentText = ProcData.PriceType != null ? ProcData.PriceType.Name : string.Empty;
                     ciClient.IsVisible = IsDataClient;
-                    ciClient.CommentText = ProcData.Client.Name;
+                    ciClient.CommentText = ProcData.Client != null ? ProcData.Client.Name : string.Empty;
                     ciPriceAll.IsVisible = true;
                     ciPriceAll.CommentText = ServiceFunc.ToPriceStr(_model.GetScannedSum());
                 }
                 else if(inRet && WIWOModel.IsSaleExt)
                 {
                     ciClient.IsVisible = IsDataClient;
-                    ciClient.CommentText = ProcData.Client.Name;
+                    ciClient.CommentText = ProcData.Client != null ? ProcData.Client.Name : string.Empty;
                     ciPriceType.IsVisible = false;
                     ciPriceAll.IsVisible = false;
                 }
@@ -547,8 +552,10 @@ namespace DraneRex.WIWO
         private void ChangeOper(Smt_Operation oper)
         {
             // Checks apply only when the stored operation (not the one on screen) is a sale or
-            // income return, as only those carry price type and client data.
-            if ((Smt_WIWOJob.IsSaleOper(ProcData.Operation) || Smt_WIWOJob.IsIncomeReturnOper(ProcData.Operation)))
+            // income return, which carry price type and client data, or a move or packing, which
+            // may carry packing lists.
+            if ((Smt_WIWOJob.IsSaleOper(ProcData.Operation) || Smt_WIWOJob.IsIncomeReturnOper(ProcData.Operation)
+                || Smt_WIWOJob.IsMoveOper(ProcData.Operation) || Smt_WIWOJob.IsPackingOper(ProcData.Operation)))
             {
 
                 bool isOperMove = Smt_WIWOJob.IsMoveOper(ProcData.Operation);
@@ -609,6 +616,7 @@ namespace DraneRex.WIWO
                                     // Declining restores the stored operation's title; accepting
                                     // clears sale data and saves the header at once, even before
                                     // the job is finished.
+                                    ciOper.CommentText = oper.FullTitle;
                                     ProcData.ResetSaleExtData();
                                     WIWOModel.UpdateHeader();
                                     EnableDisable();
