@@ -51,9 +51,14 @@ namespace DraneRex.WIWO
         public void OnScan(string bCode, EventHandler<Tuple<bool, string>> onGetBcData)
         {
             ParentDlg.CurrentPage = this;
-            // Quantity defaults to 1 when the text holds only dots, commas or spaces; other
-            // non-numeric text makes Convert.ToInt32 throw.
-            int scaningQty = string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim(new char[] { '.', ',', ' '})) ? 1 : Convert.ToInt32(ScanControl.ScaningQtyTxt);
+            // Quantity defaults to 1 when the text holds only dots, commas or spaces; other text
+            // that is not a whole number is rejected.
+            int scaningQty = 1;
+            if (!string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim(new char[] { '.', ',', ' '})) && !int.TryParse(ScanControl.ScaningQtyTxt, out scaningQty))
+            {
+                MessageBox.Show("Количество упаковок/единиц должно быть целым числом!", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             _model.OnScan(bCode, CommentEB.Text.Trim(), FitnessLB.Date, scaningQty, onGetBcData);
         }
 
