@@ -29,7 +29,7 @@ namespace Java.Interop {
 				return null;
 			// Type.GetType returns null when the managed name cannot be loaded, so a mapped name
 			// can still produce null.
-			return global::System.Type.GetType (t);
+			return global::System.Type.GetType (t.Replace ('/', '+'));
 		}
 
 		// com.galvorio.torrelio.mlsdk.base

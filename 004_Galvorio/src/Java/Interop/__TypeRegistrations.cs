@@ -69,7 +69,7 @@ namespace Java.Interop {
 			// The name carries no assembly, so Type.GetType searches only the calling assembly and
 			// the core library. Every wrapper listed here must therefore live in this assembly. A
 			// name it cannot resolve also yields null.
-			return Type.GetType (managedType);
+			return Type.GetType (managedType.Replace ('/', '+'));
 		}
 		
 		/// <summary>
