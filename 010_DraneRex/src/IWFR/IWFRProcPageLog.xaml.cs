@@ -303,11 +303,10 @@ namespace DraneRex.IWFR
 
             // The search is circular: it runs from the row after the current one to the end, then
             // wraps from the top. With 10 rows and the current row at index 3, rows 4..9 are
-            // checked, then 0..4. If the current row is last, sStart is clamped to Count-1 so
-            // indexing stays in range.
+            // checked, then 0..4. If the current row is last, sStart wraps to 0.
             int sStart = 0;
             if (_currentItem != null)
-                sStart = Math.Min(LogRows.IndexOf(_currentItem) + 1, LogRows.Count - 1);
+                sStart = (LogRows.IndexOf(_currentItem) + 1) % LogRows.Count;
 
             //От текущего положения до конца
             for (int i = sStart; i < LogRows.Count; i++)

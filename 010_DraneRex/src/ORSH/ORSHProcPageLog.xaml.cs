@@ -256,8 +256,8 @@ namespace DraneRex.ORSH
         void FindInLog(String findText)
         {
             int i = 0;
-            if (_currentItem != null)
-                i = Math.Min(LogRows.IndexOf(_currentItem) + 1, LogRows.Count - 1);
+            if (_currentItem != null && LogRows.Count > 0)
+                i = (LogRows.IndexOf(_currentItem) + 1) % LogRows.Count;
             for (int k = i; k < LogRows.Count; k ++)
                 if (IsFindInRow(findText, LogRows[k])) return;
             // The second pass wraps around from the top and stops at i, so every row is checked
