@@ -48,7 +48,12 @@ namespace DraneRex.ORCV
         {
             ParentDlg.CurrentPage = this;
             // An empty quantity, or one of dots, commas and spaces only, counts as 1.
-            int sq = string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim(new char[] { '.', ',', ' ' })) ? 1 : Convert.ToInt32(ScanControl.ScaningQtyTxt);
+            int sq = 1;
+            if (!string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim(new char[] { '.', ',', ' ' })) && !int.TryParse(ScanControl.ScaningQtyTxt, out sq))
+            {
+                MessageBox.Show("Количество упаковок/единиц должно быть целым числом!", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             _model.OnScan(bCode, sq, onGetBcData);
         }
 
