@@ -39,7 +39,12 @@ namespace DraneRex.ORSH
         public void OnScan(string bCode, EventHandler<Tuple<bool, string>> onGetBcData)
         {
             ParentDlg.CurrentPage = this;
-            int qty = string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim('.', ',', ' ')) ? 1 : Convert.ToInt32(ScanControl.ScaningQtyTxt);
+            int qty = 1;
+            if (!string.IsNullOrEmpty(ScanControl.ScaningQtyTxt.Trim('.', ',', ' ')) && !int.TryParse(ScanControl.ScaningQtyTxt, out qty))
+            {
+                MessageBox.Show("Количество упаковок/единиц должно быть целым числом!", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             _model.OnScan(bCode, qty, onGetBcData);
         }
 
