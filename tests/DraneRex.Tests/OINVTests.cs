@@ -96,6 +96,17 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void FractionalQuantityIsRefusedOnTheNextScan()
+		{
+			AppDriver app = DairyControl();
+			app.Do("scan 4607001234562");
+			app.Do("type ScanningEB 2.5");
+			app.Do("scan 4607001234579");
+			Assert.Equal("Количество упаковок/единиц должно быть целым числом!", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
+		}
+
+		[Fact]
 		public void GoodsOutsideTheGroupsAreRefused()
 		{
 			AppDriver app = DairyControl();
