@@ -72,6 +72,19 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void RequisitionLogRowQuantityIsChanged()
+		{
+			AppDriver app = Open("СТ-000077");
+			app.Do("scan 4601234000017");
+			app.Do("tap Ввод");
+			app.Do("tap Журнал");
+			app.Do("tap 4601234000017");
+			app.Do("tap btChange");
+			app.Do("type ScanningEB 5");
+			Assert.Contains("| 1 x 5 = 5 |", app.Do("tap btOK"));
+		}
+
+		[Fact]
 		public void AcceptedCustomerOrderIsConfirmedWithoutScanningAndShippedInFull()
 		{
 			AppDriver app = Open("ЗК-000302");
