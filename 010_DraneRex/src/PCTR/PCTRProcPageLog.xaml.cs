@@ -279,10 +279,9 @@ namespace DraneRex.PCTR
             int stIdx = 0;
             if (_currentItem != null)
             {
-                // Math.Min keeps the start index inside the list when the current row is the last
-                // one. If IndexOf returns -1 because the current row is no longer in LogRows, the
-                // search starts from 0.
-                stIdx = Math.Min(LogRows.IndexOf(_currentItem) + 1, LogRows.Count - 1);
+                // After the last row the search wraps to 0. If IndexOf returns -1 because the
+                // current row is no longer in LogRows, the search starts from 0.
+                stIdx = (LogRows.IndexOf(_currentItem) + 1) % LogRows.Count;
             }
 
             for (int i = stIdx; i < LogRows.Count; i++)
