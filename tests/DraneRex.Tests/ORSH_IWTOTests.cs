@@ -58,6 +58,20 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void QuantityChangedInTheLogIsShown()
+		{
+			AppDriver app = Open("ЗК-000301");
+			app.Do("scan 4600000000015");
+			app.Do("type ScanningEB 3");
+			app.Do("tap Ввод");
+			app.Do("tap Журнал");
+			app.Do("tap 4600000000015");
+			app.Do("tap btChange");
+			app.Do("type ScanningEB 2");
+			Assert.Contains("| 1 x 2 = 2 |", app.Do("tap btOK"));
+		}
+
+		[Fact]
 		public void RequisitionShippedByScanIsKeptOnTheServer()
 		{
 			AppDriver app = Open("СТ-000077");
