@@ -241,7 +241,7 @@ namespace DraneRex.SWPI
                                 {
                                     this.FindInSpec(barcode);
                                 }
-                                else
+                                else if (!_model.SWPIModel.ProcData.IsEnded)
                                 {
                                     this.PageScan.OnScan(barcode, OnGetBCData);
                                 }
@@ -259,7 +259,7 @@ namespace DraneRex.SWPI
                                 {
                                     this.FindInLog(barcode);
                                 }
-                                else
+                                else if (!_model.SWPIModel.ProcData.IsEnded)
                                 {
                                     this.PageScan.OnScan(barcode, OnGetBCData);
                                 }
@@ -267,7 +267,7 @@ namespace DraneRex.SWPI
                         );
 
                     }
-                    else
+                    else if (!_model.SWPIModel.ProcData.IsEnded)
                     {
                         this.PageScan.OnScan(barcode, OnGetBCData);
                     }
