@@ -104,6 +104,21 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void AQuantityChangedInTheLogRow_IsPicked()
+		{
+			AppDriver app = Open("ТО-000012");
+			app.Do("scan 4607001234579");
+			app.Do("type ScanningEB 4");
+			app.Do("tap btInput");
+			app.Do("tap Журнал");
+			app.Do("tap 4607001234579");
+			app.Do("tap btChange");
+			app.Do("type ScanningEB 3");
+			app.Do("tap OK");
+			Assert.Contains("- 10002 | Кефир 2,5% 0,9 л | затребовано: | отобрано: | не отобрано: | 4 | 3 | 1", app.Do("tap Спецификация"));
+		}
+
+		[Fact]
 		public void UnfinishedJob_IsContinuedAfterRestartWithItsSpecificationSortedByName_ThenDeleted()
 		{
 			AppDriver app = Open("ТО-000012");
