@@ -111,10 +111,11 @@ namespace DraneRex.WIWO
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				DisplayAlert("Ошибка", ex.Message, "OK");
+				return;
 			}
-			// Any exception is swallowed, and the dialog closes whether or not the save succeeded.
 			_parent.CloseLogRowDlg();
 		}
 
