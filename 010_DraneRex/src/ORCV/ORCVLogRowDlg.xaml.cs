@@ -149,8 +149,10 @@ namespace DraneRex.ORCV
                         });
                     }
                 }
-            catch (Exception ) 
+            catch (Exception ex)
                 {
+                DisplayAlert("Ошибка", ex.Message, "OK");
+                return;
                 }
             _parent.CloseLogRowDlg();
             }
