@@ -113,6 +113,10 @@ namespace DraneRex.Tests
 			Assert.Contains("Количество упаковок/единиц должно быть целым положительным числом!", Forms.CurrentAlert.Message);
 			app.Do("tap OK");
 			Assert.Contains("[0] (ScanningEB)", app.Screen);
+			app.Do("type ScanningEB 1.5");
+			app.Do("scan 4607001234562");
+			Assert.Equal("Количество упаковок/единиц должно быть целым числом!", Forms.CurrentAlert.Message);
+			app.Do("tap OK");
 		}
 
 		[Fact]
