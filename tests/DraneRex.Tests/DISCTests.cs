@@ -139,6 +139,19 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void ScanOnTheLog_FindsTheLoggedRow()
+		{
+			AppDriver app = Open();
+			app.Do("scan " + Milk);
+			app.Do("tap В журнал");
+			app.Do("tap Журнал");
+			app.Do("scan " + Milk);
+			Assert.Equal("Найти товар со штрихкодом " + Milk + " в журнале?", Forms.CurrentAlert.Message);
+			app.Do("tap Да");
+			Assert.Null(Forms.CurrentAlert);
+		}
+
+		[Fact]
 		public void Finish_WithAnEmptyLog_AsksFirst()
 		{
 			AppDriver app = Open();
