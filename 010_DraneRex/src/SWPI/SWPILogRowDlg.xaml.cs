@@ -99,8 +99,10 @@ namespace DraneRex.SWPI
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DisplayAlert("Ошибка", ex.Message, "OK");
+                return;
             }
 
             _parent.CloseLogRowDlg();
