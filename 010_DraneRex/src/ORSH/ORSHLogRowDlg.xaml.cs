@@ -113,10 +113,11 @@ namespace DraneRex.ORSH
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DisplayAlert("Ошибка", ex.Message, "OK");
+                return;
             }
-            // Reached after any exception too, since the catch swallows it.
             _parent.CloseLogRowDlg();
         }
 
