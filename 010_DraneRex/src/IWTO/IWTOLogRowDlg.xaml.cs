@@ -121,7 +121,11 @@ namespace DraneRex.IWTO
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                DisplayAlert("Ошибка", ex.Message, "OK");
+                return;
+            }
 
             _parent.CloseLogRowDlg();
         }
