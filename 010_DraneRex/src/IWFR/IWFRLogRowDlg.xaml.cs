@@ -122,12 +122,12 @@ namespace DraneRex.IWFR
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                DisplayAlert("Ошибка", ex.Message, "OK");
+                return;
             }
 
-            // Runs even if saving threw, because the catch is empty, so the dialog closes and the
-            // error is silently dropped.
             _parent.CloseLogRowDlg();
         }
         /// <summary>
