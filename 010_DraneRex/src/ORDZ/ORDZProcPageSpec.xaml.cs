@@ -242,13 +242,13 @@ namespace DraneRex.ORDZ
         /// <summary>Поиск в списке спецификации</summary>
         public bool FindInSpecList(string barcode)
         {
-            var barcod = _model.ORDZModel.MainModel.GetBCArticleKey(barcode);
+            var articleKey = _model.ORDZModel.MainModel.GetBCArticleKey(barcode);
             // A barcode search starts at row 0 with a full match, unlike the text search, which
             // continues from the current row with a partial match.
-            FindInSpecList(barcod, 0, true);
+            FindInSpecList(articleKey, 0, true);
             if (_currentItem == null)
             {
-                MessageBox.Show(string.Format("Товар с штрихкодом {0} не найден!", barcod), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(string.Format("Товар с штрихкодом {0} не найден!", articleKey), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return false;
             } 
             return true;
