@@ -89,9 +89,9 @@ namespace DraneRex.DISC
             {
                 // Barcodes over 50 characters are refused before any write, with a warning; the
                 // row is not logged.
-                if (data.Barcode.Length > 50)
+                if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
                 {
-                    MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, 50), "Внимание!",
+                    MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, MainModel.MAXLEN_BARCODE), "Внимание!",
                           MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }

@@ -46,7 +46,7 @@ namespace DraneRex.DataFile
             {
                 ThrowErrorInfo(rowNum, "Пустая строка штрихкода");
             }
-            if (Barcode.Length > 50)
+            if (Barcode.Length > MainModel.MAXLEN_BARCODE)
             {
                 ThrowErrorInfo(rowNum, "Cтрока штрихкода более 50 символов");
             }

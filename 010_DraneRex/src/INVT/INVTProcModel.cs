@@ -79,9 +79,9 @@ namespace DraneRex.INVT
                 return;
             }
             // Barcodes longer than 50 characters are refused before any insert.
-            if (data.Barcode.Length > 50)
+            if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
             {
-                MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, 50), "Внимание!",
+                MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, MainModel.MAXLEN_BARCODE), "Внимание!",
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 onAddLogRow(this, false);
                 return;
@@ -146,9 +146,9 @@ namespace DraneRex.INVT
                     MessageBox.Show("Товар не входит в список и не будет добавлен!", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
-                if (data.Barcode.Length > 50)
+                if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
                 {
-                    MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, 50),
+                    MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, MainModel.MAXLEN_BARCODE),
                         "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }

@@ -71,9 +71,9 @@ namespace DraneRex.INVTF
         {
 			// 50 characters is the longest barcode accepted; longer ones are rejected before any
 			// database work.
-			if (data.Barcode.Length > 50)
+			if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
 			{
-				DraneRex.Dialogs.MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, 50), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				DraneRex.Dialogs.MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, MainModel.MAXLEN_BARCODE), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				onAddLogRow.Invoke(this, false);
 				return ;
 			}
@@ -128,9 +128,9 @@ namespace DraneRex.INVTF
         {
             try
             {
-            	if (data.Barcode.Length > 50)
+            	if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
 				{
-					DraneRex.Dialogs.MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, 50), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					DraneRex.Dialogs.MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, MainModel.MAXLEN_BARCODE), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return false;
 				}
                 AddLogRowBD(data);

@@ -118,9 +118,9 @@ namespace DraneRex.IWFR
                     return;
                 }
                 // Barcodes longer than 50 characters are rejected before any insert.
-                if (data.Barcode.Length > 50)
+                if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
                     {
-                    MessageBox.Show($"Товар не будет добавлен! Длина штрихкода {data.Barcode} больше максимально возможной ({50}).", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show($"Товар не будет добавлен! Длина штрихкода {data.Barcode} больше максимально возможной ({MainModel.MAXLEN_BARCODE}).", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     resAdd(null, false);
                     return;
                 }

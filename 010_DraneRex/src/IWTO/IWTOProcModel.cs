@@ -93,7 +93,7 @@ namespace DraneRex.IWTO
                 MessageBox.Show("Товар не входит в складское требование и не будет добавлен!", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
-            if (data.Barcode.Length > 50)
+            if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
             {
                 MessageBox.Show($"Товар не будет добавлен! Длина штрихкода {data.Barcode} больше максимально возможной (50).", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;

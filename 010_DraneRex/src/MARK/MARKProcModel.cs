@@ -58,9 +58,9 @@ namespace DraneRex.MARK
             {
                 // Barcodes longer than 50 characters are refused before any insert; the user is
                 // told and nothing is written.
-                if (data.Barcode.Length > 50)
+                if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
                 {
-                    MessageBox.Show(String.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, 50), "Внимание!",
+                    MessageBox.Show(String.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, MainModel.MAXLEN_BARCODE), "Внимание!",
                                      MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }

@@ -69,9 +69,9 @@ namespace DraneRex.OINV
                     return false;
                 }
 
-                if (data.Barcode.Length > 50)
+                if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
                 {
-                    MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, 50), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, MainModel.MAXLEN_BARCODE), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
 

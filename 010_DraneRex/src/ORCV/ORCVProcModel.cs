@@ -384,9 +384,9 @@ namespace DraneRex.ORCV
             }
             // The log accepts barcodes of at most 50 characters; longer ones are refused instead
             // of being cut short.
-            if (data.Barcode.Length > 50)
+            if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
             {
-                MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, 50), 
+                MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", data.Barcode, MainModel.MAXLEN_BARCODE), 
                     "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 OnAdd(this, false);
                 return;

@@ -298,10 +298,10 @@ namespace DraneRex.ORSH
                     MessageBox.Show("Товар не входит в спецификацию заказа и не будет добавлен!", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
-                if (data.Barcode.Length > 50)
+                if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
                 {
                     MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).",
-                        data.Barcode, 50), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        data.Barcode, MainModel.MAXLEN_BARCODE), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
                 // A marked item needs its mark only when marking is switched on in the app and the

@@ -93,9 +93,9 @@ namespace DraneRex.PCTR
             {
                 // 50 is the largest barcode length accepted for the log. Longer codes are refused
                 // before any write, with a message to the user.
-                if (data.Barcode.Length > 50)
+                if (data.Barcode.Length > MainModel.MAXLEN_BARCODE)
                 {
-                    MessageBox.Show($@"Товар не будет добавлен! Длина штрихкода {data.Barcode} больше максимально возможной ({50}).",
+                    MessageBox.Show($@"Товар не будет добавлен! Длина штрихкода {data.Barcode} больше максимально возможной ({MainModel.MAXLEN_BARCODE}).",
                                     "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
@@ -172,9 +172,9 @@ namespace DraneRex.PCTR
         /// <summary> Добавить данные процесса в журнал (в БД) </summary>
         public void AddLogRowBD(PCTRLogRow logRow)
         {
-            if (logRow.Barcode.Length > 50)
+            if (logRow.Barcode.Length > MainModel.MAXLEN_BARCODE)
             {
-                MessageBox.Show($@"Товар не будет добавлен! Длина штрихкода {logRow.Barcode} больше максимально возможной ({50}).",
+                MessageBox.Show($@"Товар не будет добавлен! Длина штрихкода {logRow.Barcode} больше максимально возможной ({MainModel.MAXLEN_BARCODE}).",
                                 "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }

@@ -340,9 +340,9 @@ namespace DraneRex.RALLEMEX
         {
             // 50 characters is the limit enforced here for a stored barcode. Longer codes are
             // rejected with a message, and the log is left unchanged.
-            if (logRow.Barcode.Length > 50)
+            if (logRow.Barcode.Length > MainModel.MAXLEN_BARCODE)
             {
-                MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", logRow.Barcode, 50), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", logRow.Barcode, MainModel.MAXLEN_BARCODE), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             using (SQLiteConn sdb = new SQLiteConn(DB.DBPath))

@@ -166,9 +166,9 @@ namespace DraneRex.WIWO
 
         private bool AddLogRow(WIWOLogRow row)
         {
-            if (row.Barcode.Length > 50)
+            if (row.Barcode.Length > MainModel.MAXLEN_BARCODE)
             {
-                MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", row.Barcode, 50), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(string.Format("Товар не будет добавлен! Длина штрихкода {0} больше максимально возможной ({1}).", row.Barcode, MainModel.MAXLEN_BARCODE), "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
             row.TimeScan = DateTime.Now;
