@@ -158,7 +158,7 @@ namespace DraneRex.INVTF
 							{
 								if (ev == DialogResult.Yes)
 									FindInSpec(barcode);
-								else
+								else if (Children.Contains(PageScan))
 									PageScan.OnScan(barcode, OnGetBCData);
 							});
 					}
@@ -169,11 +169,11 @@ namespace DraneRex.INVTF
 							{
 								if (ev == DialogResult.Yes)
 									FindInLog(barcode);
-								else
+								else if (Children.Contains(PageScan))
 									PageScan.OnScan(barcode, OnGetBCData);
 							});
 					}
-					else
+					else if (Children.Contains(PageScan))
 						PageScan.OnScan(barcode, OnGetBCData);
 				}
 			    if (_scanner != null)
