@@ -158,7 +158,7 @@ namespace DraneRex.IWFR
 						new EventHandler<DialogResult>((sndr, ev) =>
 						{
 							if (ev == DialogResult.Yes) FindInSpec(barcode);
-							else PageScan.OnScan(barcode, OnGetBCData);
+							else if (!ProcData.IsEnded) PageScan.OnScan(barcode, OnGetBCData);
 						}
 						));
 				}
@@ -171,11 +171,11 @@ namespace DraneRex.IWFR
 						new EventHandler<DialogResult>((sndr, ev) =>
 						{
 							if (ev == DialogResult.Yes) FindInLogEAN(barcode);
-							else PageScan.OnScan(barcode, OnGetBCData);
+							else if (!ProcData.IsEnded) PageScan.OnScan(barcode, OnGetBCData);
 						}
 						));
 				}
-				else PageScan.OnScan(barcode, OnGetBCData);
+				else if (!ProcData.IsEnded) PageScan.OnScan(barcode, OnGetBCData);
 			}
 
 			if (_scanner != null) _scanner.Activate(true);
