@@ -198,7 +198,7 @@ namespace DraneRex.IWTO
                             {
                                 FindInSpec(barcode);
                             }
-                            else
+                            else if (!ProcData.IsEnded)
                             {
                                 PageScan.OnScan(barcode, OnGetBCData);
                             }
@@ -215,14 +215,14 @@ namespace DraneRex.IWTO
                             {
                                 FindInLog(barcode);
                             }
-                            else
+                            else if (!ProcData.IsEnded)
                             {
                                 PageScan.OnScan(barcode, OnGetBCData);
                             }
                         }
                         );
                     }
-                    else       //Страница сканирования - заполняем данные
+                    else if (!ProcData.IsEnded)       //Страница сканирования - заполняем данные
                     {
                         PageScan.OnScan(barcode, OnGetBCData);
                     }
