@@ -153,7 +153,7 @@ namespace DraneRex.OINV
                                 {
                                     FindInSpec(barcode);
                                 }
-                                else
+                                else if (!_model.OINVModel.ProcData.IsEnded)
                                 {
                                     PageScan.OnScan(barcode, OnGetBCData);
                                 }
@@ -169,13 +169,13 @@ namespace DraneRex.OINV
                                 {
                                     FindInLog(barcode);
                                 }
-                                else
+                                else if (!_model.OINVModel.ProcData.IsEnded)
                                 {
                                     PageScan.OnScan(barcode, OnGetBCData);
                                 }
                             });
                     }
-                    else
+                    else if (!_model.OINVModel.ProcData.IsEnded)
                     {
                         PageScan.OnScan(barcode, OnGetBCData);
                     }
