@@ -151,7 +151,7 @@ namespace DraneRex.ORCV
                         {
                             if (ev == DialogResult.Yes)
                                 FindInSpec(b);
-                            else
+                            else if (!ProcData.IsEnded)
                                 PageScan.OnScan(b, OnGetBCData);
                         });
                     }
@@ -165,11 +165,11 @@ namespace DraneRex.ORCV
                         {
                             if (ev == DialogResult.Yes)
                                 FindInLog(b);
-                            else
+                            else if (!ProcData.IsEnded)
                                 PageScan.OnScan(b, OnGetBCData);
                         });
                     }
-                    else
+                    else if (!ProcData.IsEnded)
                         PageScan.OnScan(b, OnGetBCData);
                 }
                 if (_scanner != null)
