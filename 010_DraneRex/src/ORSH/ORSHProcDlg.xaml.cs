@@ -192,7 +192,7 @@ namespace DraneRex.ORSH
                         {
                             if (ev == DialogResult.Yes)
                                 FindInSpec(barcode);
-                            else
+                            else if (Children.Contains(PageScan))
                                 PageScan.OnScan(barcode, OnGetBCData);
                         });
                 }
@@ -205,11 +205,11 @@ namespace DraneRex.ORSH
                         {
                             if (ev == DialogResult.Yes)
                                 FindInLog(barcode);
-                            else
+                            else if (Children.Contains(PageScan))
                                 PageScan.OnScan(barcode, OnGetBCData);
                         });
                 }
-                else
+                else if (Children.Contains(PageScan))
                     PageScan.OnScan(barcode, OnGetBCData);
             }
 
