@@ -115,7 +115,7 @@ namespace DraneRex.PCTR
             {
                 var msg = string.Format("Найти товар со штрихкодом {0}", barcode);
                 // On the log tab the user chooses between searching the log and doing a normal
-                // lookup; on any other tab the lookup runs straight away.
+                // lookup; on any other tab the lookup runs straight away. A finished check does no lookup.
                 if (CurrentPage == PageLog)
                 {
                     msg += " в журнале?";
@@ -127,14 +127,14 @@ namespace DraneRex.PCTR
                              {
                                  FindInLog(barcode);
                              }
-                             else
+                             else if (!_model.PCTRModel.ProcData.IsEnded)
                              {
                                  PageScan.OnScan(barcode, OnGetBCData);
                              }
                          });
 
                 }
-                else
+                else if (!_model.PCTRModel.ProcData.IsEnded)
                 {
                     PageScan.OnScan(barcode, OnGetBCData);
                 }
