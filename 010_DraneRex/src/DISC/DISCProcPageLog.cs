@@ -264,9 +264,9 @@ namespace DraneRex.DISC
             var findStart = 0;
             if (_currentItem != null)
             {
-                // Clamped so that when the current row is the last one, the search starts at that
-                // row.
-                findStart = Math.Min(LogRows.IndexOf(_currentItem) + 1, LogRows.Count - 1);
+                // Wraps so that when the current row is the last one, the search starts at the
+                // first row.
+                findStart = (LogRows.IndexOf(_currentItem) + 1) % LogRows.Count;
             }
             for (var i = findStart; i < LogRows.Count; i++)
             {
