@@ -1,5 +1,5 @@
 // Stand-in for com.android.decode.BarcodeManager, the reader class of the Mobydata M71 scanner
-// SDK whose listener interfaces 009 binds (the binding holds no BarcodeManager). Each read
+// SDK whose listener interfaces Com.Android binds (the binding holds no BarcodeManager). Each read
 // listener added gets every barcode the scan engine (Stubs.DeviceScanner) decodes, as a
 // DecodeResult whose Text is the scanned code.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the Android host's API (Java.Interop / Mono.Android), written from its callers:
-// the Android.Runtime types that the binding libraries 001–009 call. There is no Java VM here, so
+// the Android.Runtime types that the binding libraries call. There is no Java VM here, so
 // every JNI call does nothing and returns the default value (null, 0, false, IntPtr.Zero), but for
 // the callable wrappers' objects and the strings of the Java classes that the host has (Stubs.JavaVM).
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the Android host's API (Java.Interop / Mono.Android), written from its callers:
-// the Java.Interop types that the binding libraries 001–009 call. There is no Java VM here, so a
+// the Java.Interop types that the binding libraries call. There is no Java VM here, so a
 // JNI call on a binding peer does nothing and returns the default value, unless its class or
 // object is one that the host has (Stubs.JavaVM).
 using System;
@@ -7,7 +7,7 @@ using System;
 namespace Java.Interop {
 
 	public partial interface IJavaPeerable : IDisposable {
-		// Not in the real Java.Interop (it has PeerReference); 006 reads it through a cast.
+		// Not in the real Java.Interop (it has PeerReference); Com.Alvovik.Decoderapi reads it through a cast.
 		IntPtr Handle { get; }
 	}
 
@@ -66,7 +66,7 @@ namespace Java.Interop {
 		public JniStaticFields StaticFields { get; }
 		public JniInstanceFields InstanceFields { get; }
 
-		// The void* overloads take the JValue* that 003 passes (the real API has JniArgumentValue* only).
+		// The void* overloads take the JValue* that Galvorio.Torrelio.Ml.Camera passes (the real API has JniArgumentValue* only).
 		public sealed unsafe partial class JniInstanceMethods {
 			public JniObjectReference StartCreateInstance (string constructorSignature, Type declaringType, JniArgumentValue* parameters) => default;
 			public JniObjectReference StartCreateInstance (string constructorSignature, Type declaringType, void* parameters) => default;
@@ -91,7 +91,7 @@ namespace Java.Interop {
 			public int InvokeAbstractInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
 		}
 
-		// The void* and IntPtr overloads take the JValue* (003) and IntPtr.Zero (004) that the callers pass.
+		// The void* and IntPtr overloads take the JValue* (Galvorio.Torrelio.Ml.Camera) and IntPtr.Zero (Galvorio.Hianalytics) that the callers pass.
 		public sealed unsafe partial class JniStaticMethods {
 			internal string className;
 

@@ -1,6 +1,7 @@
 // Stand-in for the Android host's API (Java.Interop / Mono.Android), written from its callers:
-// the Java.Interop-namespace helpers that live in Mono.Android (type registrations of 001–004 and
-// the listener events of 003 and 006).
+// the Java.Interop-namespace helpers that live in Mono.Android (type registrations of Com.Velrara, Galvorio.Torrelio.Mlsdk,
+// Galvorio.Torrelio.Ml.Camera and Galvorio.Hianalytics, and the listener events of Galvorio.Torrelio.Ml.Camera
+// and Com.Alvovik.Decoderapi).
 using System;
 
 namespace Java.Interop {

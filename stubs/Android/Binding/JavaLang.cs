@@ -1,5 +1,5 @@
 // Stand-in for the Android host's API (Java.Interop / Mono.Android), written from its callers:
-// the Java.Lang peer base classes of the binding libraries 001–009. A peer keeps the JNI handle
+// the Java.Lang peer base classes of the binding libraries. A peer keeps the JNI handle
 // it is given; with no Java VM, GetObject finds a Java instance only among the objects that the
 // host has (Stubs.JavaVM), and returns null for any other handle.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the Java VM's side of the binding peers (no Java VM runs here), written from the
-// JNI calls of 006: the Java objects of the Java classes that the host has (stubs/Android/Device)
+// JNI calls of Com.Alvovik.Decoderapi: the Java objects of the Java classes that the host has (stubs/Android/Device)
 // and of the callable wrappers that managed code makes (JNIEnv.StartCreateInstance) get a handle.
 // A binding's JNI call then reaches them: a method of such a class is answered by it, an instance
 // field is read from its object, a string's handle gives its text, and GetObject gives a handle's

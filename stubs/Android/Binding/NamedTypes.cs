@@ -1,7 +1,7 @@
 // Stand-in for the Android host's API (Java.Interop / Mono.Android), written from its callers:
-// the Android / Java / Org classes that the binding libraries 001–009 name only as parameter,
+// the Android / Java / Org classes that the binding libraries name only as parameter,
 // return and field types (no member of them is called). Android.OS, Android.Print and
-// Android.Widget hold one class each because 001 names those namespaces in `using` directives.
+// Android.Widget hold one class each because Com.Velrara names those namespaces in `using` directives.
 using System;
 using Android.Runtime;
 

@@ -1,10 +1,10 @@
 // Stand-in for com.alvovik.decoderapi.DecoderHelper, the Java class of the decoder that the Jason
-// i9 / F20 and alps k62 terminals have and 006 binds, written from 006's calls: getInstance gives
+// i9 / F20 and alps k62 terminals have and Com.Alvovik.Decoderapi binds, written from its calls: getInstance gives
 // the device's one decoder; connect and disconnect connect the app to its service (on k62 the
 // system connects it, so it is connected from the start); setDecoderHelperListeners keeps the
 // listener. While connected, each code of the scan engine (Stubs.DeviceScanner) goes to the
 // listener's onDecodeTwoResultCallback as a DecoderHelperResult: barcodeString the code,
-// isDecodeSuccess true. 006 reaches it through JNI (Stubs.JavaVM).
+// isDecodeSuccess true. Com.Alvovik.Decoderapi reaches it through JNI (Stubs.JavaVM).
 using System;
 using Java.Interop;
 
