@@ -211,9 +211,10 @@ namespace DraneRex.ORCV
                                     }
                                     finally
                                     {
-                                        var bQty = _model.GetBCDataDB(barcode, true);
-                                        decimal bHQty = (bQty == null) ? 1 : bQty.Quantity;
                                         if (!handled)
+                                        {
+                                            var bQty = _model.GetBCDataDB(barcode, true);
+                                            decimal bHQty = (bQty == null) ? 1 : bQty.Quantity;
                                             TryAddQty(bCode, bHQty, isMark, isAlco, (sndr2, result) =>
                                             {
                                                 // Mark fields are set after TryAddQty returns, so they
@@ -225,6 +226,7 @@ namespace DraneRex.ORCV
                                                 }
                                                 OnGetBcData(this, new Tuple<bool, string>(result, string.Empty));
                                             });
+                                        }
                                     }
                                 });
                         }

@@ -139,11 +139,12 @@ namespace DraneRex.ORSH
 						}
 						finally
 						{
-							// Runs even if parsing the server reply throws; a quantity of 1 is
-							// used when the barcode is still not in the local database.
-							var bData = _model.GetBCDataDB(barcode, true);
-							var bQty = bData == null ? 1 : bData.Quantity;
 							if (!handled)
+							{
+								// Runs even if parsing the server reply throws; a quantity of 1 is
+								// used when the barcode is still not in the local database.
+								var bData = _model.GetBCDataDB(barcode, true);
+								var bQty = bData == null ? 1 : bData.Quantity;
 								TryAddQty(bCode, bQty, isMark, isAlco, (sndr2, result) => 
 								{ 
 									if (isMark)
@@ -153,6 +154,7 @@ namespace DraneRex.ORSH
 									}
 									OnGetBcData(this, new Tuple<bool, string>(result, string.Empty));
 								});
+							}
 						}
 					});
 				else
