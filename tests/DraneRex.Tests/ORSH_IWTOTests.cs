@@ -72,6 +72,23 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void TheSameGoodsScannedAgainAddOneToTheQuantityTyped()
+		{
+			string manufacturer = Environment.GetEnvironmentVariable("ANDROID_MANUFACTURER");
+			// A broadcast scanner: the second scan is not typed into the quantity field.
+			Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", "M3Mobile");
+			try
+			{
+				AppDriver app = Open("ЗК-000301");
+				app.Do("scan 4607001234562");
+				app.Do("type ScanningEB 5");
+				Assert.Contains("[6] (ScanningEB)", app.Do("scan 4607001234562"));
+				app.Do("back");
+			}
+			finally { Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", manufacturer); }
+		}
+
+		[Fact]
 		public void RequisitionShippedByScanIsKeptOnTheServer()
 		{
 			AppDriver app = Open("СТ-000077");

@@ -22,10 +22,9 @@ namespace DraneRex.ORSH
 		public void OnScan(string bCode, int qtyScan, EventHandler<Tuple<bool, string>> OnGetBcData)
         {
 			bool isWeight = IsWeight(bCode);
-			// The quantity read is stored on the previous row before the snapshot of the current
-			// row is taken, so it never reaches the new previous row.
-			PrevData.QuantityReading = qtyScan;
+			// The snapshot of the current row takes the quantity read, as it is logged below.
 			PrevData = (ORSHLogRow)Current.Copy();
+			PrevData.QuantityReading = qtyScan;
 			bool isMark, isAlco;
 			// Marked-code handling may finish the scan itself; a false result stops processing
 			// before the current row is cleared.
