@@ -78,6 +78,31 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void ByInvoice_ScannedMarkOutsideTheDocument_IsLoggedOnYesWhenTheNextMarkIsScanned()
+		{
+			string manufacturer = Environment.GetEnvironmentVariable("ANDROID_MANUFACTURER");
+			// A broadcast scanner: a scan is not typed into the mark field, so it is no manual entry.
+			Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", "M3Mobile");
+			try
+			{
+				AppDriver app = Open("загружать коды КИЗ из накладной поставщика", "ПР-000210");
+				Assert.Contains($"Товар с маркой \"{MilkNotInDoc}\" отсутствует", app.Do("scan " + MilkNotInDoc));
+				app.Do("tap Да");
+				Assert.Contains($"Товар с маркой \"{MilkNotInDoc}\" отсутствует", app.Do("scan " + Milk));
+				Assert.Contains("Марок в журнале: 1", app.Do("tap Да"));
+				Assert.Contains($"[{Milk}] (код марки)", app.Screen);
+				app.Do("tap Заверш.");
+				app.Do("tap Нет");
+				app.Do("tap Завершить");
+				app.Do("tap Передать");
+				app.WaitFor("Данные переданы на сервер");
+				string kept = Directory.GetFiles(Path.Combine(AppDriver.Server.Server.Office.KeepDir, "mark")).Select(File.ReadAllText).Single(t => t.Contains(MilkNotInDoc));
+				Assert.DoesNotContain(Milk, kept);
+			}
+			finally { Environment.SetEnvironmentVariable("ANDROID_MANUFACTURER", manufacturer); }
+		}
+
+		[Fact]
 		public void UnfinishedJob_IsContinuedThenDeleted()
 		{
 			AppDriver app = Open();

@@ -135,7 +135,7 @@ namespace DraneRex.MARK
 
 					// The row is logged only if CheckEAN set Current.Barcode; otherwise the
 					// callback gets the EAN check result unchanged.
-					CheckEAN(bCode, isManual, isAutoIdent, isIdentifyAsPiece,
+					CheckEAN(_lastEAN, isManual, isAutoIdent, isIdentifyAsPiece,
 						(object sndr2, bool ev2) =>
 						{
 							if(!string.IsNullOrEmpty(Current.Barcode))
@@ -155,8 +155,8 @@ namespace DraneRex.MARK
 			}
 
 			// In scan mode the previous mark is still pending: it is finished first, either by
-			// taking this scan as its EAN or by logging the row, and only then is the scan handled
-			// as a new mark.
+			// taking this scan as its EAN or by logging the row, and only once the row is logged or
+			// refused is the scan handled as a new mark.
 			if (!string.IsNullOrEmpty(_lastMark))
 			{
 				if (Current.IsNeedEAN && string.IsNullOrEmpty(_lastEAN))
@@ -167,7 +167,8 @@ namespace DraneRex.MARK
 					return;
 				}
 
-				AddLogRow(OnGetBcData);
+				AddLogRow((object sndr1, bool ev1) => OnScan(bCode, false, null, isAutoIdent, isIdentifyAsPiece, OnGetBcData));
+				return;
 			}
 
 			CheckMark(bCode, false, isAutoIdent, isIdentifyAsPiece,
@@ -240,10 +241,7 @@ namespace DraneRex.MARK
 				// Проверка по штрихкоду
 				CheckArticlePart(mark, markType, isMarkNeedEan, isAutoIdent, isIdentifyAsPiece,
 					(object sndr1, bool ev1) => {
-						// OnCheckData is called before the document check and then again with its
-						// result, so the handler must cope with two calls.
 						Current.IsNeedEAN = string.IsNullOrEmpty(Current.Article);
-						OnCheckData.Invoke(null, ev1);
 						if (ev1)
 						{
 							CheckByDoc(mark,
@@ -404,8 +402,6 @@ namespace DraneRex.MARK
 								}
 							}
 						}
-						// Runs before the dialog closes. With the dialog open, OnGetBcData is
-						// called here as well as later from the dialog.
 						OnGetBcData.Invoke(null, ev1);
 				});
 		}
