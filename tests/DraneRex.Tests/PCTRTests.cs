@@ -81,6 +81,13 @@ namespace DraneRex.Tests
 		}
 
 		[Fact]
+		public void AWeighedCodeOfGoodsSoldByTheKilogramShowsItsWeightInKilograms()
+		{
+			AppDriver app = Open();
+			Assert.Contains("Кол. в уп.:\n  1.234\n", app.Do("scan 2200021012343").Replace("\r", ""));
+		}
+
+		[Fact]
 		public void PrintingALabelIsRefusedInDemoMode()
 		{
 			AppDriver app = Open();

@@ -77,8 +77,8 @@ namespace DraneRex.PCTR
             DateTime barcodeDate;
             string barcode = MainModel.GetArticleByBarcode(bCode, out quantity, out barcodeDate);
             CurData.Barcode = barcode;
-            // For a weight item with measurement id 0 the quantity is scaled by 1000 and rounded.
-            // Example: 0.750 gives 750.
+            // Until the article's measurement id is known it is 0, so a weight is taken in grams here
+            // (0.750 gives 750); the article's data sets it again below.
             if (isWeight && CurData.MasurementId == 0)
                 CurData.QuantityBarcode = Math.Round(quantity * 1000);
             else
@@ -144,6 +144,8 @@ namespace DraneRex.PCTR
                         CurData.Price = card.Price;
                         CurData.IsMarketingPrice = card.IsMarketingPrice;
                         CurData.IsWeight = isWeight;
+                        CurData.MasurementId = card.MeasurementId;
+                        if (isWeight) SetCurWeightQtyBC(quantity);
 
                         // Проверка цен
                         CheckPrice();
@@ -340,6 +342,7 @@ namespace DraneRex.PCTR
             CheckPrice();
 
             CurData.MasurementId = Convert.ToInt32(bdata.MasurementId);
+            CheckInputArticleWeight();
             // Дата последнего изменения цены
             Current.ShowLevel = bdata.ShowLevel;
             Current.RemainStart = bdata.RemainStart;

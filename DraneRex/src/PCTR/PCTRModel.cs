@@ -54,6 +54,7 @@ namespace DraneRex.PCTR
 
         public void ContinuePCTR(Smt_PCTRJob job)
         {
+            MainModel.GetWeightBCPrefsBD();
             ShowContinueDlg(job, () => new PCTRContinueDlg(this));
         }
 

@@ -57,8 +57,8 @@ namespace DraneRex.RALLEMEX
 
             CurData.Barcode = barcode;
 
-            // Weight barcodes with MasurementId 0 are stored scaled by 1000 and rounded, e.g. a
-            // quantity of 0.2534 becomes 253.
+            // Until the article's measurement id is known it is 0, so a weight is taken in grams here
+            // (0.2534 gives 253); the article's data sets it again below.
             if (isWeight && CurData.MasurementId == 0)
             {
                 CurData.QuantityBarcode = Math.Round(quantity * 1000);
@@ -120,6 +120,7 @@ namespace DraneRex.RALLEMEX
                     CurData.IsWeight = isWeight;
                     CurData.Country = card.Country;
                     CurData.MasurementId = card.MeasurementId;
+                    if (isWeight) SetCurWeightQtyBC(quantity);
                     Current.IsPricersForTenth = card.IsPricersForTenth;
                     Current.MarketingData = card.MarketingData;
                     Current.SaleYesterday = card.SaleYesterday;
@@ -243,6 +244,7 @@ namespace DraneRex.RALLEMEX
             CheckPrice();
 
             CurData.MasurementId = Convert.ToInt32(bdata.MasurementId);
+            CheckInputArticleWeight();
             if (bcdRALLEMEX != null)
             {
                 Current.ShowLevel = bcdRALLEMEX.ShowLevel;
